@@ -1,0 +1,776 @@
+using System;
+using System.Text;
+using System.Data;
+using System.IO;
+using System.Linq;
+namespace ConfigurationSoft
+{
+    partial class DBDataConverter
+    {
+        //AF/外部制御部
+        private byte[]GetAFExternalCtrl_pi8()
+        {
+            // Only rows of the current system are taken, sorted by pk, so records come out in pk
+            // order. Quotes in the name are doubled first so they cannot end the filter string
+            // early.
+            DataRow[] dtRow = DB.AFExternalCtrl.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            // With no matching rows the method returns null rather than an empty array, so callers
+            // must handle null as "no records for this table".
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    // Each row starts with a 4-byte header: the table number (11 here) and three
+                    // zero bytes. After it come the tagged items, each starting with the same
+                    // table number and its own item number.
+                    Memory.WriteByte(11);//テーブル
+                    Memory.WriteByte(0);
+                    Memory.WriteByte(0);
+                    Memory.WriteByte(0);
+
+                    // pk is a string column here, so pk ordering in Select is text ordering: "10"
+                    // sorts before "9".
+                    buffer = GetByteData(11, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // These unboxing casts need the column to hold exactly that CLR type. A DBNull
+                    // or a different numeric type throws InvalidCastException and aborts the whole
+                    // table.
+                    buffer = GetByteData(11, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 4, (Byte)dr["ch"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 5, (Boolean)dr["ext_timer_is_enable"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 6, (Byte)dr["ext_timer_sig_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 7, (Boolean)dr["ext_timer_is_enable_ctrl"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // The ten paging ids go out as items 8 to 17 in column order. Changing an item
+                    // number here changes which field the record fills.
+                    buffer = GetByteData(11, 8, (Int16)dr["ext_timer_pag_id1"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 9, (Int16)dr["ext_timer_pag_id2"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 10, (Int16)dr["ext_timer_pag_id3"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 11, (Int16)dr["ext_timer_pag_id4"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 12, (Int16)dr["ext_timer_pag_id5"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 13, (Int16)dr["ext_timer_pag_id6"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 14, (Int16)dr["ext_timer_pag_id7"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 15, (Int16)dr["ext_timer_pag_id8"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 16, (Int16)dr["ext_timer_pag_id9"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(11, 17, (Int16)dr["ext_timer_pag_id10"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                // The whole stream is copied into one array, with one header and item list per
+                // row, back to back.
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                // Memory.Length is cast to int. This is fine while the table stays under 2 GB,
+                // which a MemoryStream cannot exceed anyway.
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/時刻イベント
+        private byte[] GetTimeEvent_pi8()
+        {
+            // Same filter and pk ordering as the other tables. Table number 12 marks the timed
+            // event records.
+            DataRow[] dtRow = DB.TimeEvent.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(12);//テーブル 
+                    // The second header byte is the item number, which is always 0 for the row
+                    // header. The third byte is unused when adding to the DB, so it is always
+                    // written as 0.
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(12, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 4, (Int16)dr["event_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 5, (Byte)dr["schedule_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // event_time, day_of_week and day go out as text, in whatever string form the
+                    // column holds. ToString on a DBNull gives a zero-length item.
+                    buffer = GetByteData(12, 6, dr["event_time"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 7, dr["day_of_week"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 8, dr["day"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // Items 11 to 20 are written before items 9 and 10. The stream order does not
+                    // follow item numbers, and each item carries its own number. Keep the numbers,
+                    // not the positions, when editing.
+                    buffer = GetByteData(12, 11, (Int16)dr["event_pag_id1"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 12, (Int16)dr["event_pag_id2"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 13, (Int16)dr["event_pag_id3"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 14, (Int16)dr["event_pag_id4"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 15, (Int16)dr["event_pag_id5"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 16, (Int16)dr["event_pag_id6"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 17, (Int16)dr["event_pag_id7"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 18, (Int16)dr["event_pag_id8"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 19, (Int16)dr["event_pag_id9"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 20, (Int16)dr["event_pag_id10"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // event_sig_no and is_enable_ctrl are items 9 and 10 although they are written
+                    // after the paging ids.
+                    buffer = GetByteData(12, 9, (Byte)dr["event_sig_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(12, 10, (Boolean)dr["is_enable_ctrl"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // schedule_name is item 21, written last.
+                    buffer = GetByteData(12, 21, dr["schedule_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/音声モジュール
+        private byte[] GetAudioMI_pi8()
+        {
+            // Audio module records use table number 13.
+            DataRow[] dtRow = DB.AudioMI.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(13);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(13, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 4, (Byte)dr["ch"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // The mode and line fields are stored as text. Only input_level and
+                    // output_level are single bytes, and access is an Int16.
+                    buffer = GetByteData(13, 5, dr["audio_in_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 6, dr["audio_out_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 7, (Int16)dr["pag_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 8, dr["line_attr"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 9, dr["line_start"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 10, (Byte)dr["input_level"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 11, (Byte)dr["output_level"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 12, (Int16)dr["access"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(13, 13, (Byte)dr["block_gr_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/着信観察
+        private byte[] GetCO_pi8()
+        {
+            // Table number 14 marks these records. They have no ch column, unlike the external
+            // control and audio module tables.
+            DataRow[] dtRow = DB.CO.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(14);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(14, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 4, dr["audio_in_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 5, dr["audio_out_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 6, dr["co_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 7, (Byte)dr["co_line_time"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 8, (Byte)dr["co_line_mon_time"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 9, (Boolean)dr["is_enable_co_call"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 10, (Int16)dr["co_access"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 11, dr["xfer_telephone"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 12, (Boolean)dr["is_enable_did"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 13, (Boolean)dr["is_enable_dil"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // The representative station and the three member stations are text items 14
+                    // to 17, in this fixed order.
+                    buffer = GetByteData(14, 14, dr["dil_representative_sta"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 15, dr["dil_member_sta1"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 16, dr["dil_member_sta2"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 17, dr["dil_member_sta3"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(14, 18, (Boolean)dr["is_enable_co_passwd"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // calling_no is item 19, the last item of this record.
+                    buffer = GetByteData(14, 19, dr["calling_no"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/接触
+        private byte[] GetContact_pi8()
+        {
+            // Contact records use table number 15.
+            DataRow[] dtRow = DB.Contact.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(15);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(15, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 4, (Byte)dr["ch"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 5, dr["ein_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // operation_number is the only Int32 item in this table. Its column must hold
+                    // an Int32 or the cast throws.
+                    buffer = GetByteData(15, 6, (Int32)dr["operation_number"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 7, (Byte)dr["block_gr_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 8, dr["input_signal_no"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 9, (Int16)dr["pag_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 10, dr["bridge_eout"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 11, dr["remote_stn"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 12, dr["remote_dial"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 13, dr["direct_master"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 14, dr["direct_stn"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 15, (Int16)dr["network_surveillance"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 16, dr["line_surveillance"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(15, 17, (Byte)dr["output_device"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/転送
+        private byte[] GetTransfer_pi8()
+        {
+            // Transfer records use table number 16. All four transfer targets are text items 5 to
+            // 8.
+            DataRow[] dtRow = DB.Transfer.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(16);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(16, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 4, (Byte)dr["line_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 5, dr["xfer_abs"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 6, dr["xfer_time"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 7, dr["xfer_noans"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(16, 8, dr["xfer_busy"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/モニター群
+        private byte[] GetScanMonitorGroup_pi8()
+        {
+            // Monitor group records use table number 17. The sixteen station columns map to items
+            // 6 to 21, so station n is item n + 5. For example, mon_grp_sta16 is item 21.
+            DataRow[] dtRow = DB.ScanMonitorGroup.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(17);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(17, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 4, (Byte)dr["line_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 5, (Byte)dr["group_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 6, dr["mon_grp_sta1"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 7, dr["mon_grp_sta2"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 8, dr["mon_grp_sta3"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 9, dr["mon_grp_sta4"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 10, dr["mon_grp_sta5"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 11, dr["mon_grp_sta6"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 12, dr["mon_grp_sta7"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 13, dr["mon_grp_sta8"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 14, dr["mon_grp_sta9"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 15, dr["mon_grp_sta10"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 16, dr["mon_grp_sta11"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 17, dr["mon_grp_sta12"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 18, dr["mon_grp_sta13"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 19, dr["mon_grp_sta14"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 20, dr["mon_grp_sta15"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(17, 21, dr["mon_grp_sta16"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //AF/音声トリガ
+        private byte[] GetAudioTrigger_pi8()
+        {
+            // Audio trigger records use table number 18.
+            DataRow[] dtRow = DB.AudioTrigger.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(18);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(18, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 4, (Byte)dr["line_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 5, (Boolean)dr["is_enable_trigger"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 6, dr["trigger_mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 7, dr["trigger_eout_id"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 8, (Byte)dr["trigger_detect"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    // Duration, level, audio duration and sensitivity are all Int16 items 9 to 12,
+                    // so the columns must be Int16 typed.
+                    buffer = GetByteData(18, 9, (Int16)dr["trigger_duration"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 10, (Int16)dr["trigger_level"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 11, (Int16)dr["trigger_audio_duration"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(18, 12, (Int16)dr["trigger_sensitivity"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //外部システム設定/外部システム情報
+        private byte[] GetExtSysInfo_pi8()
+        {
+            // This query has no spaces around "=" in the filter. DataTable filter syntax gives the
+            // same result either way.
+            DataRow[] dtRow = DB.ExtSysInfo.Select("system_name='" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            // The null check is kept alongside the count check. Select returns an array, possibly
+            // empty.
+            if (dtRow != null && dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    // External system info records use table number 19.
+                    Memory.WriteByte(19);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(19, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 4, dr["mode"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 5, (Int16)dr["ext_sys_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 6, (Int16)dr["slot_eq_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(19, 7, (Int16)dr["slot_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        //外部システム設定/ＲＭ機能キー
+        private byte[] GetRMFuncKey_pi8()
+        {
+            // RM function key records use table number 20. Each key carries two mode/value pairs
+            // as items 5 to 8.
+            DataRow[] dtRow = DB.RMFuncKey.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(20);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(20, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 4, (Int16)dr["key_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 5, (Byte)dr["mode1"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 6, dr["value1"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 7, (Byte)dr["mode2"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(20, 8, dr["value2"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+    
+        //外部システム設定/ＲＭパターン
+        private byte[] GetRMPattern_pi8()
+        {
+            // RM pattern records use table number 21. pattern_no and ext_pattern_id are Int32, and
+            // ext_sys_id is Int16.
+            DataRow[] dtRow = DB.RMPattern.Select("system_name = '" + EscapeFilterValue(SystemName) + "'", "pk");
+
+            if (dtRow != null && dtRow.Count() != 0)
+            {
+                byte[] buffer = null;
+                MemoryStream Memory = new MemoryStream();
+
+                foreach (DataRow dr in dtRow)
+                {
+                    Memory.WriteByte(21);//テーブル 
+                    Memory.WriteByte(0);//項Ｎｏ
+                    Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
+                    Memory.WriteByte(0);
+
+                    buffer = GetByteData(21, 1, dr["system_name"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 2, dr["pk"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 3, (Int16)dr["id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 4, dr["type"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 5, (Int32)dr["pattern_no"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 6, (Int16)dr["ext_sys_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 7, (Int32)dr["ext_pattern_id"]);
+                    Memory.Write(buffer, 0, buffer.Length);
+                    buffer = GetByteData(21, 8, dr["value"].ToString());
+                    Memory.Write(buffer, 0, buffer.Length);
+                }
+
+                buffer = null;
+
+                buffer = new byte[Memory.Length];
+                Memory.Seek(0, SeekOrigin.Begin);
+                Memory.Read(buffer, 0, (int)Memory.Length);
+
+                Memory.Close();
+                return buffer;
+            }
+            else return null;
+        }
+
+        /// <summary>
+        /// Doubles single quotes so a value can sit inside a quoted DataTable filter literal. For
+        /// example, O'Hara becomes O''Hara. null passes through as null.
+        /// </summary>
+        private static string EscapeFilterValue(string value)
+        {
+            // A null SystemName leaves the filter as "system_name = ''" after concatenation.
+            return value == null ? null : value.Replace("'", "''");
+        }
+   
+
+        #region //共通for“.pi8”begin
+        /// <summary>
+        /// Builds one tagged text item: table number, item number, a 2-byte big-endian length, then
+        /// the Shift_JIS bytes of the text.
+        /// </summary>
+        private byte[] GetByteData(byte value1,byte value2, string value3)
+        {
+            byte[] bResult = null;
+            byte[] buffer = new byte[2];
+
+            MemoryStream Memory = new MemoryStream();
+
+            //Table NO,項目No
+            Memory.WriteByte(value1);
+            // The item number is a byte, so items are limited to 0 to 255 per table.
+            Memory.WriteByte(value2);
+ 
+            // A null string is written as length 0 with no payload, the same shape as an empty
+            // string.
+            if (value3 != null)
+            {
+                // Encoding "Shift_JIS" must be available. On .NET Framework it is built in.
+                bResult = Encoding.GetEncoding("Shift_JIS").GetBytes(value3);
+                // The length is taken from value3.Length, the string's character count, split high
+                // byte first. For example, a length of 300 is written as 0x01 0x2C. Lengths from
+                // 65536 up wrap, because only the low 16 bits are kept.
+                buffer[0] = (byte)(value3.Length / 256);
+                buffer[1] = (byte)(value3.Length % 256);
+                Memory.WriteByte(buffer[0]);
+                Memory.WriteByte(buffer[1]);
+                Memory.Write(bResult, 0, bResult.Length);
+            }
+            else
+            {
+                // Zero length for null, with no text bytes following.
+                Memory.WriteByte(0);
+                Memory.WriteByte(0);
+            }
+
+            bResult = null;
+
+            // The item is returned as a fresh array: 4 bytes plus the encoded text.
+            bResult = new byte[Memory.Length];
+            Memory.Seek(0, System.IO.SeekOrigin.Begin);
+            Memory.Read(bResult, 0, (int)Memory.Length);
+
+            Memory.Close();
+
+            return bResult;
+        }
+        #endregion //共通for“.pi8”end
+    }
+}
