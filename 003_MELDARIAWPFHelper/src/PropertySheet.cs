@@ -232,6 +232,18 @@ namespace MELDARIA.WPFHelper
         }
 
         /// <summary>
+        ///     Captions from the language data; null keeps the English defaults.
+        /// </summary>
+        /// <param name="lngData">language data, or null</param>
+        public void InitLanguage(Dictionary.LanguageData lngData)
+        {
+            if (lngData != null && lngData.LngList.IndexOfKey(52) >= 0)
+            {
+                m_btnCancel.Content = lngData.LngList.GetByIndex(lngData.LngList.IndexOfKey(52));
+            }
+        }
+
+        /// <summary>
         ///     UserControl을 추가한다.
         /// </summary>
         /// <param name="uc">추가한 UserControl</param>

@@ -177,7 +177,7 @@ namespace MELDARIA.CommonLib.Net
                     	// One dispatch is posted per tick while the queue is non-empty, so several
                     	// may be pending for a single request. Extra ones find no free worker or
                     	// hit an empty queue.
-                    	_currentDispatcher.BeginInvoke(
+                    	_currentDispatcher.BeginInvoke(DispatcherPriority.Normal,
                             new ExecuteSendProcessDelegate(this.ExecuteSendProcess));
                     }
                 }
@@ -342,9 +342,9 @@ namespace MELDARIA.CommonLib.Net
                 HttpStatusCode code,
                 string description)
         {
-        	_currentDispatcher.BeginInvoke(
-            	new ReceiveCgiStatusDelegate(this.ReceiveCgiStatusHandler), 
-            	new Object[] {host, code, description});
+        	_currentDispatcher.BeginInvoke(DispatcherPriority.Normal,
+            	new ReceiveCgiStatusDelegate(this.ReceiveCgiStatusHandler),
+            	host, code, description);
         }
         
         public void ReceiveCgiMessage(
@@ -353,27 +353,27 @@ namespace MELDARIA.CommonLib.Net
                 string description,
                 string recvMessage)
         {
-        	_currentDispatcher.BeginInvoke(
-            	new ReceiveCgiMessageDelegate(this.ReceiveCgiMessageHandler), 
-            	new Object[] {host, code, description, recvMessage});
+        	_currentDispatcher.BeginInvoke(DispatcherPriority.Normal,
+            	new ReceiveCgiMessageDelegate(this.ReceiveCgiMessageHandler),
+            	host, code, description, recvMessage);
         }
         
         public void CgiException(
                 ICgiHostInfo host, 
                 Exception e)
         {
-        	_currentDispatcher.BeginInvoke(
-            	new CgiExceptionDelegate(this.CgiExceptionHandler), 
-            	new Object[] {host, e});
+        	_currentDispatcher.BeginInvoke(DispatcherPriority.Normal,
+            	new CgiExceptionDelegate(this.CgiExceptionHandler),
+            	host, e);
         }
         
         public void CgiWebException(
                 ICgiHostInfo host, 
                 WebException e)
         {
-        	_currentDispatcher.BeginInvoke(
-            	new CgiWebExceptionDelegate(this.CgiWebExceptionHandler), 
-            	new Object[] {host, e});
+        	_currentDispatcher.BeginInvoke(DispatcherPriority.Normal,
+            	new CgiWebExceptionDelegate(this.CgiWebExceptionHandler),
+            	host, e);
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace MELDARIA.CommonLib.Net
 			{
 				// A worker qualifies only if it holds no host and is idle, so a busy worker is
 				// never reused.
-				if (worker.GetHostInfo().Count <= 0 && worker.ProcessState == TcpProcessState.Idle)
+				if (worker.GetHostInfo().Count <= 0 && worker.ProcessState == TcpWorkerState.Idle)
 				{
 					return worker;
 				}

@@ -196,9 +196,13 @@ namespace MELDARIA.CommonLib.Net
                     }
                     this.TcpNotifyEvent(this._host, TcpCallbackType.Received, buffers);
                 }
+                else
+                {
+                    // A zero-byte read is the peer's graceful close.
+                    this.DisconnectProcess();
+                    return;
+                }
 
-                // Reading continues even after a zero-byte read, so a peer's graceful close
-                // produces no Disconnected event from this loop.
                 this._receiveBuffer = new Byte[this._tcpClient.ReceiveBufferSize];
                 stream.BeginRead(this._receiveBuffer, 0, this._tcpClient.ReceiveBufferSize, new AsyncCallback(ReceiveCallback), stream);
 

@@ -164,9 +164,9 @@ namespace MELDARIA.CommonLib.Net
             try
             {
                 UdpClient client = (UdpClient)ar.AsyncState;
-                IPEndPoint remoteAddress = (IPEndPoint)client.Client.RemoteEndPoint;
                 // EndReceive overwrites remoteAddress with the sender of the datagram, so its
                 // starting value does not matter.
+                IPEndPoint remoteAddress = new IPEndPoint(IPAddress.Any, 0);
                 Byte[] data = this._udpClient.EndReceive(ar, ref remoteAddress);
 
                 this._host = new HostInfo(remoteAddress.Address.ToString(), remoteAddress.Port);

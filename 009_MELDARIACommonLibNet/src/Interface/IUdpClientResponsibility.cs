@@ -1,0 +1,9 @@
+namespace MELDARIA.CommonLib.Net.Interface
+{
+    /// <summary>
+    /// UDP endpoint that only sends.
+    /// </summary>
+    public interface IUdpClientResponsibility : IUdpResponsibility
+    {
+    }
+}
