@@ -21,4 +21,37 @@ namespace N8000
             this.Clear();
         }
     }
+
+    /// <summary>
+    /// One row of FileIOSelectBindSource; the shorter constructor leaves SubnetMask null.
+    /// </summary>
+    class FileIOSelectBindData
+    {
+        public FileIOSelectBindData(short exNo, string ipAddress, string exType, string exName, bool check)
+            : this(exNo, ipAddress, null, exType, exName, check)
+        {
+        }
+
+        public FileIOSelectBindData(short exNo, string ipAddress, string subnetMask, string exType, string exName, bool check)
+        {
+            this.ExNo = exNo;
+            this.IPAddress = ipAddress;
+            this.SubnetMask = subnetMask;
+            this.ExType = exType;
+            this.ExName = exName;
+            this.Check = check;
+        }
+
+        public short ExNo { get; private set; }
+
+        public string IPAddress { get; private set; }
+
+        public string SubnetMask { get; private set; }
+
+        public string ExType { get; private set; }
+
+        public string ExName { get; private set; }
+
+        public bool Check { get; set; }
+    }
 }
