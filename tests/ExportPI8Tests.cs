@@ -1,0 +1,119 @@
+extern alias ExportPI8;
+
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using ConfigDataSet = ExportPI8::ConfigurationSoft.ConfigDataSet;
+using DBDataConverter = ExportPI8::ConfigurationSoft.DBDataConverter;
+
+namespace ConfigurationSoft.Tests
+{
+    public class ExportPI8Tests
+    {
+        static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>
+        {
+            { "string", typeof(string) }, { "bool", typeof(bool) }, { "byte", typeof(byte) },
+            { "short", typeof(short) }, { "int", typeof(int) },
+        };
+
+        /// <summary>
+        /// The tables as ConnectDB fills them with "select * from": the old database's schema is
+        /// the entity classes in 002_ExportPI8/src/ExportPI8, one column per [Column] property.
+        /// ConnectDB needs SQL Server, so the tables go in through the private setters.
+        /// </summary>
+        static ConfigDataSet EmptyDataSet()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "002_ExportPI8")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            ConfigDataSet db = new ConfigDataSet();
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "002_ExportPI8", "src", "ExportPI8"), "*.cs"))
+            {
+                DataTable table = null;
+                foreach (Match m in Regex.Matches(File.ReadAllText(file), @"public class (\w+)|ColumnAttribute\(.*\)\]\s*public (\w+) (\w+)"))
+                {
+                    if (m.Groups[1].Success)
+                    {
+                        table = db.DataSet.Tables.Add(m.Groups[1].Value);
+                        typeof(ConfigDataSet).GetProperty(table.TableName).SetValue(db, table);
+                    }
+                    else
+                        table.Columns.Add(m.Groups[3].Value, Types[m.Groups[2].Value]);
+                }
+            }
+            return db;
+        }
+
+        /// <summary>Adds one system: a SystemInfo row and two rows in every other table.</summary>
+        static void AddSystem(ConfigDataSet db, string system, int seed)
+        {
+            foreach (DataTable table in db.DataSet.Tables)
+            {
+                for (int r = 0; r < (table == db.SystemInfo ? 1 : 2); r++)
+                {
+                    DataRow row = table.NewRow();
+                    int n = seed + r * 50;
+                    foreach (DataColumn c in table.Columns)
+                    {
+                        n++;
+                        if (c.ColumnName == "system_name")
+                            row[c] = system;
+                        else if (c.ColumnName == "pk")
+                            row[c] = system + "_" + r;
+                        else if (c.DataType == typeof(string))
+                            // The names the readers take as Shift_JIS carry Japanese text.
+                            row[c] = (c.ColumnName == "pag_name" || c.ColumnName == "ex_name" || c.ColumnName == "sta_name" ? "受付" : c.ColumnName) + n;
+                        else if (c.DataType == typeof(bool))
+                            row[c] = n % 3 == 0;
+                        else
+                            row[c] = Convert.ChangeType(n % 250, c.DataType);
+                    }
+                    table.Rows.Add(row);
+                }
+            }
+        }
+
+        [Fact]
+        public void Export_WritesOnePI8PerSystem_ThatReadsBackTheSameRows()
+        {
+            ConfigDataSet db = EmptyDataSet();
+            AddSystem(db, "SYS-A", 0);
+            AddSystem(db, "SYS-B", 100);
+            string folder = TestSupport.TempFolder();
+
+            // As Window1.MainProc does it: one folder, one converter and one file per system.
+            foreach (DataRow system in db.SystemInfo.Select(null, "system_name"))
+            {
+                string name = system["system_name"].ToString();
+                Directory.CreateDirectory(Path.Combine(folder, name));
+                Assert.True(new DBDataConverter(db, name).MakePI8File(Path.Combine(folder, name + @"\" + name + ".pi8")));
+            }
+
+            foreach (string name in new[] { "SYS-A", "SYS-B" })
+            {
+                ConfigDataSet read = EmptyDataSet();
+                Assert.True(new DBDataConverter(read, null).ReadPI8File(Path.Combine(folder, name, name + ".pi8")));
+                foreach (DataTable table in db.DataSet.Tables)
+                {
+                    DataRow[] expected = table.Select("system_name = '" + name + "'");
+                    DataRow[] actual = read.DataSet.Tables[table.TableName].Select();
+                    Assert.True(expected.Length == actual.Length, table.TableName);
+                    for (int i = 0; i < expected.Length; i++)
+                        foreach (DataColumn c in table.Columns)
+                            Assert.True(Equals(expected[i][c], actual[i][c.ColumnName]),
+                                table.TableName + "." + c.ColumnName + ": " + expected[i][c] + " != " + actual[i][c.ColumnName]);
+                }
+                Assert.StartsWith("受付", read.Station.Rows[0]["sta_name"].ToString());
+            }
+
+            // A system whose name is already there is not imported again.
+            int stations = db.Station.Rows.Count;
+            Assert.False(new DBDataConverter(db, null).ReadPI8File(Path.Combine(folder, "SYS-A", "SYS-A.pi8")));
+            Assert.Equal(stations, db.Station.Rows.Count);
+        }
+    }
+}
