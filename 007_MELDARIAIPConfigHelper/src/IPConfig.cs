@@ -195,6 +195,19 @@ namespace MELDARIA.IPConfigHelper
         private static readonly int g_nTimeout3 = 20000;
         #endregion
 
+        #region 設定
+        /// <summary>
+        /// 送信先アドレス
+        /// </summary>
+        /// <remarks>
+        /// The limited broadcast 255.255.255.255 unless the appSettings key
+        /// "IPConfigTargetAddress", or a caller, names one address instead, such as 127.0.0.1
+        /// where a stand-in unit listens.
+        /// </remarks>
+        public static IPAddress TargetAddress { get; set; } = IPAddress.Parse(
+            System.Configuration.ConfigurationManager.AppSettings["IPConfigTargetAddress"] ?? "255.255.255.255");
+        #endregion
+
         #region インスタンス変数
         private Socket m_sock;
         private IPEndPoint m_ipRxEndPoint;
@@ -237,8 +250,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateQueryPacket(ipNIC);
                 // Limited broadcast reaches units on the local link whatever address settings they
                 // currently hold.
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 // The timer starts before sending, so a fast reply's restart with the shorter
                 // window is not overwritten afterwards. Key 1 is the key registered in the
@@ -275,8 +287,7 @@ namespace MELDARIA.IPConfigHelper
                 tmp.m_dlgResultSearch_NX = dlgResultCallback;
 
                 byte[] aryTxPkt = CreateQueryPacket(ipNIC, "NX");
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo_NX);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
                 tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
@@ -310,8 +321,7 @@ namespace MELDARIA.IPConfigHelper
 
                 // The write is broadcast as well, not sent to the unit's own address.
                 byte[] aryTxPkt = CreateWritePacket(cfg);
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
@@ -344,8 +354,7 @@ namespace MELDARIA.IPConfigHelper
                 tmp.m_dlgResultWrite_NX = dlgResultCallback;
 
                 byte[] aryTxPkt = CreateWritePacket(cfg, "NX");
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo_NX);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
                 // NX writes wait up to 20000 ms for the acknowledgement; every other operation
                 // starts with 5000 ms.
@@ -380,8 +389,7 @@ namespace MELDARIA.IPConfigHelper
                 tmp.m_dlgResultCtrl = dlgResultCallback;
 
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl);
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
@@ -414,8 +422,7 @@ namespace MELDARIA.IPConfigHelper
                 tmp.m_dlgResultCtrl_NX = dlgResultCallback;
 
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl, "NX");
-                byte[] aryIPTarget = { 255, 255, 255, 255 };
-                IPEndPoint ipTgt = new IPEndPoint(new IPAddress(aryIPTarget), g_nTargetPortNo_NX);
+                IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
                 tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
@@ -500,7 +507,9 @@ namespace MELDARIA.IPConfigHelper
         /// <returns>指定IPアドレスに該当するネットワーク・インターフェイス情報</returns>
         public static NetworkInterface GetLocalNICInfo(IPAddress ipAddress)
         {
-            NetworkInterface[] allNetIntf = GetTargetNetworkInterfaces();
+            // Every kind of interface, so that a search bound to the loopback address, where a
+            // stand-in unit listens, finds its mask too.
+            NetworkInterface[] allNetIntf = NetworkInterface.GetAllNetworkInterfaces();
 
             foreach (NetworkInterface netIntf in allNetIntf)
             {
@@ -517,7 +526,7 @@ namespace MELDARIA.IPConfigHelper
                 }
             }
 
-            // Returns null when the address is on no Ethernet or wireless interface.
+            // Returns null when the address is on no interface.
             return null;
         }
 
@@ -693,9 +702,9 @@ namespace MELDARIA.IPConfigHelper
                     if ((nRxLen == g_nRxSearchLen_NX1) || (nRxLen == g_nRxSearchLen_NX2) || (nRxLen == g_nRxSearchLen_NX100))
                     {
                         IPEndPoint localEndPoint = sock.LocalEndPoint as IPEndPoint;
-                        // This relies on the bound local address still belonging to an Ethernet or
-                        // wireless interface. The mask found for it is handed to the config object
-                        // together with the packet.
+                        // This relies on the bound local address still belonging to an interface.
+                        // The mask found for it is handed to the config object together with the
+                        // packet.
                         UnicastIPAddressInformation unicast =
                             GetUnicastIPAddressInformation(GetLocalNICInfo(localEndPoint.Address), localEndPoint.Address);
                         NXIPCFG cfg = new NXIPCFG(localEndPoint.Address, unicast.IPv4Mask, aryRx);
