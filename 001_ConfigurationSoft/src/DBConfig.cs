@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.Linq;
+using ExportPI8;
 
 namespace ConfigurationSoft
 {

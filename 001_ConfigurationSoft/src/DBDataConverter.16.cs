@@ -3,9 +3,6 @@ using System.Linq;
 using System;
 using System.Windows.Controls;
 using System.Data;
-using MELDARIA.Database;
-using MELDARIA.CommLib;
-using TopControl;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Media.Effects;
@@ -15,15 +12,6 @@ namespace ConfigurationSoft
 {
     internal partial class DBDataConverter
     {
-        /// <summary>
-        /// Doubles single quotes so a system name such as O'Brien stays one quoted literal inside a
-        /// DataTable.Select filter. Null passes through unchanged.
-        /// </summary>
-        private static string EscapeFilterValue(string text)
-        {
-            return text == null ? null : text.Replace("'", "''");
-        }
-
         private void SetAFAttribute_cfg(ObservableCollection<string> data, Int16 id)
         {
             bool pass = false;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 
-using MELDARIA.Common;
 
 namespace ConfigurationSoft
 {

@@ -7,7 +7,6 @@ using ConfigurationSoft.Systems.SX2000;
 using ConfigurationSoft.Systems.N8000;
 using System.IO;
 using System.Windows;
-using ConfigurationSoft.Systems.SX2000.SXAttributeConverter;
 
 namespace ConfigurationSoft
 {

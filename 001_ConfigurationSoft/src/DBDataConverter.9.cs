@@ -38,8 +38,8 @@ namespace ConfigurationSoft
                     // Collects, across the whole system, the line numbers of every station whose
                     // sta_no is zero or more, keyed by station id. The monitor group output
                     // further down uses this map to write only members that are numbered stations.
-                    System.Data.DataRow[] dtStation = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "'");
-                    System.Data.DataRow[] dtTempSystem = ConfigurationSoft.DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
+                    System.Data.DataRow[] dtStation = this.DB.Station.Select("system_name = '" + this.SystemName + "'");
+                    System.Data.DataRow[] dtTempSystem = this.DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
                     if (dtStation != null)
                     {
@@ -66,7 +66,7 @@ namespace ConfigurationSoft
 
                     // From here on dtStation holds only this unit's stations, sorted by line_no,
                     // so the entries come out in line order.
-                    dtStation = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
+                    dtStation = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
                     // The system must have at least one SystemInfo row, or ElementAt throws. Its
                     // response_mode decides is_enable_emerg_call and is_long_press below.
                     System.Data.DataRow drSystemInfo = dtTempSystem.ElementAt(0);
@@ -154,7 +154,7 @@ namespace ConfigurationSoft
 
                             // An id that does not resolve to equipment still writes the key with
                             // an empty value, so rec_id is always present.
-                            stEquipmentAndSomeNo recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["rec_id"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                            stEquipmentAndSomeNo recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["rec_id"].ToString(), this.DB.Equipment, SystemName);
                             if (recEquipmentAndNo.equipment > 0)
                                 strResult += "rec_id=" + recEquipmentAndNo.equipment.ToString() + ":" + recEquipmentAndNo.otherNo.ToString() + "\r\n";
                             else
@@ -168,13 +168,13 @@ namespace ConfigurationSoft
                             else
                                 strResult += "rec_mode=0\r\n";
 
-                            recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["door_remote"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                            recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["door_remote"].ToString(), this.DB.Equipment, SystemName);
                             if (recEquipmentAndNo.equipment > 0)
                                 strResult += "door_remote=" + recEquipmentAndNo.equipment.ToString() + ":" + recEquipmentAndNo.otherNo.ToString() + "\r\n";
                             else
                                 strResult += "door_remote=\r\n";
 
-                            recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["calling_no"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                            recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row["calling_no"].ToString(), this.DB.Equipment, SystemName);
                             if (recEquipmentAndNo.equipment > 0)
                                 strResult += "calling_no=" + recEquipmentAndNo.equipment.ToString() + ":" + recEquipmentAndNo.otherNo.ToString() + "\r\n";
                             else
@@ -189,7 +189,7 @@ namespace ConfigurationSoft
                             {
                                 string fieldString = "called_no" + (index + 1).ToString();
                                 string destEquipment = row[fieldString].ToString();
-                                recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(destEquipment, ConfigurationSoft.DB.Equipment, SystemName);
+                                recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(destEquipment, this.DB.Equipment, SystemName);
                                 if (recEquipmentAndNo.equipment > 0)
                                     strResult += "called_no=" + recEquipmentAndNo.equipment.ToString() + ":" + recEquipmentAndNo.otherNo.ToString() + "\r\n";
                                 else
@@ -202,7 +202,7 @@ namespace ConfigurationSoft
                             for (int index = 0; index < 15; index++)
                             {
                                 string fieldString = "gr_member" + (index + 1).ToString();
-                                recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row[fieldString].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                                recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(row[fieldString].ToString(), this.DB.Equipment, SystemName);
                                 if (recEquipmentAndNo.equipment > 0)
                                     strResult += "gr_member=" + recEquipmentAndNo.equipment.ToString() + ":" + recEquipmentAndNo.otherNo.ToString() + "\r\n";
                             }
@@ -227,7 +227,7 @@ namespace ConfigurationSoft
                             // Monitor groups for this station line, sorted by group_no. Each group
                             // has 16 member columns, and keys are built like "mon_grp2_sta5" from
                             // the group number and the 1-based column.
-                            System.Data.DataRow[] dtMonitorGroups = ConfigurationSoft.DB.ScanMonitorGroup.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = " + row["line_no"], "group_no");
+                            System.Data.DataRow[] dtMonitorGroups = this.DB.ScanMonitorGroup.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = " + row["line_no"], "group_no");
                             if (dtMonitorGroups.Count() != 0)
                             {
                                 foreach (System.Data.DataRow dr in dtMonitorGroups)
@@ -236,7 +236,7 @@ namespace ConfigurationSoft
                                     {
                                         string strColumnName;
                                         strColumnName = "mon_grp_sta" + (sta_index + 1).ToString();
-                                        recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr[strColumnName].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                                        recEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr[strColumnName].ToString(), this.DB.Equipment, SystemName);
                                         if (recEquipmentAndNo.equipment > 0)
                                         {
                                             // A member must resolve to equipment and must also, by
@@ -293,7 +293,7 @@ namespace ConfigurationSoft
             {
                 case "N-8640DS":
                 case "N-8650DS":
-                    System.Data.DataRow[] dr1 = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = 1");
+                    System.Data.DataRow[] dr1 = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = 1");
                     if (dr1.Count() > 0)
                     {
                         System.Data.DataRow dr = dr1.ElementAt(0);
@@ -338,7 +338,7 @@ namespace ConfigurationSoft
                 case "N-8616MS":
                 case "N-8610RM":
                     
-                    System.Data.DataRow[] dr1 = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = 1");
+                    System.Data.DataRow[] dr1 = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = 1");
                     if (dr1.Count() > 0)
                     {
                         System.Data.DataRow dr = dr1.ElementAt(0);
@@ -353,7 +353,7 @@ namespace ConfigurationSoft
                         // system has no SystemInfo row.
                         strResult += "siren_no=";
 
-                        System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
+                        System.Data.DataRow[] dtSystems = this.DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
                         if (dtSystems.Count() > 0)
                         {
                             strResult += dtSystems.ElementAt(0)["siren_no"].ToString();
@@ -366,7 +366,7 @@ namespace ConfigurationSoft
 
                         CommonFunctions cs = new CommonFunctions();
                         stEquipmentAndSomeNo stfEquipmentAndNo;
-                        stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["interlock_contact"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                        stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["interlock_contact"].ToString(), this.DB.Equipment, SystemName);
                         // interlock_contact is written only when both the equipment and the
                         // contact number are positive. Otherwise the key is missing, not empty.
                         if (stfEquipmentAndNo.equipment > 0 && stfEquipmentAndNo.otherNo > 0)
@@ -422,7 +422,7 @@ namespace ConfigurationSoft
                     // written as a sta_id line alone.
                     strResult += "sta_id=" + equipment["ex_id"].ToString() + ":" + index.ToString() + "\r\n";
 
-                    System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.AudioTrigger.Select("system_name ='" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = " + index.ToString());
+                    System.Data.DataRow[] dtSystems = this.DB.AudioTrigger.Select("system_name ='" + this.SystemName + "' and id = " + equipment["id"].ToString() + " and line_no = " + index.ToString());
                     if (dtSystems.Count() != 0)
                     {
                         foreach (System.Data.DataRow dr in dtSystems)
@@ -434,7 +434,7 @@ namespace ConfigurationSoft
 
                             strResult += "trigger_mode=" + dr["trigger_mode"].ToString() + "\r\n";
 
-                            stEquipmentAndSomeNo stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["trigger_eout_id"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                            stEquipmentAndSomeNo stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["trigger_eout_id"].ToString(), this.DB.Equipment, SystemName);
                             if (stfEquipmentAndNo.equipment > 0)
                                 strResult += "trigger_eout_id=" + stfEquipmentAndNo.equipment.ToString() + ":" + stfEquipmentAndNo.otherNo.ToString() + "\r\n";
                             else
@@ -479,7 +479,7 @@ namespace ConfigurationSoft
             string strResult;
 
             strResult = "[transfer]\r\n";
-            System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.Transfer.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
+            System.Data.DataRow[] dtSystems = this.DB.Transfer.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
             if (dtSystems.Count() != 0)
             {
                 int index = 0;
@@ -494,25 +494,25 @@ namespace ConfigurationSoft
 
                     strResult += "sta_id=" + equipment["ex_id"].ToString() + ":" + dr["line_no"].ToString() + "\r\n";
 
-                    stEquipmentAndSomeNo stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_abs"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                    stEquipmentAndSomeNo stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_abs"].ToString(), this.DB.Equipment, SystemName);
                     if (stfEquipmentAndNo.equipment > 0)
                         strResult += "xfer_abs=" + stfEquipmentAndNo.equipment.ToString() + ":" + stfEquipmentAndNo.otherNo.ToString() + "\r\n";
                     else
                         strResult += "xfer_abs=\r\n";
 
-                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_time"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_time"].ToString(), this.DB.Equipment, SystemName);
                     if (stfEquipmentAndNo.equipment > 0)
                         strResult += "xfer_time=" + stfEquipmentAndNo.equipment.ToString() + ":" + stfEquipmentAndNo.otherNo.ToString() + "\r\n";
                     else
                         strResult += "xfer_time=\r\n";
 
-                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_noans"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_noans"].ToString(), this.DB.Equipment, SystemName);
                     if (stfEquipmentAndNo.equipment > 0)
                         strResult += "xfer_noans=" + stfEquipmentAndNo.equipment.ToString() + ":" + stfEquipmentAndNo.otherNo.ToString() + "\r\n";
                     else
                         strResult += "xfer_noans=\r\n";
 
-                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_busy"].ToString(), ConfigurationSoft.DB.Equipment, SystemName);
+                    stfEquipmentAndNo = cs.GetEquipmentAndNoFromStringWithID(dr["xfer_busy"].ToString(), this.DB.Equipment, SystemName);
                     if (stfEquipmentAndNo.equipment > 0)
                         strResult += "xfer_busy=" + stfEquipmentAndNo.equipment.ToString() + ":" + stfEquipmentAndNo.otherNo.ToString() + "\r\n";
                     else
@@ -534,7 +534,7 @@ namespace ConfigurationSoft
             string strResult;
 
             strResult = "[onetouch_dial]\r\n";
-            System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
+            System.Data.DataRow[] dtSystems = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
             if (dtSystems.Count() != 0)
             {
                 int index = 0;
@@ -599,7 +599,7 @@ namespace ConfigurationSoft
                 case "N-8000RS":
                 case "N-8010RS":
                 case "N-8400RS":
-                    System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
+                    System.Data.DataRow[] dtSystems = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
                     if (dtSystems.Count() != 0)
                     {
                         int index = 0;
@@ -632,7 +632,7 @@ namespace ConfigurationSoft
             CommonFunctions cs = new CommonFunctions();
             // Like the station section, this needs at least one SystemInfo row for this system
             // name.
-            System.Data.DataRow[] dtSystems = ConfigurationSoft.DB.SystemInfo.Select("system_name = '" + SystemName + "'");
+            System.Data.DataRow[] dtSystems = this.DB.SystemInfo.Select("system_name = '" + SystemName + "'");
             string strFormat = "";
 
             // The format is one "0" for each station number digit. For example, with sta_no_digits
@@ -643,7 +643,7 @@ namespace ConfigurationSoft
                 strFormat += "0";
             }
 
-            System.Data.DataRow[] dtStation = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
+            System.Data.DataRow[] dtStation = this.DB.Station.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "line_no");
                 foreach (System.Data.DataRow dr in dtStation)
                 {
                     // A remote value of 0 means the line is in no remote group and is skipped.
@@ -653,7 +653,7 @@ namespace ConfigurationSoft
                             strResult += "--\r\n";
                         // If the id does not map to an equipment number, the sta_id line is left
                         // out, but the separator and the remote lines are still written.
-                        short wNo1 = cs.IDtoEquipmentNoConverter((short)dr["id"], ConfigurationSoft.DB.Equipment, SystemName);
+                        short wNo1 = cs.IDtoEquipmentNoConverter((short)dr["id"], this.DB.Equipment, SystemName);
                         if (wNo1 > 0)
                             strResult += "sta_id=" + wNo1.ToString() + ":" + dr["line_no"].ToString() + "\r\n";
 
@@ -661,7 +661,7 @@ namespace ConfigurationSoft
                         // The search takes every station in the system with the same remote value,
                         // including this one, sorted by sta_no. Only the station types listed
                         // below count.
-                        System.Data.DataRow[] dtSystemRemotes = ConfigurationSoft.DB.Station.Select("system_name = '" + this.SystemName + "' and remote = " + dr["remote"].ToString(), "sta_no");
+                        System.Data.DataRow[] dtSystemRemotes = this.DB.Station.Select("system_name = '" + this.SystemName + "' and remote = " + dr["remote"].ToString(), "sta_no");
                         foreach (System.Data.DataRow dr2 in dtSystemRemotes)
                         {
 
@@ -690,7 +690,7 @@ namespace ConfigurationSoft
                                         strResult += "remote_id=" + ((int)dr2["sta_no"]).ToString(strFormat) + "\r\n";
                                         isSetIndex = true;
                                     }
-                                    wNo1 = cs.IDtoEquipmentNoConverter((short)dr2["id"], ConfigurationSoft.DB.Equipment, SystemName);
+                                    wNo1 = cs.IDtoEquipmentNoConverter((short)dr2["id"], this.DB.Equipment, SystemName);
                                     if (wNo1 > 0)
                                         strResult += "remote_ans=" + wNo1.ToString() + ":" + dr2["line_no"].ToString() + "\r\n";
                                     break;
@@ -716,7 +716,7 @@ namespace ConfigurationSoft
             switch (equipment["ex_type"].ToString())
             {
                 case "N-8000MI":
-                    System.Data.DataRow[] dtMIs = ConfigurationSoft.DB.AudioMI.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "ch");
+                    System.Data.DataRow[] dtMIs = this.DB.AudioMI.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "ch");
                     if (dtMIs.Count() != 0)
                     {
                         int index = 0;
@@ -785,7 +785,7 @@ namespace ConfigurationSoft
             switch (equipment["ex_type"].ToString())
             {
                 case "N-8000MI":
-                    System.Data.DataRow[] dtMIs = ConfigurationSoft.DB.AudioMI.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "ch");
+                    System.Data.DataRow[] dtMIs = this.DB.AudioMI.Select("system_name = '" + this.SystemName + "' and id = " + equipment["id"].ToString(), "ch");
                     if (dtMIs.Count() != 0)
                     {
                         int index = 0;

@@ -8,7 +8,6 @@ using System.Windows.Threading;
 
 using ConfigurationSoft;
 
-using ConfigurationSoft.Properties;
 using Microsoft.Win32;
 using System.Windows.Resources;
 using System.Windows.Xps.Packaging;

@@ -10,7 +10,7 @@ namespace ConfigurationSoft
     /// Holds every configuration table in one DataSet. The table properties stay null until
     /// ConnectDB has run.
     /// </summary>
-    public class ConfigDataSet
+    public partial class ConfigDataSet
     {
         public ConfigDataSet()
         {
@@ -53,6 +53,14 @@ namespace ConfigurationSoft
             adapter.Fill(DataSet, strtableName);
             }
 
+            SetTables();
+        }
+
+        /// <summary>
+        /// Points the table properties at the tables of DataSet.
+        /// </summary>
+        private void SetTables()
+        {
             // Tables[name] returns null for a name that was not filled, so a missing entry in
             // m_strTableName shows up only as a null property.
             AF = DataSet.Tables["AF"];
@@ -73,6 +81,10 @@ namespace ConfigurationSoft
             SystemInfo = DataSet.Tables["SystemInfo"];
             TimeEvent = DataSet.Tables["TimeEvent"];
             Transfer = DataSet.Tables["Transfer"];
+            // Tables that only the .pi8 files hold; the database has none of them.
+            ExtSysInfo = DataSet.Tables["ExtSysInfo"];
+            RMFuncKey = DataSet.Tables["RMFuncKey"];
+            RMPattern = DataSet.Tables["RMPattern"];
         }
         public string GetConnectionString()
         {
@@ -188,6 +200,24 @@ namespace ConfigurationSoft
         }
 
         public DataTable Transfer
+        {
+            get;
+            private set;
+        }
+
+        public DataTable ExtSysInfo
+        {
+            get;
+            private set;
+        }
+
+        public DataTable RMFuncKey
+        {
+            get;
+            private set;
+        }
+
+        public DataTable RMPattern
         {
             get;
             private set;

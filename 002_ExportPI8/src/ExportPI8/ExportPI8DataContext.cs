@@ -717,6 +717,10 @@ namespace ExportPI8
 		private string _language;
 		private string _multicast_addr;
 		private byte _siren_no;
+		private short _NTP_client_id;
+		private string _svr_addr;
+		private string _NTP_port;
+		private string _NTP_start_time;
 		
 		public SystemInfo()
 		{
@@ -1056,6 +1060,78 @@ namespace ExportPI8
 					this.SendPropertyChanging();
 					this._siren_no = value;
 					this.SendPropertyChanged("siren_no");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NTP_client_id", DbType="SmallInt NOT NULL")]
+		public short NTP_client_id
+		{
+			get
+			{
+				return this._NTP_client_id;
+			}
+			set
+			{
+				if ((this._NTP_client_id != value))
+				{
+					this.SendPropertyChanging();
+					this._NTP_client_id = value;
+					this.SendPropertyChanged("NTP_client_id");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_svr_addr", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+		public string svr_addr
+		{
+			get
+			{
+				return this._svr_addr;
+			}
+			set
+			{
+				if ((this._svr_addr != value))
+				{
+					this.SendPropertyChanging();
+					this._svr_addr = value;
+					this.SendPropertyChanged("svr_addr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NTP_port", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+		public string NTP_port
+		{
+			get
+			{
+				return this._NTP_port;
+			}
+			set
+			{
+				if ((this._NTP_port != value))
+				{
+					this.SendPropertyChanging();
+					this._NTP_port = value;
+					this.SendPropertyChanged("NTP_port");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NTP_start_time", DbType="NVarChar(MAX) NOT NULL", CanBeNull=false)]
+		public string NTP_start_time
+		{
+			get
+			{
+				return this._NTP_start_time;
+			}
+			set
+			{
+				if ((this._NTP_start_time != value))
+				{
+					this.SendPropertyChanging();
+					this._NTP_start_time = value;
+					this.SendPropertyChanged("NTP_start_time");
 				}
 			}
 		}

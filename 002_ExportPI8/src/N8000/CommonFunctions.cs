@@ -169,14 +169,15 @@ namespace N8000
         }
 
         /// <summary>
-        /// IPv6アドレスチェック
+        /// IPアドレスチェック (IPv4 は4つの数値、または IPv6)
         /// </summary>
-        /// <param name="ipv6Address">IPアドレス</param>
+        /// <param name="ipAddress">IPアドレス</param>
         /// <returns>チェック結果</returns>
-        public int CheckIPAddress(string ipv6Address)
+        public bool CheckIPAddress(string ipAddress)
         {
-            int index = 0;
-            return index;
+            System.Net.IPAddress address;
+            return System.Net.IPAddress.TryParse(ipAddress, out address)
+                && (address.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || ipAddress.Split('.').Length == 4);
         }
 
         /// <summary>

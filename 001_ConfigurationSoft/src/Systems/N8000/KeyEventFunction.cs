@@ -1,5 +1,5 @@
 using System;
-using ConfigurationSoft.Dictionary;
+using Dictionary;
 
 namespace ConfigurationSoft.Systems.N8000
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Dictionary;
-using Dictionary.Common;
 
 namespace ConfigurationSoft.Systems.N8000
 {
@@ -80,7 +79,7 @@ namespace ConfigurationSoft.Systems.N8000
             {
                 // リストで取得したIDを1行ずつ処理
 
-                foreach (Int32 hintId in (from hint in lngData.LngList.GetKeyList() where 55790 == hint select hint))
+                foreach (Int32 hintId in (from Int32 hint in lngData.LngList.GetKeyList() where 55790 == hint select hint))
                 {
                     // IDに対応するリソースを取得
 

@@ -7,7 +7,6 @@ using System.Net.Sockets;
 
 using ConfigurationSoft;
 
-using ConfigurationSoft.Properties;
 using Dictionary;
 using System.Xml.Xsl;
 
