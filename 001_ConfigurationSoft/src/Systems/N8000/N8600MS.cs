@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ConfigurationSoft.Systems.N8000
 {
@@ -17,8 +18,10 @@ namespace ConfigurationSoft.Systems.N8000
     /// </summary>
     public class N8600MS
     {
-        /// <summary>Number of function keys of a unit (the RMFuncKey rows that AddData creates).</summary>
+        /// <summary>Number of function keys with four RM-210 (the RMFuncKey rows that AddData creates).</summary>
         public const int KeySize = 54;
+
+        private List<KeySetting> _keySettings;
 
         public bool TalkKeyMode { get; set; }
         public short TalkKeyTimeout { get; set; }
@@ -29,8 +32,14 @@ namespace ConfigurationSoft.Systems.N8000
         public byte PagSettings { get; set; }
         public byte RM210Size { get; set; }
 
-        /// <summary>Keys 1 to 54; readers only fill keys that already exist.</summary>
-        public List<KeySetting> KeySettings { get; private set; }
+        /// <summary>
+        /// The keys the unit has: 14 of its own and 10 for each RM-210, as the [rm_attribute]
+        /// reader counts them back into num_of_rm.
+        /// </summary>
+        public IEnumerable<KeySetting> KeySettings
+        {
+            get { return _keySettings.Take(14 + 10 * RM210Size); }
+        }
 
         /// <summary>Zone patterns 1 to 216.</summary>
         public SortedList<int, IZonePattern> ZonePatterns { get; private set; }
@@ -43,13 +52,13 @@ namespace ConfigurationSoft.Systems.N8000
 
         public N8600MS()
         {
-            KeySettings = new List<KeySetting>();
+            _keySettings = new List<KeySetting>();
             ZonePatterns = new SortedList<int, IZonePattern>();
             CtrlPatterns = new SortedList<int, SX2000.CtrlPatternManager>();
             DialPatterns = new SortedList<int, DialPattern>();
             for (int i = 1; i <= KeySize; i++)
             {
-                KeySettings.Add(new KeySetting(i));
+                _keySettings.Add(new KeySetting(i));
                 DialPatterns.Add(i, new DialPattern());
             }
         }
