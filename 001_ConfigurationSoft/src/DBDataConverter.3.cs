@@ -744,11 +744,11 @@ namespace ConfigurationSoft
             {
                 // Encoding "Shift_JIS" must be available. On .NET Framework it is built in.
                 bResult = Encoding.GetEncoding("Shift_JIS").GetBytes(value3);
-                // The length is taken from value3.Length, the string's character count, split high
-                // byte first. For example, a length of 300 is written as 0x01 0x2C. Lengths from
-                // 65536 up wrap, because only the low 16 bits are kept.
-                buffer[0] = (byte)(value3.Length / 256);
-                buffer[1] = (byte)(value3.Length % 256);
+                // The length is the byte count of the Shift_JIS text, split high byte first. For
+                // example, a length of 300 is written as 0x01 0x2C. Lengths from 65536 up wrap,
+                // because only the low 16 bits are kept.
+                buffer[0] = (byte)(bResult.Length / 256);
+                buffer[1] = (byte)(bResult.Length % 256);
                 Memory.WriteByte(buffer[0]);
                 Memory.WriteByte(buffer[1]);
                 Memory.Write(bResult, 0, bResult.Length);
