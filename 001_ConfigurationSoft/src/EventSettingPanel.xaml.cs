@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using N8000;
-using Dictionary = ConfigurationSoft.Dictionary;
 
 namespace ConfigurationSoft
 {

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Dictionary;
-using IPConfig_N8000;
 using MELDARIA.CommonLib.Net.CgiPostData;
 using MELDARIA.CommonLib.Net.Interface;
 using Forms = System.Windows.Forms;

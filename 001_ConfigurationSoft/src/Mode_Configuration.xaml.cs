@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using System.Data;
 using MELDARIA;
 using ConfigurationSoft.Systems.N8000;
-using ConfigurationSoft.Systems.N7000;
 using Dictionary;
 
 namespace ConfigurationSoft
@@ -324,7 +323,7 @@ namespace ConfigurationSoft
 
             // Only keys present in the table are handled. A caption whose key is missing keeps its
             // XAML default text. Keys that no case matches are ignored.
-            List<Int32> keyList = lngData.LngList.GetKeyList();
+            List<Int32> keyList = (from Int32 key in lngData.LngList.GetKeyList() select key).ToList();
 
             foreach (Int32 key in keyList)
             {
