@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using Dictionary;
+using ExportPI8;
 
 namespace ConfigurationSoft
 {
