@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using N8000;
-using Dictionary = ConfigurationSoft.Dictionary;
 
 namespace ConfigurationSoft
 {
@@ -556,6 +555,11 @@ namespace ConfigurationSoft
 
 		public void ClearEventData()
 		{
+			// The hour rows hold their own copies, so the events leave them as well.
+			foreach (EventInfo info in this.m_eventInfoBuf)
+			{
+				this.DeleteDataOfWeeklySchedule(info.No);
+			}
 			this.m_eventInfoBuf.Clear();
 		}
 
