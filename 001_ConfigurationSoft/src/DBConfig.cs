@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Data;
 using System.Data.Linq;
@@ -1177,6 +1179,29 @@ namespace ConfigurationSoft
             return true;
 
         }
+        /// <summary>
+        /// Reads into db every system saved under folder, each as &lt;name&gt;\&lt;name&gt;.pi8, the
+        /// place Save writes it to. A folder without that file is passed over, and a system whose
+        /// name db already holds is not read again. Returns the names of the systems read.
+        /// </summary>
+        public List<string> ReadSystems(ConfigDataSet db, string folder)
+        {
+            List<string> systemNames = new List<string>();
+            if (Directory.Exists(folder))
+            {
+                foreach (string systemFolder in Directory.GetDirectories(folder))
+                {
+                    string systemName = Path.GetFileName(systemFolder);
+                    string pi8File = Path.Combine(systemFolder, systemName + ".pi8");
+                    if (File.Exists(pi8File) && new DBDataConverter(db, systemName).ReadPI8File(pi8File))
+                    {
+                        systemNames.Add(systemName);
+                    }
+                }
+            }
+            return systemNames;
+        }
+
         /// <summary>
         /// Keeps only the first two characters of the current culture name as the language code.
         /// For example, "ja-JP" gives "ja" and "en-US" gives "en".
