@@ -51,7 +51,7 @@ namespace DeviceStandIn
         public bool Testing;
         public DateTime? Clock;
         public byte[] Firmware;
-        DateTime firmwareDone = DateTime.MaxValue;
+        DateTime firmwareDone = DateTime.MinValue;
         #endregion
 
         readonly object sync = new object();
