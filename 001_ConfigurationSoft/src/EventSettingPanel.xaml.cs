@@ -555,6 +555,11 @@ namespace ConfigurationSoft
 
 		public void ClearEventData()
 		{
+			// The hour rows hold their own copies, so the events leave them as well.
+			foreach (EventInfo info in this.m_eventInfoBuf)
+			{
+				this.DeleteDataOfWeeklySchedule(info.No);
+			}
 			this.m_eventInfoBuf.Clear();
 		}
 
