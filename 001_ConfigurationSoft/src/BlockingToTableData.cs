@@ -31,15 +31,5 @@ namespace ConfigurationSoft {
         /// Flags of groups 1 to 31 at indices 0 to 30.
         /// </summary>
         public bool[] BlockInfo { get; private set; }
-
-        /// <summary>
-        /// Sets the flag of blocking group grp (1 to 31) and reports it with the column name as
-        /// kind, e.g. "grp3".
-        /// </summary>
-        public void SetBlockInfo(int grp, bool value) {
-            BlockInfo[grp - 1] = value;
-            if (ChangeParameterEvent != null)
-                ChangeParameterEvent("grp" + grp.ToString(), this);
-        }
     }
 }
