@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using ConfigurationSoft.Systems.N8000;
@@ -135,11 +134,10 @@ namespace ConfigurationSoft.Tests
             return db;
         }
 
-        /// <summary>AddData is private: its caller is the equipment registration screen.</summary>
+        /// <summary>As the equipment registration screen adds a unit.</summary>
         static void AddUnit(ConfigDataSet db, string system, string type, short id, short exNo)
         {
-            MethodInfo addData = typeof(DBDataConverter).GetMethod("AddData", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.True((bool)addData.Invoke(new DBDataConverter(db, system), new object[] { type, id, exNo }));
+            Assert.True(new DBDataConverter(db, system).AddData(type, id, exNo));
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using ConfigurationSoft.Systems.N8000;
@@ -79,11 +78,10 @@ namespace ConfigurationSoft.Tests
             SX200IPManager manager = new SX200IPManager();
             manager.DB = db;
             manager.SystemName = "SYSA";
-            MethodInfo addData = typeof(DBDataConverter).GetMethod("AddData", BindingFlags.NonPublic | BindingFlags.Instance);
             List<SX200IP> units = new List<SX200IP>();
             for (short id = 1; id <= 9; id++)
             {
-                Assert.True((bool)addData.Invoke(new DBDataConverter(db, "SYSA"), new object[] { "SX-200IP", id, (short)(10 + id) }));
+                Assert.True(new DBDataConverter(db, "SYSA").AddData("SX-200IP", id, (short)(10 + id)));
                 SX200IP unit = new SX200IP(id);
                 unit.EquipmentNumber = (short)(10 + id);
                 units.Add(unit);

@@ -13,7 +13,7 @@ namespace ConfigurationSoft
         /// <param name="equipmentName">機器名</param>
         /// <param name="id">Id</param>
         /// <param name="eqNo">機器No</param>
-        private bool AddData(string equipmentName, short id, short eqNo)
+        public bool AddData(string equipmentName, short id, short eqNo)
         {
             // 【現行切替対応】 2005/06/23 CAS11
             if (equipmentName == "N-8510MS" ||

@@ -99,4 +99,25 @@ namespace N8000
         /// </summary>
         public Int16 otherNo;
     };
+
+    /// <summary>
+    /// Language-table keys shared by the dialogs. OK and Cancel are the keys the other dialogs
+    /// use (51, 52); the column captions are the keys of the print view (PrintImage).
+    /// </summary>
+    public enum TagID
+    {
+        OK = 51,
+        Cancel = 52,
+        ScanStart = 53,
+        HostName = 54,
+        WastZonePara = 55,
+        AutoFireResetTime = 56,
+        EquipmentName = 40001,
+        EquipmentType = 40002,
+        IPAddress = 40004,
+        SubnetMask = 40005,
+        DefaultGateway = 40006,
+        WebPort = 40009,
+        EquipmentNo = 40015,
+    }
 }
