@@ -1,0 +1,81 @@
+using System;
+using System.Net;
+using System.Text;
+using MELDARIA.IPConfigHelper;
+using MELDARIA.NetworkConfig;
+using Xunit;
+
+namespace ConfigurationSoft.Tests
+{
+    public class NetworkConfigTests
+    {
+        /// <summary>A unit as an NX search reply from the NIC 192.168.1.10/24 (or nic) gives it.</summary>
+        static TCPIPSettingInfo Unit(byte mac, string host, string mask, string gw, string nic = "192.168.1.10")
+        {
+            byte[] reply = new byte[68];
+            reply[0] = 0x91;
+            reply[7] = mac;
+            IPAddress.Parse(host).GetAddressBytes().CopyTo(reply, 8);
+            IPAddress.Parse(mask).GetAddressBytes().CopyTo(reply, 12);
+            IPAddress.Parse(gw).GetAddressBytes().CopyTo(reply, 16);
+            Encoding.ASCII.GetBytes("NX-100").CopyTo(reply, 54);
+            return new TCPIPSettingInfo(new NXIPCFG(IPAddress.Parse(nic), IPAddress.Parse("255.255.255.0"), reply));
+        }
+
+        [Fact]
+        public void CheckNetworkArea_SplitsByTheNICNetworkAndTheUnitsOwnMask()
+        {
+            TCPIPSettingInfo sameNet = Unit(1, "192.168.1.20", "255.255.255.0", "192.168.1.1");
+            TCPIPSettingInfo otherNet = Unit(2, "192.168.2.20", "255.255.255.0", "192.168.2.1");
+            TCPIPSettingInfo ownMaskElsewhere = Unit(3, "192.168.1.200", "255.255.255.128", "192.168.1.129");
+            TCPIPSettingInfo ownMaskElsewhereNoGW = Unit(4, "192.168.1.201", "255.255.255.128", "0.0.0.0");
+            TCPIPSettingCollection target = new TCPIPSettingCollection { sameNet, otherNet, ownMaskElsewhere, ownMaskElsewhereNoGW };
+            // The list may already hold a unit that is off the network now, as after an edit.
+            TCPIPSettingCollection valid = new TCPIPSettingCollection { sameNet, otherNet };
+            TCPIPSettingCollection invalid = new TCPIPSettingCollection();
+
+            Assert.False(target.CheckNetworkArea(valid, invalid));
+            Assert.Equal(new[] { sameNet, ownMaskElsewhereNoGW }, valid);
+            Assert.Equal(new[] { otherNet, ownMaskElsewhere }, invalid);
+
+            TCPIPSettingCollection allOnNet = new TCPIPSettingCollection { sameNet, ownMaskElsewhereNoGW };
+            Assert.True(allOnNet.CheckNetworkArea(new TCPIPSettingCollection(), new TCPIPSettingCollection()));
+        }
+
+        [Fact]
+        public void CheckConflict_MovesUnitsSharingAnAddressOnOneNIC()
+        {
+            TCPIPSettingInfo a = Unit(1, "192.168.1.20", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingInfo b = Unit(2, "192.168.1.20", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingInfo otherNIC = Unit(3, "192.168.1.20", "255.255.255.0", "0.0.0.0", "192.168.1.11");
+            TCPIPSettingInfo c = Unit(4, "192.168.1.30", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingInfo unreachableC = Unit(5, "192.168.1.30", "255.255.0.0", "192.168.2.1");
+            TCPIPSettingInfo d = Unit(6, "192.168.1.40", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingCollection valid = new TCPIPSettingCollection { a, b, otherNIC, c, d };
+            TCPIPSettingCollection invalid = new TCPIPSettingCollection { unreachableC };
+
+            Assert.False(TCPIPSettingCollection.CheckConflict(valid, invalid));
+            Assert.Equal(new[] { otherNIC, d }, valid);
+            Assert.Equal(new[] { unreachableC, a, b, c }, invalid);
+
+            Assert.True(TCPIPSettingCollection.CheckConflict(valid, new TCPIPSettingCollection()));
+        }
+
+        [Fact]
+        public void RemoveConflict_DropsAUnitFoundTwiceThroughOneNIC()
+        {
+            TCPIPSettingInfo first = Unit(1, "192.168.1.20", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingInfo again = Unit(1, "192.168.1.20", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingInfo viaOtherNIC = Unit(1, "192.168.1.20", "255.255.255.0", "0.0.0.0", "10.0.0.1");
+            TCPIPSettingInfo other = Unit(2, "192.168.1.21", "255.255.255.0", "0.0.0.0");
+            TCPIPSettingCollection target = new TCPIPSettingCollection { first, again, viaOtherNIC, other };
+            TCPIPSettingCollection valid = new TCPIPSettingCollection { again };
+            TCPIPSettingCollection invalid = new TCPIPSettingCollection();
+
+            target.RemoveConflict(valid, invalid);
+
+            Assert.Equal(new[] { first, viaOtherNIC, other }, target);
+            Assert.Empty(valid);
+        }
+    }
+}
