@@ -1,14 +1,77 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
+using DeviceStandIn;
 using MELDARIA.IPConfigHelper;
 using MELDARIA.NetworkConfig;
 using Xunit;
 
 namespace ConfigurationSoft.Tests
 {
+    [Collection("fixed ports")]
     public class NetworkConfigTests
     {
+        // The stand-in listens on 127.0.0.2, where 007 sends; the search binds the loopback NIC.
+        static readonly IPAddress StandIn = IPAddress.Parse("127.0.0.2");
+        static readonly IPAddress Nic = IPAddress.Loopback;
+
+        /// <summary>A search as TCPIPSetting runs it: each reply becomes a TCPIPSettingInfo at the end.</summary>
+        static TCPIPSettingCollection Search()
+        {
+            List<TOAIPCFG> replies = new List<TOAIPCFG>();
+            TCPIPSettingCollection target = null;
+            IPConfig.TargetAddress = StandIn;
+            IPConfig.Search(Nic, (TOAIPCFG cfg) =>
+            {
+                if (cfg != null) replies.Add(cfg);
+                else target = new TCPIPSettingCollection();
+            });
+            Assert.True(TestSupport.Pump(() => target != null));
+            replies.ForEach(cfg => target.Add(new TCPIPSettingInfo(cfg)));
+            return target;
+        }
+
+        [Fact]
+        public void Wizard_UnitFoundChangedWrittenAndReset_IsFoundChangedAndReachable()
+        {
+            Unit unit = new Unit { ListenAddress = StandIn, WebPort = TestSupport.FreePort() };
+            unit.Start();
+            try
+            {
+                TCPIPSettingCollection target = Search();
+                TCPIPSettingCollection valid = new TCPIPSettingCollection(), invalid = new TCPIPSettingCollection();
+                Assert.False(target.CheckNetworkArea(valid, invalid));
+                TCPIPSettingInfo tsi = Assert.Single(invalid);
+
+                // ModifySetting's values, then BeginWrite and, on the ack, Reset.
+                tsi.HostAddress = IPAddress.Parse("127.0.0.50");
+                tsi.SubnetMask = IPAddress.Parse("255.0.0.0");
+                tsi.DefaultGW = IPAddress.Parse("0.0.0.0");
+                TOAIPWRIACK written = null;
+                IPConfig.Write(tsi.NICAddress, tsi.meldariaIPCFG, ack => written = ack);
+                Assert.True(TestSupport.Pump(() => written != null));
+                Assert.Equal(tsi.MACAddress, written.nMACAddress);
+                TOAIPCTRLACK reset = null;
+                IPConfig.Ctrl(tsi.NICAddress, new TOAIPCTRLACK(0, tsi.MACAddress), ack => reset = ack);
+                Assert.True(TestSupport.Pump(() => reset != null));
+                Assert.Equal(1, unit.ResetCount);
+
+                target = Search();
+                valid.Clear();
+                invalid.Clear();
+                Assert.True(target.CheckNetworkArea(valid, invalid));
+                TCPIPSettingInfo after = Assert.Single(valid);
+                Assert.Equal(tsi.MACAddressString, after.MACAddressString);
+                Assert.Equal("127.0.0.50", after.HostAddressString);
+                Assert.Equal(IPAddress.Parse("255.0.0.0"), after.SubnetMask);
+            }
+            finally
+            {
+                unit.Stop();
+            }
+        }
+
         /// <summary>A unit as an NX search reply from the NIC 192.168.1.10/24 (or nic) gives it.</summary>
         static TCPIPSettingInfo Unit(byte mac, string host, string mask, string gw, string nic = "192.168.1.10")
         {
