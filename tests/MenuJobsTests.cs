@@ -5,7 +5,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using DeviceStandIn;
@@ -94,8 +93,7 @@ namespace ConfigurationSoft.Tests
         {
             ConfigDataSet db = ConfigDataSet.CreateEmpty();
             Assert.True(new DBConfig().MakeNewSystem(db, "SYSA"));
-            MethodInfo addData = typeof(DBDataConverter).GetMethod("AddData", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.True((bool)addData.Invoke(new DBDataConverter(db, "SYSA"), new object[] { "N-8000AF", (short)1, (short)11 }));
+            Assert.True(new DBDataConverter(db, "SYSA").AddData("N-8000AF", 1, 11));
             DataRow equipment = db.Equipment.Select("id = 1")[0];
             equipment["ip_address"] = "127.0.0.1";
             equipment["webs_port"] = unit.WebPort;
