@@ -5,45 +5,36 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
+using System.Reflection;
 using Xunit;
-using ConfigDataSet = ExportPI8::ConfigurationSoft.ConfigDataSet;
-using DBDataConverter = ExportPI8::ConfigurationSoft.DBDataConverter;
 
 namespace ConfigurationSoft.Tests
 {
+    using ConfigDataSet = ExportPI8::ConfigurationSoft.ConfigDataSet;
+    using DBDataConverter = ExportPI8::ConfigurationSoft.DBDataConverter;
+
     public class ExportPI8Tests
     {
-        static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>
-        {
-            { "string", typeof(string) }, { "bool", typeof(bool) }, { "byte", typeof(byte) },
-            { "short", typeof(short) }, { "int", typeof(int) },
-        };
-
         /// <summary>
         /// The tables as ConnectDB fills them with "select * from": the old database's schema is
-        /// the entity classes in 002_ExportPI8/src/ExportPI8, one column per [Column] property.
-        /// ConnectDB needs SQL Server, so the tables go in through the private setters.
+        /// the entity classes of 002_ExportPI8/src/ExportPI8 (built into 001), one column per
+        /// [Column] property, less the four NTP columns 001 added to SystemInfo. ConnectDB needs
+        /// SQL Server, so the tables go in through the private setters.
         /// </summary>
         static ConfigDataSet EmptyDataSet()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "002_ExportPI8")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string[] addedFor001 = { "NTP_client_id", "svr_addr", "NTP_port", "NTP_start_time" };
             ConfigDataSet db = new ConfigDataSet();
-            foreach (string file in Directory.GetFiles(Path.Combine(root, "002_ExportPI8", "src", "ExportPI8"), "*.cs"))
+            foreach (PropertyInfo property in typeof(ConfigDataSet).GetProperties().Where(p => p.PropertyType == typeof(DataTable)))
             {
-                DataTable table = null;
-                foreach (Match m in Regex.Matches(File.ReadAllText(file), @"public class (\w+)|ColumnAttribute\(.*\)\]\s*public (\w+) (\w+)"))
-                {
-                    if (m.Groups[1].Success)
-                    {
-                        table = db.DataSet.Tables.Add(m.Groups[1].Value);
-                        typeof(ConfigDataSet).GetProperty(table.TableName).SetValue(db, table);
-                    }
-                    else
-                        table.Columns.Add(m.Groups[3].Value, Types[m.Groups[2].Value]);
-                }
+                Type entity = typeof(global::ConfigurationSoft.DBConfig).Assembly.GetType("ExportPI8." + property.Name);
+                if (entity == null)
+                    continue; // ExtSysInfo, RMFuncKey and RMPattern are 001's; the old database has none
+                DataTable table = db.DataSet.Tables.Add(entity.Name);
+                property.SetValue(db, table);
+                foreach (PropertyInfo p in entity.GetProperties())
+                    if (p.GetCustomAttributes(false).Any(a => a.GetType().Name == "ColumnAttribute") && !addedFor001.Contains(p.Name))
+                        table.Columns.Add(p.Name, p.PropertyType);
             }
             return db;
         }
