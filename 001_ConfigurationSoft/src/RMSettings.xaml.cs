@@ -143,6 +143,8 @@ namespace ConfigurationSoft
             if ((m_flagUpdate == true) && (m_ms != null) && (comboRM210Size.SelectedIndex >= 0))
             {
                 m_ms.RM210Size = (Byte)comboRM210Size.SelectedIndex;
+                // The unit has 14 keys of its own and 10 for each RM-210, so the key list changes.
+                SetKeyList();
             }
         }
 
@@ -306,25 +308,32 @@ namespace ConfigurationSoft
                 // Keys 1 to 14 are the unit's own; each RM-210 adds 10, up to key 54.
                 comboRM210Size.SelectedIndex = (m_ms.RM210Size < comboRM210Size.Items.Count) ? m_ms.RM210Size : -1;
 
-                foreach (KeySetting keySetting in m_ms.KeySettings)
-                {
-                    if (keySetting.KeyEventObject != null)
-                    {
-                        keySetting.KeyEventObject.InitLanguage(m_lngData);
-                    }
-                }
-                listKey.DataContext = m_ms.KeySettings;
-
                 m_flagUpdate = true;
                 LayoutRoot.IsEnabled = true;
 
-                listKey.SelectedIndex = 0;
+                SetKeyList();
             }
         }
 
         #endregion
 
         #region ===== プライベートメソッド =====
+
+        /// <summary>
+        /// キー一覧を表示し、先頭のキーを選択する
+        /// </summary>
+        private void SetKeyList()
+        {
+            foreach (KeySetting keySetting in m_ms.KeySettings)
+            {
+                if (keySetting.KeyEventObject != null)
+                {
+                    keySetting.KeyEventObject.InitLanguage(m_lngData);
+                }
+            }
+            listKey.DataContext = m_ms.KeySettings;
+            listKey.SelectedIndex = 0;
+        }
 
         /// <summary>
         /// 選択中のキーの機能に合ったパネルを表示する
