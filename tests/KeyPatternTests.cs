@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using ConfigurationSoft.Systems.N8000;
 using ConfigurationSoft.Systems.SX2000;
@@ -50,8 +49,7 @@ namespace ConfigurationSoft.Tests
         {
             ConfigDataSet db = ConfigDataSet.CreateEmpty();
             Assert.True(new DBConfig().MakeNewSystem(db, "SYS"));
-            MethodInfo addData = typeof(DBDataConverter).GetMethod("AddData", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.True((bool)addData.Invoke(new DBDataConverter(db, "SYS"), new object[] { "N-8600MS", (short)3, (short)13 }));
+            Assert.True(new DBDataConverter(db, "SYS").AddData("N-8600MS", 3, 13));
 
             N8600MS ms = new N8600MS();
             ZonePattern zones = new ZonePattern();
