@@ -109,6 +109,7 @@ namespace ConfigurationSoft
 					this.SetN8600MSSettings((string)data);
 					this.SetSX200IPSettings((string)data);
 					ConfigModeMainCtrl.N8600MSInfo = this.N8600MSInfo;
+					ConfigModeMainCtrl.SXInfo = this.SXInfo;
 					// When both tabs are already at index 0, the equipment list is refreshed here
 					// directly. Otherwise both tabs are reset to 0.
 					if (ConfigModeMainCtrl.tabMain.SelectedIndex != 0 || ConfigModeMainCtrl.tabSystem.SelectedIndex != 0)

@@ -31,7 +31,7 @@ namespace ConfigurationSoft
 
             // Every system saved by Save, Save As or Exit is read from its folder
             // <CommonApplicationData>\MELDARIA\N-8000\<name>\<name>.pi8.
-            this.DB = new ConfigDataSet();
+            this.DB = ConfigDataSet.CreateEmpty();
             DBConfig dbConfig = new DBConfig();
             dbConfig.ReadSystems(this.DB, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000"));
 
