@@ -190,10 +190,13 @@ namespace ConfigurationSoft
 
         /// <summary>
         /// Takes the members, their slots and the manager from the rows and hands the result to the
-        /// panel. A unit that is not a member has no slot.
+        /// panel. A unit that is not a member has no slot: the slot chosen in its row is kept there
+        /// until its member box is checked (the panel registers a member only with a slot).
         /// </summary>
         private void SX200IP_Changed(object sender, RoutedEventArgs e)
         {
+            if (sender is ComboBox && ((CheckBox)((StackPanel)((ComboBox)sender).Parent).Children[0]).IsChecked != true) return;
+
             SXInterface sx = m_sxInfo[SystemID];
             List<SX200IP> members = new List<SX200IP>();
             SX200IP manager = null;
