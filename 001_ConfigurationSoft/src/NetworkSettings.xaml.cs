@@ -276,7 +276,7 @@ namespace ConfigurationSoft
             }
             else
             {
-                (sender as TextBox).Text = m_equipment["network_id"].ToString();
+                UpdateAll();
             }
         }
 
@@ -298,7 +298,7 @@ namespace ConfigurationSoft
                     }
                     else
                     {
-                        (sender as TextBox).Text = m_equipment["network_id"].ToString();
+                        UpdateAll();
                     }
                     break;
             }
