@@ -188,11 +188,15 @@ namespace ConfigurationSoft
                 // use.
                 if (dbConfig.CopySystem(DB, SystemName, nextSystemName))
                 {
+                    DBDataConverter converterDB2PI8 = new DBDataConverter(DB, nextSystemName);
+                    // The SX-2000 data go to the new name's folder first, because the switch to the
+                    // new name reads them from there.
+                    Directory.CreateDirectory(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName));
+                    converterDB2PI8.MakeSX2000InfoFile(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName), this.SXInfo);
+
                     // Other parts are switched to the new name before the file is written, and the
                     // file goes to the new name's folder.
                     this.SendMessage("ChangeSystem_SystemName", nextSystemName);
-
-                    DBDataConverter converterDB2PI8 = new DBDataConverter(DB, nextSystemName);
 
                     this.SetOwner();
                     if (this.dlgProcessing != null)
