@@ -241,11 +241,11 @@ namespace ConfigurationSoft
             if (Type == BlockingGroupItem.ItemType.ResponseGroup
                 && (byte)dr_system.ElementAt(0)["response_mode"] != 0) return;
             
-            // One slot per exchange id (0–191) and per entry (0–31). Stations take slot line_no -
+            // One slot per exchange id (1–192) and per entry (0–31). Stations take slot line_no -
             // 1 and contacts take ch - 1. Audio lines take ch + 0x10, so audio channel 1 lands in
             // slot 17. That keeps audio above the contact slots, but only channels up to 15 stay
             // inside the 32-slot row.
-            m_item = new BlockingGroupItem[192, 32];
+            m_item = new BlockingGroupItem[193, 32];
             InitItems(m_item);
 
             // Expanders are built into m_stackpanel first and then moved onto the panel in
