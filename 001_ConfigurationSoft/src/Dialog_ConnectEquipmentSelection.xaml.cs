@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Data;
 using System.Windows;
 
 namespace ConfigurationSoft
@@ -18,10 +17,7 @@ namespace ConfigurationSoft
             this.InitializeComponent();
 
             this.m_eqSelectionBindSource = new EquipmentSelectionBindSource();
-            foreach (DataRow row in db.Equipment.Select("system_name = '" + EscapeFilterValue(systemName) + "'", "ex_id"))
-            {
-                this.m_eqSelectionBindSource.AddData((short)row["ex_id"], row["ex_name"].ToString());
-            }
+            this.m_eqSelectionBindSource.AddSystemEquipment(db, systemName);
             this.listEquipment.ItemsSource = this.m_eqSelectionBindSource;
             if (isAllSelected)
             {
@@ -34,15 +30,7 @@ namespace ConfigurationSoft
         /// </summary>
         public ObservableCollection<short> GetSelectedEquipmentNo()
         {
-            ObservableCollection<short> selectedEquipmentNo = new ObservableCollection<short>();
-            foreach (EquipmentSelectionBindData item in this.m_eqSelectionBindSource)
-            {
-                if (this.listEquipment.SelectedItems.Contains(item))
-                {
-                    selectedEquipmentNo.Add((short)item.EqNo);
-                }
-            }
-            return selectedEquipmentNo;
+            return this.m_eqSelectionBindSource.GetSelectedEquipmentNo(this.listEquipment.SelectedItems);
         }
 
         public void InitLanguage(Dictionary.LanguageData lngData)
@@ -67,11 +55,6 @@ namespace ConfigurationSoft
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true;
-        }
-
-        private static string EscapeFilterValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }

@@ -46,10 +46,7 @@ namespace ConfigurationSoft
             this.currentDispatcher = Dispatcher.CurrentDispatcher;
 
             this.m_eqSelectionBindSource = new EquipmentSelectionBindSource();
-            foreach (DataRow row in db.Equipment.Select("system_name = '" + EscapeFilterValue(systemName) + "'", "ex_id"))
-            {
-                this.m_eqSelectionBindSource.AddData((short)row["ex_id"], row["ex_name"].ToString());
-            }
+            this.m_eqSelectionBindSource.AddSystemEquipment(db, systemName);
             this.listEquipment.ItemsSource = this.m_eqSelectionBindSource;
             if (isAllSelected)
             {

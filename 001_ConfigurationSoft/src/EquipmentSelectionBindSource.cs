@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.ObjectModel;
+using System.Data;
 
 namespace ConfigurationSoft
 {
@@ -18,6 +20,33 @@ namespace ConfigurationSoft
             // repeated number, so duplicates show twice.
             EquipmentSelectionBindData dat = new EquipmentSelectionBindData(eqNo, eqName);
             Add(dat);
+        }
+
+        /// <summary>
+        /// Adds every equipment of one system, by number, as the selection dialogs list them.
+        /// </summary>
+        public void AddSystemEquipment(ConfigDataSet db, string systemName)
+        {
+            foreach (DataRow row in db.Equipment.Select("system_name = '" + (systemName ?? "").Replace("'", "''") + "'", "ex_id"))
+            {
+                AddData((short)row["ex_id"], row["ex_name"].ToString());
+            }
+        }
+
+        /// <summary>
+        /// The numbers (ex_id) of the items that selectedItems holds, in list order.
+        /// </summary>
+        public ObservableCollection<short> GetSelectedEquipmentNo(IList selectedItems)
+        {
+            ObservableCollection<short> selectedEquipmentNo = new ObservableCollection<short>();
+            foreach (EquipmentSelectionBindData item in this)
+            {
+                if (selectedItems.Contains(item))
+                {
+                    selectedEquipmentNo.Add((short)item.EqNo);
+                }
+            }
+            return selectedEquipmentNo;
         }
 
         /// <summary>
