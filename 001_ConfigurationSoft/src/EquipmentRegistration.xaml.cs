@@ -180,7 +180,23 @@ namespace ConfigurationSoft
             if (converter.AddData(type, id, eqNo) && (type == "N-8600MS" || type == "N-8610RM") &&
                 m_n8600MSInfo != null && !m_n8600MSInfo.ContainsKey(id))
             {
-                m_n8600MSInfo.Add(id, new N8600MS());
+                // The entry takes the defaults that AddData wrote to the unit's Station row, as
+                // Dialog_ConfigurationMode.SetN8600MSSettings fills it when a system is loaded.
+                N8600MS n8600MS = new N8600MS();
+                DataRow row = DB.Station.Select("system_name = '" + EscapedSystemName + "' and id = " + id.ToString()).FirstOrDefault();
+                if (row != null)
+                {
+                    float delay_time = 0.0f;
+                    n8600MS.TalkKeyMode = (bool)row["talkkey_mode"];
+                    n8600MS.TalkKeyTimeout = (short)row["talkkey_timeout"];
+                    n8600MS.StartChime = (byte)row["start_chime"];
+                    n8600MS.EndChime = (byte)row["end_chime"];
+                    n8600MS.ChimeVolume = (short)row["chime_vol"];
+                    n8600MS.PagSettings = (byte)row["setting_priority"];
+                    n8600MS.RM210Size = (byte)row["num_of_rm"];
+                    if (float.TryParse(row["delay_time"].ToString(), out delay_time)) n8600MS.DelayTime = delay_time;
+                }
+                m_n8600MSInfo.Add(id, n8600MS);
             }
 
             UpdateEquipmentList();
@@ -249,8 +265,9 @@ namespace ConfigurationSoft
         }
 
         /// <summary>
-        /// Writes an edited name to Equipment.ex_name, or an edited equipment number to ex_id when
-        /// it is 1 to 192 and no other unit has it. Other tables refer to a unit by id, so only the
+        /// Writes an edited name to Equipment.ex_name, or an edited equipment number to ex_id (and
+        /// the multicast port AddData derives from it) when it is 1 to 192 and no other unit has
+        /// it. Other tables refer to a unit by id, so only the
         /// SX-200IP lists, which are keyed by number, follow (as SXInfoPanel has them do).
         /// </summary>
         private void ReceiveChangeParameterEvent(string kind, EquipmentRegistListData obj)
@@ -268,6 +285,7 @@ namespace ConfigurationSoft
                         DB.Equipment.Select("system_name = '" + EscapedSystemName + "' and ex_id = " + obj.EquipmentNo.ToString()).Count() == 0)
                     {
                         equipment_dr.ElementAt(0)["ex_id"] = (short)obj.EquipmentNo;
+                        equipment_dr.ElementAt(0)["multicast_port"] = 6000 + 4 * (obj.EquipmentNo - 1);
                         if (m_iSX200IPInfo is SX200IPManager)
                         {
                             (m_iSX200IPInfo as SX200IPManager).UpdateEquipmentNumber();
