@@ -79,8 +79,6 @@ namespace ConfigurationSoft
             if (zoneIndex < 0 || 256 < zoneIndex) return;
             if (this._zonePattern == null) return;
             // Unticking All clears the eight boxes, and their Unchecked events remove the zones.
-            // Here the All sender falls through with the bare base, which is not a zone this
-            // control adds.
             if (sender == this.chkAll)
             {
                 this.zone1.IsChecked = false;
@@ -91,6 +89,7 @@ namespace ConfigurationSoft
                 this.zone6.IsChecked = false;
                 this.zone7.IsChecked = false;
                 this.zone8.IsChecked = false;
+                return;
             }
             else if (sender == this.zone1) zoneIndex += 1;
             else if (sender == this.zone2) zoneIndex += 2;

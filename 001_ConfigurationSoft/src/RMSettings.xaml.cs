@@ -47,7 +47,16 @@ namespace ConfigurationSoft
         public Int32 ID { private get; set; }
 
         /// <summary>装置IDごとのN-8600MS設定 (Dialog_ConfigurationModeと同じリスト)</summary>
-        public SortedList<int, N8600MS> N8600MSInfo { private get; set; }
+        /// <remarks>
+        /// The list is handed on again after a Download rebuilds its entries, so the unit shown
+        /// is shown again from its new entry, which Save, Upload and Export read.
+        /// </remarks>
+        public SortedList<int, N8600MS> N8600MSInfo
+        {
+            private get { return m_n8600MSInfo; }
+            set { m_n8600MSInfo = value; Initialization(ID); }
+        }
+        private SortedList<int, N8600MS> m_n8600MSInfo;
 
         /// <summary>SX-2000のシステム情報 (GB-Cast/BGMの接点)</summary>
         public SortedList<int, SXInterface> SXInfo { private get; set; }
