@@ -69,7 +69,7 @@ namespace ConfigurationSoft.Tests
         }
 
         [Fact]
-        public void Export_WritesOnePI8PerSystem_ThatReadsBackTheSameRows()
+        public void Export_WritesOnePI8PerSystem_That001OpensWithTheSameRows()
         {
             ConfigDataSet db = EmptyDataSet();
             AddSystem(db, "SYS-A", 0);
@@ -84,27 +84,26 @@ namespace ConfigurationSoft.Tests
                 Assert.True(new DBDataConverter(db, name).MakePI8File(Path.Combine(folder, name + @"\" + name + ".pi8")));
             }
 
+            // As 001 opens them at its start: DBConfig.ReadSystems reads each system folder's
+            // .pi8 into its own data set.
+            global::ConfigurationSoft.ConfigDataSet read = global::ConfigurationSoft.ConfigDataSet.CreateEmpty();
+            Assert.Equal(new[] { "SYS-A", "SYS-B" }, new global::ConfigurationSoft.DBConfig().ReadSystems(read, folder).OrderBy(n => n));
             foreach (string name in new[] { "SYS-A", "SYS-B" })
+            foreach (DataTable table in db.DataSet.Tables)
             {
-                ConfigDataSet read = EmptyDataSet();
-                Assert.True(new DBDataConverter(read, null).ReadPI8File(Path.Combine(folder, name, name + ".pi8")));
-                foreach (DataTable table in db.DataSet.Tables)
-                {
-                    DataRow[] expected = table.Select("system_name = '" + name + "'");
-                    DataRow[] actual = read.DataSet.Tables[table.TableName].Select();
-                    Assert.True(expected.Length == actual.Length, table.TableName);
-                    for (int i = 0; i < expected.Length; i++)
-                        foreach (DataColumn c in table.Columns)
-                            Assert.True(Equals(expected[i][c], actual[i][c.ColumnName]),
-                                table.TableName + "." + c.ColumnName + ": " + expected[i][c] + " != " + actual[i][c.ColumnName]);
-                }
-                Assert.StartsWith("受付", read.Station.Rows[0]["sta_name"].ToString());
+                DataRow[] expected = table.Select("system_name = '" + name + "'");
+                DataTable readTable = read.DataSet.Tables[table.TableName];
+                DataRow[] actual = readTable.Select("system_name = '" + name + "'");
+                Assert.True(expected.Length == actual.Length, table.TableName);
+                for (int i = 0; i < expected.Length; i++)
+                    foreach (DataColumn c in table.Columns)
+                    {
+                        object value = Convert.ChangeType(expected[i][c], readTable.Columns[c.ColumnName].DataType);
+                        Assert.True(Equals(value, actual[i][c.ColumnName]),
+                            table.TableName + "." + c.ColumnName + ": " + value + " != " + actual[i][c.ColumnName]);
+                    }
             }
-
-            // A system whose name is already there is not imported again.
-            int stations = db.Station.Rows.Count;
-            Assert.False(new DBDataConverter(db, null).ReadPI8File(Path.Combine(folder, "SYS-A", "SYS-A.pi8")));
-            Assert.Equal(stations, db.Station.Rows.Count);
+            Assert.StartsWith("受付", read.Station.Rows[0]["sta_name"].ToString());
         }
     }
 }

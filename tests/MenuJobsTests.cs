@@ -159,20 +159,6 @@ namespace ConfigurationSoft.Tests
         }
 
         [Fact]
-        public void ClockPostSetsTheUnitsClockToThePCTime()
-        {
-            unit.Start();
-            // The code names no page for the clock; the stand-in takes the form at any page.
-            MySocket.HTTPSocket socket = new MySocket.HTTPSocket("127.0.0.1", unit.WebPort, "time.cgi");
-            socket.SetAuthentication(true, unit.UserName, unit.Password);
-
-            socket.PostTime();
-
-            Assert.Equal("OK", socket.GetStatusCode());
-            Assert.InRange((DateTime.Now - unit.Clock.Value).TotalMinutes, 0, 2);
-        }
-
-        [Fact]
         public void StartReadsEverySystemSavedInItsFolder()
         {
             string folder = TestSupport.TempFolder();

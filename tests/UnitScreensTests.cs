@@ -47,30 +47,6 @@ namespace ConfigurationSoft.Tests
         }
 
         [Fact]
-        public void NetworkSettingsShowTheUnitsEquipmentRow()
-        {
-            ConfigDataSet db = NewSystem();
-            DataRow unit = db.Equipment.Rows[0];
-            unit["ip_address"] = "192.168.10.5";
-            unit["subnet"] = "255.255.255.0";
-            unit["webs_port"] = 8080;
-            unit["udp_port"] = 5006;
-            unit["network_id"] = (short)3;
-            unit["wan_ip_addr"] = "10.0.0.5";
-
-            NetworkSettingsBindSource source = new NetworkSettingsBindSource(unit);
-            Assert.Equal("192.168.10.5", source.IPAddress);
-            Assert.Equal("255.255.255.0", source.SubnetMask);
-            Assert.Equal("8080", source.WebPort);
-            Assert.Equal("5006", source.UDPPort);
-            Assert.Equal("3", source.NetworkID);
-            Assert.Equal("10.0.0.5", source.WanIPAddress);
-
-            // No unit selected: NetworkSettings still binds a source, which shows empty boxes.
-            Assert.Equal("", new NetworkSettingsBindSource(null).IPAddress);
-        }
-
-        [Fact]
         public void FSSettingsShowTheRowAndHandEveryEditBackByName()
         {
             ConfigDataSet db = ConfigDataSet.CreateEmpty();

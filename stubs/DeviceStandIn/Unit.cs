@@ -5,7 +5,6 @@
 // Start it by hand with `mono DeviceStandIn.exe [options]`, or in-process through Unit.Start.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -49,7 +48,6 @@ namespace DeviceStandIn
         public string CfgText = "";
         public int ResetCount;
         public bool Testing;
-        public DateTime? Clock;
         public byte[] Firmware;
         DateTime firmwareDone = DateTime.MinValue;
         #endregion
@@ -266,8 +264,7 @@ namespace DeviceStandIn
         /// upload (ConfigFileUpload) gets exactly "OK", on which it resets by itself. reset.cgi
         /// answers "OK", or "<!--NG-->" while a firmware is still being written, which
         /// FirmwareUpload retries; prg_upload.cgi?access=APP starts writing the firmware posted to
-        /// prg_upload.cgi and answers "BUSY" until it is written, then "OK". A form with t_yy,
-        /// t_hh and t_mm (HTTPSocket.PostTime) sets the clock at any other page.
+        /// prg_upload.cgi and answers "BUSY" until it is written, then "OK".
         /// </summary>
         void Answer(HttpListenerContext context)
         {
@@ -315,8 +312,6 @@ namespace DeviceStandIn
                         reply = DateTime.Now < firmwareDone ? "BUSY" : "OK";
                     }
                 }
-                else if (post && SetClock(Encoding.UTF8.GetString(body.ToArray())))
-                    reply = "OK";
                 else
                 {
                     context.Response.StatusCode = 404;
@@ -331,21 +326,6 @@ namespace DeviceStandIn
         string UserHeader()
         {
             return "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(UserName + ":" + Password));
-        }
-
-        /// <summary>t_yy=Mar/05/2024&amp;t_hh=14&amp;t_mm=07, as HTTPSocket.PostTime sends it.</summary>
-        bool SetClock(string form)
-        {
-            Dictionary<string, string> field = new Dictionary<string, string>();
-            foreach (string pair in form.Split('&'))
-            {
-                string[] nameValue = pair.Split('=');
-                if (nameValue.Length == 2) field[nameValue[0]] = Uri.UnescapeDataString(nameValue[1]);
-            }
-            if (!field.ContainsKey("t_yy") || !field.ContainsKey("t_hh") || !field.ContainsKey("t_mm")) return false;
-            Clock = DateTime.ParseExact(field["t_yy"], "MMM/dd/yyyy", CultureInfo.InvariantCulture)
-                .AddHours(int.Parse(field["t_hh"])).AddMinutes(int.Parse(field["t_mm"]));
-            return true;
         }
 
         /// <summary>
