@@ -210,5 +210,26 @@ namespace ConfigurationSoft.Tests
             noFunc.CallTone = true;
             Assert.False(noFunc.CallTone);
         }
+
+        [Fact]
+        public void StationCheckBoxesReachTheUnitsCfg()
+        {
+            // DBConfig takes the system language from the current culture.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            ConfigDataSet db = ConfigDataSet.CreateEmpty();
+            Assert.True(new DBConfig().MakeNewSystem(db, Sys));
+            Assert.True(new DBDataConverter(db, Sys).AddData("N-8640DS", 1, 11));
+            DataRow station = db.Station.Select("id = 1")[0];
+            DataRow transfer = db.Transfer.Select("id = 1")[0];
+
+            StationSettingsBindSource source = new StationSettingsBindSource(db, station, transfer);
+            Assert.False(source.Restriction);
+            source.Restriction = true;
+            source.EnableTrigger = true;
+            string cfg = new DBDataConverter(db, Sys).GetConfigFileDataByString(11, null, null, null);
+            Assert.Contains("is_restriction=ENABLE\r\n", cfg);
+            Assert.Contains("sta_id=11:1\r\nis_enable_trigger=ENABLE\r\n", cfg);
+            Assert.True(new StationSettingsBindSource(db, station, transfer).EnableTrigger);
+        }
     }
 }

@@ -1033,6 +1033,8 @@ namespace ConfigurationSoft
                     InitSelectDoorRemoteComboBox(sta);
                     // This can clear sta["rec_id"] when the stored AF is no longer a recording AF.
                     InitSelectRecAFComboBox(sta);
+                    // m_flagUpdate is still false, so EnableRec's handlers write nothing back.
+                    EnableRec.IsChecked = sta["rec_id"].ToString() != "";
                     InitAudioTriggerContactSelection(sta);
 
                     // The binding source must exist before the radios below are checked, because

@@ -96,6 +96,27 @@ namespace ConfigurationSoft
         }
         #endregion
 
+        #region Check boxes
+        /// <summary>
+        /// One per check box of FunctionSettings2, named after its column; the caption keys 51227,
+        /// 51228, 51247 and 51248 edit the same columns as on SubStationCommonSettings.
+        /// </summary>
+        public bool AutoCallSig { get { return (bool)m_station["auto_callsig"]; } set { SetValue(m_station, "auto_callsig", value, "AutoCallSig"); } }
+        public bool ManualCallSig { get { return (bool)m_station["manual_callsig"]; } set { SetValue(m_station, "manual_callsig", value, "ManualCallSig"); } }
+        public bool Restriction { get { return (bool)m_station["is_restriction"]; } set { SetValue(m_station, "is_restriction", value, "Restriction"); } }
+        public bool DoorStaTimer { get { return (bool)m_station["door_sta_timer"]; } set { SetValue(m_station, "door_sta_timer", value, "DoorStaTimer"); } }
+        public bool LongPress { get { return (bool)m_station["is_long_press"]; } set { SetValue(m_station, "is_long_press", value, "LongPress"); } }
+        public bool PrioritySta { get { return (bool)m_station["priority_sta"]; } set { SetValue(m_station, "priority_sta", value, "PrioritySta"); } }
+        public bool PriorityLim { get { return (bool)m_station["priority_lim"]; } set { SetValue(m_station, "priority_lim", value, "PriorityLim"); } }
+        public bool EnableEmergCall { get { return (bool)m_station["is_enable_emerg_call"]; } set { SetValue(m_station, "is_enable_emerg_call", value, "EnableEmergCall"); } }
+        public bool EnablePag { get { return (bool)m_station["is_enable_pag"]; } set { SetValue(m_station, "is_enable_pag", value, "EnablePag"); } }
+        public bool EnableEmergPag { get { return (bool)m_station["is_enable_emerg_pag"]; } set { SetValue(m_station, "is_enable_emerg_pag", value, "EnableEmergPag"); } }
+        public bool EnableMonitor { get { return (bool)m_station["is_enable_monitor"]; } set { SetValue(m_station, "is_enable_monitor", value, "EnableMonitor"); } }
+        public bool TriggerSetting { get { return (bool)m_station["is_trigger_setting"]; } set { SetValue(m_station, "is_trigger_setting", value, "TriggerSetting"); } }
+        public bool EnableCtrl { get { return (bool)m_station["is_enable_ctrl"]; } set { SetValue(m_station, "is_enable_ctrl", value, "EnableCtrl"); } }
+        public bool EnableTrigger { get { return m_audioTrigger != null && (bool)m_audioTrigger["is_enable_trigger"]; } set { SetValue(m_audioTrigger, "is_enable_trigger", value, "EnableTrigger"); } }
+        #endregion
+
         #region Station numbers
         public string GroupMember1 { get { return GetStaNo(m_station, "gr_member1"); } set { SetStaNo(m_station, "gr_member1", value, "GroupMember1"); } }
         public string GroupMember2 { get { return GetStaNo(m_station, "gr_member2"); } set { SetStaNo(m_station, "gr_member2", value, "GroupMember2"); } }
