@@ -53,6 +53,12 @@ namespace ConfigurationSoft
             set { SetValue("is_enable_dil", value, "DILEnable"); }
         }
 
+        public bool COCallEnable
+        {
+            get { return (bool)m_co["is_enable_co_call"]; }
+            set { SetValue("is_enable_co_call", value, "COCallEnable"); }
+        }
+
         public bool COPasswdEnable
         {
             get { return (bool)m_co["is_enable_co_passwd"]; }
@@ -67,6 +73,19 @@ namespace ConfigurationSoft
                 if (m_func != null)
                 {
                     m_func["is_pag_signal"] = value;
+                }
+            }
+        }
+
+        /// <summary>pag_delay of the Func row, as FunctionSettings1's Delay Time; 0 without one.</summary>
+        public byte PagDelay
+        {
+            get { return m_func != null ? (byte)m_func["pag_delay"] : (byte)0; }
+            set
+            {
+                if (m_func != null)
+                {
+                    m_func["pag_delay"] = value;
                 }
             }
         }
