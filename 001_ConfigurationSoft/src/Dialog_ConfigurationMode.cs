@@ -182,6 +182,26 @@ namespace ConfigurationSoft
 		#region ConfigModeへのセット
 
 		/// <summary>
+		/// The settings of an N-8600MS that its Station row holds. EquipmentRegistration fills a
+		/// newly added unit's entry with it too.
+		/// </summary>
+		internal static void SetN8600MSStationSettings(N8600MS n8600MS, DataRow row)
+		{
+			float delay_time = 0.0f;
+			n8600MS.TalkKeyMode = (bool)row["talkkey_mode"];
+			n8600MS.TalkKeyTimeout = (short)row["talkkey_timeout"];
+			n8600MS.StartChime = (byte)row["start_chime"];
+			n8600MS.EndChime = (byte)row["end_chime"];
+			n8600MS.ChimeVolume = (short)row["chime_vol"];
+			n8600MS.PagSettings = (byte)row["setting_priority"];
+			n8600MS.RM210Size = (byte)row["num_of_rm"];
+			// If delay_time does not parse as a float, DelayTime keeps whatever value the
+			// N8600MS object holds.
+			if (float.TryParse(row["delay_time"].ToString(), out delay_time))
+				n8600MS.DelayTime = delay_time;
+		}
+
+		/// <summary>
 		/// N-8600MS用データのセット
 		/// </summary>
 		/// <param name="systemName">システム名</param>
@@ -207,19 +227,7 @@ namespace ConfigurationSoft
 							DataRow[] rows_ms_station = this.DB.Station.Select("system_name = '" + EscapeFilterValue(systemName) + "' and id = " + id.ToString());
 							if (rows_ms_station != null && rows_ms_station.Count() > 0)
 							{
-								DataRow row = rows_ms_station.ElementAt(0);
-								float delay_time = 0.0f;
-								this.N8600MSInfo[id].TalkKeyMode = (bool)row["talkkey_mode"];
-								this.N8600MSInfo[id].TalkKeyTimeout = (short)row["talkkey_timeout"];
-								this.N8600MSInfo[id].StartChime = (byte)row["start_chime"];
-								this.N8600MSInfo[id].EndChime = (byte)row["end_chime"];
-								this.N8600MSInfo[id].ChimeVolume = (short)row["chime_vol"];
-								this.N8600MSInfo[id].PagSettings = (byte)row["setting_priority"];
-								this.N8600MSInfo[id].RM210Size = (byte)row["num_of_rm"];
-								// If delay_time does not parse as a float, DelayTime keeps
-								// whatever value the new N8600MS object holds.
-								if (float.TryParse(row["delay_time"].ToString(), out delay_time))
-									this.N8600MSInfo[id].DelayTime = delay_time;
+								SetN8600MSStationSettings(this.N8600MSInfo[id], rows_ms_station.ElementAt(0));
 							}
 
 						}

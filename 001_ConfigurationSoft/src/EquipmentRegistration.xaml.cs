@@ -184,18 +184,7 @@ namespace ConfigurationSoft
                 // Dialog_ConfigurationMode.SetN8600MSSettings fills it when a system is loaded.
                 N8600MS n8600MS = new N8600MS();
                 DataRow row = DB.Station.Select("system_name = '" + EscapedSystemName + "' and id = " + id.ToString()).FirstOrDefault();
-                if (row != null)
-                {
-                    float delay_time = 0.0f;
-                    n8600MS.TalkKeyMode = (bool)row["talkkey_mode"];
-                    n8600MS.TalkKeyTimeout = (short)row["talkkey_timeout"];
-                    n8600MS.StartChime = (byte)row["start_chime"];
-                    n8600MS.EndChime = (byte)row["end_chime"];
-                    n8600MS.ChimeVolume = (short)row["chime_vol"];
-                    n8600MS.PagSettings = (byte)row["setting_priority"];
-                    n8600MS.RM210Size = (byte)row["num_of_rm"];
-                    if (float.TryParse(row["delay_time"].ToString(), out delay_time)) n8600MS.DelayTime = delay_time;
-                }
+                if (row != null) Dialog_ConfigurationMode.SetN8600MSStationSettings(n8600MS, row);
                 m_n8600MSInfo.Add(id, n8600MS);
             }
 
