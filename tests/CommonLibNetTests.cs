@@ -35,7 +35,6 @@ namespace ConfigurationSoft.Tests
         {
             HttpListener server = new HttpListener();
             server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            server.AuthenticationSchemes = AuthenticationSchemes.Basic;
             server.Start();
             new Thread(() =>
             {
@@ -43,9 +42,8 @@ namespace ConfigurationSoft.Tests
                 {
                     HttpListenerContext context;
                     try { context = server.GetContext(); } catch { return; }
-                    HttpListenerBasicIdentity id = (HttpListenerBasicIdentity)context.User.Identity;
                     byte[] reply;
-                    if (id.Name != "admin" || id.Password != "secret")
+                    if (context.Request.Headers["Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:secret")))
                     {
                         context.Response.StatusCode = 401;
                         context.Response.AddHeader("WWW-Authenticate", "Basic realm=\"unit\"");
