@@ -344,6 +344,7 @@ namespace ConfigurationSoft
                     // line_no exists. The keys after it are then written to that station.
                     if (item.Equals(Define.STA_ID))
                     {
+                        row_sta = null;
                         colonPos = dataContent[counter].IndexOf(Define.COLON);
                         if (colonPos != -1)
                         {
@@ -392,6 +393,7 @@ namespace ConfigurationSoft
                                 DataRow row_scan = foundSC_Data.ElementAt(0);
                                 // エリア番号の部分はとりあえずはカットする
                                 keyName = item.ToString().Substring(item.IndexOf("STA"));
+                                monGrpData = "";
                                 colonPos = dataContent[counter].IndexOf(Define.COLON);
                                 if (colonPos != -1)
                                 {
