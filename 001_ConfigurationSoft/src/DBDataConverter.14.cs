@@ -182,22 +182,23 @@ namespace ConfigurationSoft
                 foreach (string title_temp in title)
                 {
                     // STA_ID has the form "<equipment no>:<line no>". It selects the station row
-                    // that every later key in this block writes to, up to the next STA_ID that
-                    // matches. Keys before the first matching STA_ID are ignored, because station
+                    // that every later key in this block writes to, up to the next STA_ID. Keys
+                    // before the first matching STA_ID are ignored, because station
                     // is still null.
                     if (title_temp == "STA_ID")
                     {
+                        station = null;
                         rule = recode[index].IndexOf(":");
                         // The station is only selected when the equipment number before ':' equals
-                        // this equipment's ex_id. A STA_ID that does not match leaves the row that
-                        // is already selected in place.
+                        // this equipment's ex_id. A STA_ID that does not match leaves no row
+                        // selected.
                         if (rule != -1 && short.TryParse(recode[index].Substring(0, rule), out res_id) && ex_id == res_id)
                         {
 
                             if (rule < recode[index].Length && short.TryParse(recode[index].Substring(rule + 1), out station_no))
                             {
                                 // Stations are matched by system, equipment id and line number. If
-                                // no row matches, the station selected before stays in use.
+                                // no row matches, no station is selected.
                                 row = DB.Station.Select("system_name = '" + SystemName + "' and id = " + id.ToString() + " and line_no = " + station_no.ToString());
                                 if (row.Count() > 0)
                                 {
