@@ -83,9 +83,11 @@ namespace ConfigurationSoft.Tests
 
             // What the cfg does not carry as the tables hold it: [audio_in] gives a CO unit
             // CO_LINE, Save keeps a shift key with no function as mode2 3 where the cfg gives 0,
-            // and Save keeps the 53 empty dial patterns that the cfg leaves out.
+            // Save keeps the 53 empty dial patterns that the cfg leaves out, and a bridge output
+            // above 100 is read back less 100.
             List<string> differences = Differences(source, "SYSA", target, "SYSA").Where(d =>
-                d != "CO[_002].audio_in_mode: NONE | CO_LINE" && !d.EndsWith(".mode2: 3 | 0") && !d.StartsWith("RMPattern:")).ToList();
+                d != "CO[_002].audio_in_mode: NONE | CO_LINE" && !d.EndsWith(".mode2: 3 | 0") && !d.StartsWith("RMPattern:")
+                && d != "Contact[_001_001].bridge_eout: 2:105 | 2:5").ToList();
             Assert.Empty(differences);
             Assert.Equal(new[] { "CTRL1", "DIAL1", "ZONE2" }, target.RMPattern.Select("", "pk").Select(r => r["type"].ToString() + r["pattern_no"]));
             foreach (DataRow pattern in target.RMPattern.Rows)

@@ -429,20 +429,20 @@ namespace ConfigurationSoft
                                         short num7 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
                                         if (num7 != -1)
                                         {
-                                            // Substring(num3) starts at the colon, so for "2:105"
-                                            // the text parsed is ":105". int.TryParse cannot read
-                                            // a leading colon, so the fallback branch is the one
-                                            // that runs for such values.
-                                            if (int.TryParse(oc2[num2].Substring(num3), out var result3))
+                                            // Substring(num3 + 1) starts after the colon, so for
+                                            // "2:105" the text parsed is "105". Text that does not
+                                            // parse as a number is kept as written by the fallback
+                                            // branch.
+                                            if (int.TryParse(oc2[num2].Substring(num3 + 1), out var result3))
                                             {
                                                 // Numbers above 100 are reduced by 100, so 105
-                                                // becomes 5 before it is appended to the converted
-                                                // id.
+                                                // becomes 5 before it is appended, after a colon,
+                                                // to the converted id.
                                                 if (result3 > 100)
                                                 {
                                                     result3 -= 100;
                                                 }
-                                                dataRow2["bridge_eout"] = num7.ToString() + result3;
+                                                dataRow2["bridge_eout"] = num7.ToString() + ":" + result3;
                                             }
                                             else
                                             {
