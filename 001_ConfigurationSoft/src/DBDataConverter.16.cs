@@ -146,7 +146,8 @@ namespace ConfigurationSoft
                                                     // single value such as "4" fills only
                                                     // ext_timer_pag_id1.
                                                     pagid1 = "ext_timer_pag_id" + (i + 1);
-                                                    row1[pagid1] = Int16.Parse(pagid);
+                                                    if (Int16.TryParse(pagid, out ext_pag_id))
+                                                        row1[pagid1] = ext_pag_id;
                                                     break;
                                                 }
                                             }
