@@ -374,7 +374,7 @@ namespace ConfigurationSoft
                     int writeFlag = 0;
                     for (int index = 0; index < dipAddr.Count(); index++)
                     {
-                        if (dipAddr.ElementAt(index) != null)
+                        if (!string.IsNullOrEmpty(dipAddr.ElementAt(index)))
                         {
                             fileStr += "syn_dest=" + dipAddr.ElementAt(index) + ":" + dportNo.ElementAt(index).ToString() + "\r\n";
                             writeFlag++;
