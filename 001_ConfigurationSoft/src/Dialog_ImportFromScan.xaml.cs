@@ -91,9 +91,8 @@ namespace ConfigurationSoft {
 
         private void btnImport_Click(object sender, RoutedEventArgs e) {
             btnImport.IsEnabled = false;
-            // The handlers enable Import only after both lists have a selection, so both casts
-            // expect non-null items; a selection that is cleared afterwards does not disable the
-            // button.
+            // The handlers enable Import only while both lists have a selection, so both casts
+            // expect non-null items.
             EquipmentRegistListData equipment = (EquipmentRegistListData)this.listEquipment.SelectedItem;
             EquipmentRegistListData scan = (EquipmentRegistListData)this.listScanResult.SelectedItem;
 
@@ -141,7 +140,8 @@ namespace ConfigurationSoft {
         /// list.
         /// </summary>
         private void listEquipment_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-            if (this.listScanResult.SelectedIndex < 0) {
+            if (this.listScanResult.SelectedIndex < 0 || this.listEquipment.SelectedIndex < 0) {
+                this.btnImport.IsEnabled = false;
                 return;
             }
 
@@ -149,7 +149,8 @@ namespace ConfigurationSoft {
         }
 
         private void listScanResult_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-            if (this.listEquipment.SelectedIndex < 0) {
+            if (this.listEquipment.SelectedIndex < 0 || this.listScanResult.SelectedIndex < 0) {
+                this.btnImport.IsEnabled = false;
                 return;
             }
 
