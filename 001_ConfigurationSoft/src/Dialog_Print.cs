@@ -102,7 +102,7 @@ namespace ConfigurationSoft
             // [書込PC]印刷のドキュメントビューワーを刷新
             XpsDocument fixedDoc = new XpsDocument(bookFilePath, FileAccess.Read);
             this.documentViewer.Document = fixedDoc.GetFixedDocumentSequence();
-            fixedDoc.Close();
+            this.Closed += (s, e) => fixedDoc.Close();
 
         }
     }
