@@ -357,8 +357,10 @@ namespace ConfigurationSoft
                             return;
                         }
 
-                        // After a new pattern is applied the view returns to SM unit 0, but the
-                        // model radio is not reset.
+                        // After a new pattern is applied the view returns to SM unit 0, and the
+                        // model radio and number list are reset to match.
+                        chkSM.IsChecked = true;
+                        InitializeNumberComboBox(Systems.SX2000.MODEL.SM);
                         SelectedCtrlPattern = CtrlSelection.GetObject(Systems.SX2000.MODEL.SM, 0);
                         InitializeContactChCheckBox();
                     }
