@@ -972,9 +972,12 @@ namespace ConfigurationSoft
 					}
 				}
 
-			this.AddDataForWeeklySchedule(this.m_eventInfoBindSource.No, this.m_eventInfoBindSource.Name, this.m_eventInfoBindSource.Time,
-				this.m_eventInfoBindSource.Sunday, this.m_eventInfoBindSource.Monday, this.m_eventInfoBindSource.Tuesday, this.m_eventInfoBindSource.Wednesday,
-				this.m_eventInfoBindSource.Thursday, this.m_eventInfoBindSource.Friday, this.m_eventInfoBindSource.Saturday);
+			if (0 < this.m_eventInfoBindSource.No)
+			{
+				this.AddDataForWeeklySchedule(this.m_eventInfoBindSource.No, this.m_eventInfoBindSource.Name, this.m_eventInfoBindSource.Time,
+					this.m_eventInfoBindSource.Sunday, this.m_eventInfoBindSource.Monday, this.m_eventInfoBindSource.Tuesday, this.m_eventInfoBindSource.Wednesday,
+					this.m_eventInfoBindSource.Thursday, this.m_eventInfoBindSource.Friday, this.m_eventInfoBindSource.Saturday);
+			}
 
 			this.SelectEvent(this.m_eventInfoBindSource.No);
 
