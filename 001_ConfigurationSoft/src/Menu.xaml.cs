@@ -858,13 +858,26 @@ namespace ConfigurationSoft
                 CfgDataCreatedAsyncDelegate del = (CfgDataCreatedAsyncDelegate)ar.AsyncState;
                 ExtendedCgiRequestParam param = del.EndInvoke(ar);
                 // EndInvoke rethrows any exception from CreateCfgData, which is logged here. In
-                // that case the UI-thread step never runs, and the remaining queued uploads are
-                // not started.
+                // that case this equipment is skipped, and the remaining queued uploads continue
+                // on the UI thread.
                 this.currentDispatcher.BeginInvoke(new CfgDataCreatedCallbackDelegate(this.CreateCfgDataThreadSync), param);
             }
             catch (Exception err)
             {
                 new WriteLog(err);
+                this.currentDispatcher.BeginInvoke(new Action(this.CreateCfgDataFailedThreadSync));
+            }
+        }
+
+        private void CreateCfgDataFailedThreadSync()
+        {
+            if (this.cfgULDataRequestItems.Count > 0)
+            {
+                this.UploadSetting();
+            }
+            else
+            {
+                this.CheckCgiRequestFinished();
             }
         }
 
