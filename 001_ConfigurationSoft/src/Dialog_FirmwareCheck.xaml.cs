@@ -125,8 +125,7 @@ namespace ConfigurationSoft
             }
 
             // Each write waits for the equipment for up to a minute or more, so the equipment are
-            // taken one at a time off the UI thread. HTTPSocket keeps its results in static
-            // fields, so no two of them run at once.
+            // taken one at a time off the UI thread.
             string systemName = this.SystemName;
             Thread thread = new Thread(() =>
             {

@@ -22,16 +22,15 @@ namespace MySocket
 			private string		m_userName;
 			private string		m_password;
 			/// <summary>
-			/// These static fields are shared by every instance, so one socket's request replaces
-			/// the results and parameters the others read.
+			/// Post parameters and request results are kept separately for each instance.
 			/// </summary>
-			private static string[][]	m_postParam;
+			private string[][]	m_postParam;
 			private byte[]		m_postDataBuf;
 			private bool		m_authOnOff;
 			
-			protected static string	m_receiveString;
-			private static string	m_statusCode;
-			private static string	m_description;
+			protected string	m_receiveString;
+			private string	m_statusCode;
+			private string	m_description;
         #endregion
 
         #region コンストラクタ
@@ -250,6 +249,7 @@ namespace MySocket
                     if(errorResponse.StatusDescription != null){
                         m_description = errorResponse.StatusDescription.ToString();
                     }
+                    errorResponse.Close();
                 }else{
                     // Network failures such as a timeout leave the code empty and put the message
                     // in the description.
@@ -326,7 +326,7 @@ namespace MySocket
                                 }
                                 fs.Close();
                             }
-                            sendData = "--" + boundary + "\r\n";
+                            sendData = "\r\n--" + boundary + "\r\n";
                             bytes = System.Text.Encoding.UTF8.GetBytes(sendData);
                             ms.Write(bytes, 0, bytes.Length);
                         }
@@ -381,6 +381,7 @@ namespace MySocket
                         if(errorResponse.StatusDescription != null){
                             m_description = errorResponse.StatusDescription.ToString();
                         }
+                        errorResponse.Close();
                     }else{
                         m_statusCode = String.Empty;
                         m_description = e.Message;
@@ -491,6 +492,7 @@ namespace MySocket
                     {
                         m_description = errorResponse.StatusDescription.ToString();
                     }
+                    errorResponse.Close();
                 }
                 else
                 {

@@ -20,7 +20,7 @@ namespace N8000
             this.Post();
 
             // The device is restarted only after the upload response is exactly "OK".
-            if(HTTPSocket.m_receiveString == "OK")
+            if(this.m_receiveString == "OK")
             {
                 this.ChangeTargetURL("reset.cgi");
                 // Timeout of 1000, in the units SetTimeoutTime uses, for the reset request.

@@ -29,10 +29,10 @@ namespace N8000
             this.Get();
 
             // アップロード中の場合は25回まで応答を試みる
-            if(HTTPSocket.m_receiveString == "BUSY")
+            if(this.m_receiveString == "BUSY")
             {
                 // Polls once per second for up to 25 more tries while the device answers "BUSY".
-                for(int i = 0;HTTPSocket.m_receiveString == "BUSY" && i < 25;i++)
+                for(int i = 0;this.m_receiveString == "BUSY" && i < 25;i++)
                 {
                     Thread.Sleep(1000);
                     // Each poll runs Get on a separate thread that is joined at once, so this
@@ -44,7 +44,7 @@ namespace N8000
             }
 
 
-            if(HTTPSocket.m_receiveString == "OK")
+            if(this.m_receiveString == "OK")
             {
                 // ファン停止等による再起動待ち
                 Thread.Sleep(1000);
@@ -54,7 +54,7 @@ namespace N8000
 
                 // The first reset request is always sent; it is repeated every 2 seconds, up to 30
                 // times, while the reply starts with "<!--NG-->".
-                for (int i = 0; i==0 || (HTTPSocket.m_receiveString.StartsWith("<!--NG-->")) && i < 30; i++)     //アップデートモードのとき = LANは起動してる
+                for (int i = 0; i==0 || (this.m_receiveString.StartsWith("<!--NG-->")) && i < 30; i++)     //アップデートモードのとき = LANは起動してる
                 {
                     Thread.Sleep(2000);
                     Thread th = new Thread(new ThreadStart(this.Get));
