@@ -678,6 +678,7 @@ namespace ConfigurationSoft
                             }
 
                         }
+                        counter = counter2 + n8k.LineSize + (n8k.PASelect == IDAndType.PASelection.BOTH ? 2 : (n8k.PASelect == IDAndType.PASelection.NONE ? 0 : 1)) + n8k.ContactSize;
                     }
 
                 }
