@@ -1357,9 +1357,8 @@ namespace ConfigurationSoft
             //[ページング一覧]機器毎にラインを取得
             while (lineList.Count > 0)
             {
-                // Equipment without an EquipmentPagSetting row leaves its columns false, but
-                // count2 still does not advance for it. This happens because the advance only
-                // happens inside the row loop.
+                // Equipment without an EquipmentPagSetting row leaves its columns false, and
+                // count2 is still moved past its columns after the row loop.
                 var idAndType = (IDAndType)lineList.Dequeue();
 
                 //除外するID 宅内DI，コントロール子機，ALタイマー
@@ -1417,6 +1416,8 @@ namespace ConfigurationSoft
                         count2++;
                     }
                 }
+                count2 = count + idAndType.LineSize + idAndType.ContactSize
+                    + (idAndType.PASelect == IDAndType.PASelection.BOTH ? 2 : (idAndType.PASelect == IDAndType.PASelection.NONE ? 0 : 1));
             }
 
             string zeros2 = "";
@@ -1426,8 +1427,7 @@ namespace ConfigurationSoft
             ObservableCollection<string> numberList = new ObservableCollection<string>();
             ObservableCollection<string> stationNamedList = new ObservableCollection<string>();
             // numberList and stationNamedList are indexed by column (count3 below), so an entry
-            // must be added for every slot. A LINE slot with no Station row adds nothing and
-            // shifts the later entries.
+            // must be added for every slot. A LINE slot with no Station row adds blank entries.
             for (int equipmentCount = 0; equipmentCount < existList.GetLength(1); equipmentCount++)
             {
                 var equipInfo = detailList.ElementAt(equipmentCount).Value;
@@ -1452,6 +1452,11 @@ namespace ConfigurationSoft
                             numberList.Add("");
                             stationNamedList.Add("");
                         }
+                    }
+                    else
+                    {
+                        numberList.Add("");
+                        stationNamedList.Add("");
                     }
                 }
                 else if (equipInfo.LineNo <= 110)
