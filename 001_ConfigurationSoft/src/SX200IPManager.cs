@@ -259,6 +259,15 @@ namespace ConfigurationSoft
 				{
 					item.Value.Remove(sx200ip.EquipmentNumber);
 					_unregistered.Add(sx200ip.EquipmentNumber, sx200ip);
+					if (_managers.Keys.Contains(item.Key) && (object)_managers[item.Key] == (object)sx200ip)
+					{
+						_managers.Remove(item.Key);
+						foreach (var item2 in item.Value)
+						{
+							_managers.Add(item.Key, item2.Value);
+							break;
+						}
+					}
 					break;
 				}
 			}
