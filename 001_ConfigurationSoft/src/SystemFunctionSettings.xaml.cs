@@ -747,11 +747,11 @@ namespace ConfigurationSoft
                             break;
 
                         case "TimeSignal":
-                            // Every AF is reset to NONE first, so at most one AF keeps
-                            // TIME_SIGNAL, and it matches time_signal_id.
+                            // When an AF row is clicked, every AF is reset to NONE first, so at
+                            // most one AF keeps TIME_SIGNAL, and it matches time_signal_id.
                             DataRow[] af_dr1 = DB.AF.Select("system_name = '" + SystemName +
                                                            "' and af_mode = 'TIME_SIGNAL'");
-                            if ((int)(af_dr1.Count()) != 0)
+                            if ((int)(af_dr1.Count()) != 0 && obj.Type == "N-8000AF")
                             {
                                 foreach (DataRow i in af_dr1)
                                 {
