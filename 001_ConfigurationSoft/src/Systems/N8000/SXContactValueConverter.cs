@@ -98,23 +98,23 @@ namespace ConfigurationSoft.Systems.N8000
             else if (8 < intValue && intValue <= 8 + 128)
             {
                 int modelId = intValue - 8;
-                // For example, 27 gives 27 - 8 = 19, so id 1 and ch 3, which reads "AI1-3".
-                int id = modelId / 16;
-                int ch = modelId % 16;
+                // For example, 27 gives 27 - 8 = 19, so id 2 and ch 3, which reads "AI2-3".
+                int id = (modelId - 1) / 16 + 1;
+                int ch = (modelId - 1) % 16 + 1;
                 return "AI" + id.ToString() + "-" + ch.ToString();
             }
             else if (8 + 128 < intValue && intValue <= 8 + 128 + 256)
             {
                 int modelId = intValue - 8 - 128;
-                int id = modelId / 8;
-                int ch = modelId % 8;
+                int id = (modelId - 1) / 8 + 1;
+                int ch = (modelId - 1) % 8 + 1;
                 return "AO" + id.ToString() + "-" + ch.ToString();
             }
             else if (8 + 128 + 256 < intValue && intValue <= 8 + 128 + 256 + 1024)
             {
                 int modelId = intValue - 8 - 128 - 256;
-                int id = modelId / 32;
-                int ch = modelId % 32;
+                int id = (modelId - 1) / 32 + 1;
+                int ch = (modelId - 1) % 32 + 1;
 
                 // A CICO value can be read as either CO or CI; only the caller's flag decides
                 // which prefix is used.
