@@ -17,7 +17,7 @@ namespace ConfigurationSoft.Systems.SX2000
                 bf.Serialize(stream, sxInfo);
                 stream.Close();
             }
-            catch { }
+            catch { throw; }
         }
         /// <summary>Load ข้อมูล SX2000</summary>
         public SXSystems load(string folderPath)
