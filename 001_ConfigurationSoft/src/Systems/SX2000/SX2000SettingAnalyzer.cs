@@ -628,10 +628,9 @@ namespace ConfigurationSoft.Systems.SX2000
             }
             else
             {
-                // The single-channel name is always read from offset 2, even for CI, where the
-                // channel byte itself sits at offset 2. An unknown unit or channel key throws and
-                // ends the parse.
-                name = Encoding.GetEncoding("Shift-JIS").GetString(content, 2, 34);
+                // The single-channel name is read from the byte right after the channel byte. An
+                // unknown unit or channel key throws and ends the parse.
+                name = Encoding.GetEncoding("Shift-JIS").GetString(content, index + 1, 34);
                 name = this.TrimEndCharactor(name);
 
                 switch (model)
