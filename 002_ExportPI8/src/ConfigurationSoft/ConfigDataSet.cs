@@ -42,7 +42,8 @@ namespace ConfigurationSoft
             // keeps its previous value.
             if (DataSet == null) return;
 
-            SqlConnection conn = new SqlConnection(m_strConnectionString);
+            using (SqlConnection conn = new SqlConnection(m_strConnectionString))
+            {
             conn.Open();
 
             // Each table is filled under its own name. The lookups below depend on these names, so
@@ -51,6 +52,7 @@ namespace ConfigurationSoft
             {
             SqlDataAdapter adapter = new SqlDataAdapter(m_strSelectHeader + strtableName, conn);
             adapter.Fill(DataSet, strtableName);
+            }
             }
 
             SetTables();
