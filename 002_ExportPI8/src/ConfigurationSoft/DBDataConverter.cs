@@ -2506,9 +2506,9 @@ namespace ConfigurationSoft
                         //存在しているか確認
                         byte[] tmp = new byte[writeDataSize];
                         readData.Read(tmp, 0, writeDataSize);
-                        // The name is decoded as UTF-8 here, and that decoded text is what gets
-                        // compared with existing names.
-                        string systemName = Encoding.UTF8.GetString(tmp);
+                        // The name is decoded as Shift_JIS here, matching how it was written, and
+                        // that decoded text is what gets compared with existing names.
+                        string systemName = Encoding.GetEncoding("Shift_JIS").GetString(tmp);
                         result = true;
                         DataRow[] row = DB.SystemInfo.Select();
                         // An empty SystemInfo table cannot hold a duplicate, so the import
@@ -2753,9 +2753,8 @@ namespace ConfigurationSoft
                 switch ((DBObj_SystemInfo)obj[count])
                 {
                     case DBObj_SystemInfo.system_name:
-                        // Text is decoded as UTF-8 although the writer encodes strings in
-                        // Shift_JIS. For ASCII-only values both give the same bytes.
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        // Text is decoded as Shift_JIS, as the writer encodes strings.
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_SystemInfo.sta_no_digits:
                         // Byte fields take the first payload byte, which matches the 1-byte
@@ -2839,11 +2838,11 @@ namespace ConfigurationSoft
                 switch ((DBObj_Paging)obj[count])
                 {
                     case DBObj_Paging.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_Paging.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_Paging.pag_no:
@@ -2885,11 +2884,11 @@ namespace ConfigurationSoft
                 switch ((DBObj_BlockingGroup)obj[count])
                 {
                     case DBObj_BlockingGroup.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_BlockingGroup.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_BlockingGroup.no:
@@ -2962,11 +2961,11 @@ namespace ConfigurationSoft
                 switch ((DBObj_BlockingPaging)obj[count])
                 {
                     case DBObj_BlockingPaging.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_BlockingPaging.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_BlockingPaging.pag_no:
@@ -3041,10 +3040,10 @@ namespace ConfigurationSoft
                         row["id"] = BitConverter.ToInt16(data[count], 0);
                         break;
                     case DBObj_AF.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AF.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AF.af_mode:
                         row["af_mode"] = Encoding.UTF8.GetString(data[count]);
@@ -3130,10 +3129,10 @@ namespace ConfigurationSoft
                         row["id"] = BitConverter.ToInt16(data[count], 0);
                         break;
                     case DBObj_AFExternalCtrl.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AFExternalCtrl.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AFExternalCtrl.ch:
                         row["ch"] = data[count].ElementAt(0);
@@ -3199,10 +3198,10 @@ namespace ConfigurationSoft
                         row["ch"] = data[count].ElementAt(0);
                         break;
                     case DBObj_AudioMI.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AudioMI.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AudioMI.audio_in_mode:
                         row["audio_in_mode"] = Encoding.UTF8.GetString(data[count]);
@@ -3263,10 +3262,10 @@ namespace ConfigurationSoft
                         row["id"] = BitConverter.ToInt16(data[count], 0);
                         break;
                     case DBObj_AudioTrigger.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AudioTrigger.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_AudioTrigger.line_no:
                         row["line_no"] = data[count].ElementAt(0);
@@ -3321,10 +3320,10 @@ namespace ConfigurationSoft
                         row["id"] = BitConverter.ToInt16(data[count], 0);
                         break;
                     case DBObj_CO.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_CO.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_CO.audio_in_mode:
                         row["audio_in_mode"] = Encoding.UTF8.GetString(data[count]);
@@ -3333,7 +3332,7 @@ namespace ConfigurationSoft
                         row["audio_out_mode"] = Encoding.UTF8.GetString(data[count]);
                         break;
                     case DBObj_CO.co_name:
-                        row["co_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["co_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_CO.co_line_time:
                         row["co_line_time"] = data[count].ElementAt(0);
@@ -3398,10 +3397,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_Contact)obj[count])
                 {
                     case DBObj_Contact.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Contact.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Contact.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
@@ -3480,13 +3479,13 @@ namespace ConfigurationSoft
                 switch ((DBObj_Equipment)obj[count])
                 {
                     case DBObj_Equipment.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Equipment.ex_id:
                         row["ex_id"] = BitConverter.ToInt16(data[count], 0); 
                         break;
                     case DBObj_Equipment.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Equipment.ex_name:
                         // ex_name is decoded with Shift_JIS, matching how it was encoded.
@@ -3592,10 +3591,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_EquipmentPagSetting)obj[count])
                 {
                     case DBObj_EquipmentPagSetting.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_EquipmentPagSetting.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_EquipmentPagSetting.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
@@ -3677,10 +3676,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_Func)obj[count])
                 {
                     case DBObj_Func.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Func.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Func.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
@@ -3780,11 +3779,11 @@ namespace ConfigurationSoft
                 switch ((DBObj_SamplingAdjust)obj[count])
                 {
                     case DBObj_SamplingAdjust.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_SamplingAdjust.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
 
                     case DBObj_SamplingAdjust.id:
@@ -3868,10 +3867,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_ScanMonitorGroup)obj[count])
                 {
                     case DBObj_ScanMonitorGroup.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_ScanMonitorGroup.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_ScanMonitorGroup.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
@@ -3928,10 +3927,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_Station)obj[count])
                 {
                     case DBObj_Station.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Station.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Station.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
@@ -4121,10 +4120,10 @@ namespace ConfigurationSoft
                         row["id"] = BitConverter.ToInt16(data[count], 0);
                         break;
                     case DBObj_TimeEvent.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_TimeEvent.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_TimeEvent.event_no:
                         row["event_no"] = BitConverter.ToInt16(data[count], 0);
@@ -4193,10 +4192,10 @@ namespace ConfigurationSoft
                 switch ((DBObj_Transfer)obj[count])
                 {
                     case DBObj_Transfer.system_name:
-                        row["system_name"] = Encoding.UTF8.GetString(data[count]);
+                        row["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Transfer.pk:
-                        row["pk"] = Encoding.UTF8.GetString(data[count]);
+                        row["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[count]);
                         break;
                     case DBObj_Transfer.id:
                         row["id"] = BitConverter.ToInt16(data[count], 0);
