@@ -55,6 +55,11 @@ namespace ConfigurationSoft
                 return DependencyProperty.UnsetValue;
             }
 
+            if (value is bool && !(bool)value)
+            {
+                return Binding.DoNothing;
+            }
+
             return Enum.Parse(targetType, enumString);
         }
         // 処理の実装はここまで
