@@ -1040,6 +1040,7 @@ namespace N8000
             for (int i = 0; i < checkString.Length; i++)
             {
                 if (!IsHiragana(checkString.Substring(i, 1)) && !IsKatakana(checkString.Substring(i, 1))
+                    && !(checkString[i] >= '\uFF65' && checkString[i] <= '\uFF9F')
                     && !IsKanji(checkString.Substring(i, 1)))
                 {
                     resultString += checkString.Substring(i, 1);
