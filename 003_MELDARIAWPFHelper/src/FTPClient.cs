@@ -11,6 +11,7 @@ namespace MELDARIA.WPFHelper
     public class FTPClient : IDisposable
     {
         private FtpWebRequest m_req = null;
+        private readonly object m_objSync = new object();
         /// <summary>
         /// Timer id 1 is the only timer this class uses. It limits how long the request waits for
         /// the server's first reply.
@@ -68,10 +69,11 @@ namespace MELDARIA.WPFHelper
         public static Action GetFileSize(string sRequestUri, Action<object, FTPResultEventArgs> dlgResultFileSize, bool bKeepAlive)
         {
             var client = new FTPClient(sRequestUri, bKeepAlive);
+            FtpWebRequest req = client.m_req;
             client.BeginGetResponse("SIZE", dlgResultFileSize);
-            // Abort is bound to this request object now, so the returned action still targets it
-            // after DeleteResource clears m_req.
-            return client.m_req.Abort;
+            // Abort is bound to the request object taken before the request starts, so the returned
+            // action still targets it after DeleteResource clears m_req.
+            return req.Abort;
         }
 
         /// <summary>
@@ -84,8 +86,9 @@ namespace MELDARIA.WPFHelper
         public static Action GetDateTimestamp(string sRequestUri, Action<object, FTPResultEventArgs> dlgResultDateTimestamp, bool bKeepAlive)
         {
             var client = new FTPClient(sRequestUri, bKeepAlive);
+            FtpWebRequest req = client.m_req;
             client.BeginGetResponse("MDTM", dlgResultDateTimestamp);
-            return client.m_req.Abort;
+            return req.Abort;
         }
 
         /// <summary>
@@ -98,8 +101,9 @@ namespace MELDARIA.WPFHelper
         public static Action DownloadFile(string sRequestUri, Action<object, FTPResultEventArgs> dlgResultDownloadFile, bool bKeepAlive)
         {
             var client = new FTPClient(sRequestUri, bKeepAlive);
+            FtpWebRequest req = client.m_req;
             client.BeginGetResponse("RETR", dlgResultDownloadFile);
-            return client.m_req.Abort;
+            return req.Abort;
         }
 
         /// <summary>
@@ -113,9 +117,10 @@ namespace MELDARIA.WPFHelper
         public static Action UploadFile(string sRequestUri, Stream stUpload, Action<object, FTPResultEventArgs> dlgResultUploadFile, bool bKeepAlive)
         {
             var client = new FTPClient(sRequestUri, bKeepAlive);
+            FtpWebRequest req = client.m_req;
             // The client closes stUpload itself on success, failure and timeout.
             client.UploadFile(stUpload, dlgResultUploadFile);
-            return client.m_req.Abort;
+            return req.Abort;
         }
 
         /// <summary>
@@ -130,8 +135,9 @@ namespace MELDARIA.WPFHelper
         public static Action UploadFile(string sRequestUri, Stream stUpload, Action<object, FTPResultEventArgs> dlgResultUploadFile, Action<object, FTPProcessEventArgs> dlgProcessUploadFile, bool bKeepAlive)
         {
             var client = new FTPClient(sRequestUri, bKeepAlive);
+            FtpWebRequest req = client.m_req;
             client.UploadFile(stUpload, dlgResultUploadFile, dlgProcessUploadFile);
-            return client.m_req.Abort;
+            return req.Abort;
         }
         #endregion
 
@@ -219,20 +225,27 @@ namespace MELDARIA.WPFHelper
         /// <param name="e">이벤트</param>
         private void OnTimeout(object sender, EventArgs e)
         {
+            lock (m_objSync)
             try
             {
                 try
                 {
-                    // Aborting makes the pending asynchronous operation complete. The cleanup in
-                    // finally has cleared m_req by then.
-                    m_req.Abort();
+                    FtpWebRequest req = m_req;
+                    if (req == null)
+                    {
+                        return;
+                    }
+
+                    // m_req is cleared before aborting, so the aborted operation's callback returns
+                    // without reporting.
+                    m_req = null;
+                    req.Abort();
                     if (m_stUpload != null)
                     {
                         m_stUpload.Close();
                     }
 
-                    // The URI is read here before DeleteResource clears m_req in finally.
-                    m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(m_req.RequestUri, false));
+                    m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(req.RequestUri, false));
                 }
                 catch (Exception exception)
                 {
@@ -253,6 +266,7 @@ namespace MELDARIA.WPFHelper
         /// <param name="ar">비동기 결과</param>
         private void ResponseCallback(IAsyncResult ar)
         {
+            lock (m_objSync)
             try
             {
                 if (m_req == null)
@@ -275,11 +289,13 @@ namespace MELDARIA.WPFHelper
                 if (m_req.Method == "SIZE") // 파일 크기
                 {
                     m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(m_req.RequestUri, true, resp.ContentLength));
+                    resp.Close();
                     DeleteResource();
                 }
                 else if (m_req.Method == "MDTM") // 완료 날짜
                 {
                     m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(m_req.RequestUri, true, resp.LastModified));
+                    resp.Close();
                     DeleteResource();
                 }
                 else if (m_req.Method == "RETR") // 데이터
@@ -309,6 +325,7 @@ namespace MELDARIA.WPFHelper
         /// <param name="ar">비동기 결과</param>
         private void ReadCallback(IAsyncResult ar)
         {
+            lock (m_objSync)
             try
             {
                 if (m_req == null)
@@ -358,6 +375,7 @@ namespace MELDARIA.WPFHelper
         /// <param name="ar">비동기 결과</param>
         private void RequestStreamCallback(IAsyncResult ar)
         {
+            lock (m_objSync)
             try
             {
                 if (m_req == null)
@@ -399,6 +417,7 @@ namespace MELDARIA.WPFHelper
         /// <param name="ar">비동기 결과</param>
         private void WriteCallback(IAsyncResult ar)
         {
+            lock (m_objSync)
             try
             {
                 if (m_req == null)
@@ -427,7 +446,6 @@ namespace MELDARIA.WPFHelper
                     st.Close();
                     m_stUpload.Close();
                     m_bDataBuff = null;
-                    m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(m_req.RequestUri, true));
                     // Closing the request stream ends the data transfer. GetResponse then blocks
                     // until the server answers, and the response is closed to free the connection.
                     FtpWebResponse resp = m_req.GetResponse() as FtpWebResponse;
@@ -435,6 +453,7 @@ namespace MELDARIA.WPFHelper
                     {
                         resp.Close();
                     }
+                    m_dspWPF.BeginInvoke(DispatcherPriority.Send, m_dlgResultCallback, this, new FTPResultEventArgs(m_req.RequestUri, true));
                     DeleteResource();
                 }
             }
