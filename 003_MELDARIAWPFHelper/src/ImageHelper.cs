@@ -33,7 +33,7 @@ namespace MELDARIA.WPFHelper
         public static PathGeometry ConvertToMaskClip(Bitmap bmpClip)
         {
             PathGeometry pg = new PathGeometry();
-            BitmapSource bs = ConvertToBitmapSource(bmpClip);
+            BitmapSource bs = new FormatConvertedBitmap(ConvertToBitmapSource(bmpClip), PixelFormats.Bgra32, null, 0);
             // The stride assumes rows have no padding and whole-byte pixels; for 32 bits per pixel
             // and width 10 it is 40 bytes.
             int nStride = bs.PixelWidth * bs.Format.BitsPerPixel / 8;
@@ -59,8 +59,8 @@ namespace MELDARIA.WPFHelper
                     else if (nStart != -1)
                     {
                         // Each run of white pixels on a row becomes a one-pixel-high rectangle
-                        // ending at the last white column x minus one.
-                        RectangleGeometry rg = new RectangleGeometry(new Rect(new System.Windows.Point(nStart, y), new System.Windows.Point(x - 1, y + 1)));
+                        // ending at column x, just past the last white pixel.
+                        RectangleGeometry rg = new RectangleGeometry(new Rect(new System.Windows.Point(nStart, y), new System.Windows.Point(x, y + 1)));
                         pg.AddGeometry(rg);
                         nStart = -1;
                     }
@@ -70,7 +70,7 @@ namespace MELDARIA.WPFHelper
                 // it inside the loop.
                 if (nStart != -1)
                 {
-                    RectangleGeometry rg = new RectangleGeometry(new Rect(new System.Windows.Point(nStart, y), new System.Windows.Point(x - 1, y + 1)));
+                    RectangleGeometry rg = new RectangleGeometry(new Rect(new System.Windows.Point(nStart, y), new System.Windows.Point(x, y + 1)));
                     pg.AddGeometry(rg);
                     nStart = -1;
                 }
