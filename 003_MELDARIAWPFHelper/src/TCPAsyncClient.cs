@@ -213,7 +213,14 @@ namespace MELDARIA.WPFHelper
                 sock = state.GetSocket();
                 if (sock.Connected == false)
                 {
-                    Close();
+                    if (m_sock == sock)
+                    {
+                        Close();
+                    }
+                    else if (sock != null)
+                    {
+                        sock.Close();
+                    }
                     return;
                 }
 
@@ -255,13 +262,27 @@ namespace MELDARIA.WPFHelper
             }
             catch (SocketException)
             {
-                // Any socket error during receive ends the connection and raises ProcessClose
-                // without logging.
-                Close();
+                // Any socket error during receive ends that socket without logging; ProcessClose
+                // is raised only when it is still the current one.
+                if (m_sock == sock)
+                {
+                    Close();
+                }
+                else if (sock != null)
+                {
+                    sock.Close();
+                }
             }
             catch (Exception e)
             {
-                Close();
+                if (m_sock == sock)
+                {
+                    Close();
+                }
+                else if (sock != null)
+                {
+                    sock.Close();
+                }
                 LoggingHelper.ErrorLog(e);
             }
         }
