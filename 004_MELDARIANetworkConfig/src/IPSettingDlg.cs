@@ -413,12 +413,12 @@ namespace MELDARIA.NetworkConfig
                         CheckValidHost();
                     }
                 }
-                else if ( m_arySubnet.Contains( tb ) )
+                else if ( m_arySubnet != null && m_arySubnet.Contains( tb ) )
                 {
                     // ネットマスクエントリー欄の場合
                     CheckMaskEntries( m_arySubnet );
                 }
-                else if ( m_aryDG.Contains( tb ) )
+                else if ( m_aryDG != null && m_aryDG.Contains( tb ) )
                 {
                     // デフォルトゲートウエイエントリー欄
                     CheckEntries( m_aryDG );
