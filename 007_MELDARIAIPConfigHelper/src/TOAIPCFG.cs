@@ -268,9 +268,9 @@ namespace MELDARIA.IPConfigHelper {
             // ユニット名称
             // Shift_JIS 32Byte
             Byte[] aryEncording1 = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( UnitName );
-            // The encoded unit name must fit in 32 bytes, otherwise it overlaps the system name at
+            // The encoded unit name is cut to 32 bytes so it does not overlap the system name at
             // 61. A null name makes GetBytes throw.
-            Array.Copy( aryEncording1, 0, aryNetData, 29, aryEncording1.Length );
+            Array.Copy( aryEncording1, 0, aryNetData, 29, Math.Min( aryEncording1.Length, 32 ) );
             // システム名称
             // Shift_JIS 32Byte
             Byte[] aryEncording2 = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( SystemName );
