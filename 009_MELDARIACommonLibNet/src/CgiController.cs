@@ -193,11 +193,14 @@ namespace MELDARIA.CommonLib.Net
             {
                 // All queue and worker bookkeeping happens on the dispatcher thread. The request
                 // stays queued until a worker is free.
+                if (_cgiRequestParam.Count == 0)
+                {
+                    return;
+                }
                 CgiWorker currentWorker = GetCgiWorker();
                 if (currentWorker != null)
                 {
-                    // Dequeue on an empty queue throws. The catch below turns that into a no-op
-                    // for surplus dispatches.
+                    // The queue was checked above, so this Dequeue has a request to take.
                     CgiRequestParam param = _cgiRequestParam.Dequeue();
                     // A fresh id is assigned per request. It tags the worker so EndCgiWorker can
                     // find it again.
