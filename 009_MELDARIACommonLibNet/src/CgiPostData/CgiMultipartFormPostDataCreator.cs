@@ -56,7 +56,7 @@ namespace MELDARIA.CommonLib.Net.CgiPostData
                 // boundary line.
                 if (boundarydata.Length > 0)
                 {
-                    keydata = Encoding.UTF8.GetBytes(boundaryHeader);
+                    keydata = Encoding.UTF8.GetBytes("--" + GetBoundary() + "--\r\n");
                     boundarydata.Write(keydata, 0, keydata.Length);
                     buf = new byte[boundarydata.Length];
                     boundarydata.Seek(0, SeekOrigin.Begin);
