@@ -49,8 +49,8 @@ namespace MELDARIA.CommonLib.Net.CgiPostData.PostDataConverter
             if (!string.IsNullOrEmpty(this._value.FileName))
             {
                 fileInfo = "filename=\"" + this._value.FileName + "\"\r\n";
-                // The content type is written inside quotes.
-                fileInfo += ContentType + "\"" + this._value.ContentType + "\"";
+                // The content type is written without quotes.
+                fileInfo += ContentType + this._value.ContentType;
             }
             return fileInfo;
         }
