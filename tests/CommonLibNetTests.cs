@@ -91,7 +91,7 @@ namespace ConfigurationSoft.Tests
                 form.AddPostData(new CgiStringToFormUrlEncoded("t_hh", "14"));
                 cgi.Post(new CgiHost(port, "time.cgi"), form, "admin", "secret");
                 Assert.True(TestSupport.Pump(() => listener.Messages.Count == 3));
-                Assert.Equal("POST /time.cgi application/x-www-form-urlencoded\nt_yy=MAR%2F05%2F2024&t_hh=14", listener.Messages[2]);
+                Assert.Equal("POST /time.cgi application/x-www-form-urlencoded\nt_yy=Mar%2F05%2F2024&t_hh=14", listener.Messages[2]);
 
                 cgi.Get(new CgiHost(port, "index.html"), "admin", "wrong");
                 Assert.True(TestSupport.Pump(() => listener.WebErrors.Count == 1));

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.IO;
 using MELDARIA.CommonLib.Net.CgiPostData.PostDataConverter;
 using System.Web;
@@ -46,9 +47,9 @@ namespace MELDARIA.CommonLib.Net.CgiPostData.PostDataConverter
 		/// <returns></returns>
 		private string Getdata()
 		{
-			// ToUpper uppercases the whole encoded value, so letters in the value change as well
-			// as percent-escape hex digits, e.g. "ab c" becomes "AB+C".
-			string format = _name + "=" + HttpUtility.UrlEncode(_value, _encode).ToUpper();
+			// Only the hex digits of percent escapes are uppercased; other letters in the value
+			// are kept, e.g. "ab c" becomes "ab+c".
+			string format = _name + "=" + Regex.Replace(HttpUtility.UrlEncode(_value, _encode), "%[0-9a-fA-F]{2}", m => m.Value.ToUpper());
 
 			return format;
 		}
