@@ -255,6 +255,7 @@ namespace MELDARIA.CommonLib.Net
 				{
 					// This request is only a placeholder; WriteAuthenticatedData builds and sends
 					// a fresh POST.
+					webRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
 					webRequest.Method = "GET";
 					// リクエストに WriteData メソッドを装着したデリゲートを作成
 					WriteAuthenticatedDataAsyncDelegate asyncDelegate = new WriteAuthenticatedDataAsyncDelegate(WriteAuthenticatedData);
@@ -334,9 +335,9 @@ namespace MELDARIA.CommonLib.Net
 			try
 			{
 				byte[] buffer = data.GetPostData();
-				// Replaces the passed request, targeting the host's full URL rather than the root
-				// address.
-				request = (HttpWebRequest)WebRequest.Create(this._host.GetUrl());
+				// Replaces the passed placeholder with a fresh request for the same URL, the host's
+				// full URL as it was when Post was called.
+				request = (HttpWebRequest)WebRequest.Create(request.RequestUri);
 				(request as HttpWebRequest).PreAuthenticate = true;
 				(request as HttpWebRequest).KeepAlive = false;
 
