@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Collections.ObjectModel;
 
@@ -124,7 +125,10 @@ namespace MELDARIA.CommonLib.Net
         /// <param name="e"></param>
         private void TcpExceptionHandler(IHostInfo host, Exception e)
         {
-            foreach (ITcpCallback callback in this._iTcpCallbackCollection)
+            List<ITcpCallback> callbacks;
+            lock (this._iTcpCallbackCollection)
+                callbacks = new List<ITcpCallback>(this._iTcpCallbackCollection);
+            foreach (ITcpCallback callback in callbacks)
             {
                 callback.TcpException(host, e);
             }
@@ -138,7 +142,10 @@ namespace MELDARIA.CommonLib.Net
         /// <param name="data"></param>
         private void TcpNotifyEventHandler(IHostInfo host, TcpCallbackType type, Object data)
         {
-            foreach (ITcpCallback callback in this._iTcpCallbackCollection)
+            List<ITcpCallback> callbacks;
+            lock (this._iTcpCallbackCollection)
+                callbacks = new List<ITcpCallback>(this._iTcpCallbackCollection);
+            foreach (ITcpCallback callback in callbacks)
             {
                 callback.TcpNotifyEvent(host, type, data);
             }
@@ -306,10 +313,13 @@ namespace MELDARIA.CommonLib.Net
             if (callback == null)
                 return;
 
-            if (this._iTcpCallbackCollection.Contains(callback))
-                return;
+            lock (this._iTcpCallbackCollection)
+            {
+                if (this._iTcpCallbackCollection.Contains(callback))
+                    return;
 
-            this._iTcpCallbackCollection.Add(callback);
+                this._iTcpCallbackCollection.Add(callback);
+            }
         }
 
         /// <summary>
@@ -326,10 +336,13 @@ namespace MELDARIA.CommonLib.Net
             if (callback == null)
                 return;
 
-            if (!this._iTcpCallbackCollection.Contains(callback))
-                return;
+            lock (this._iTcpCallbackCollection)
+            {
+                if (!this._iTcpCallbackCollection.Contains(callback))
+                    return;
 
-            this._iTcpCallbackCollection.Remove(callback);
+                this._iTcpCallbackCollection.Remove(callback);
+            }
         }
         #endregion
         #endregion
@@ -352,6 +365,10 @@ namespace MELDARIA.CommonLib.Net
         #region ____SetOption
         public bool SetOption(IHostInfo host, SocketOptionLevel level, SocketOptionName name, object value)
         {
+            TcpWorker boundWorker = this.GetTcpWorker_HavingSameHost(host);
+            if (boundWorker != null)
+                return boundWorker.SetOption(host, level, name, value);
+
             foreach (TcpWorker worker in this._tcpWorkerCollection)
             {
                 // Unbound workers accept any host, so this may bind the first free worker to the
