@@ -235,11 +235,14 @@ namespace MELDARIA.CommonLib.Net
 				return;
 			}
 			ITcpCallback callback = (ITcpCallback)obj;
-			if (_iTcpCallbackCollection.Contains(callback))
+			lock (_iTcpCallbackCollection)
 			{
-				return;
+				if (_iTcpCallbackCollection.Contains(callback))
+				{
+					return;
+				}
+				_iTcpCallbackCollection.Add(callback);
 			}
-			_iTcpCallbackCollection.Add(callback);
 		}
 		/// <summary>
 		/// Observerパターンによる解除処理を実施する
@@ -253,11 +256,14 @@ namespace MELDARIA.CommonLib.Net
 				return;
 			}
 			ITcpCallback callback = (ITcpCallback)obj;
-			if (!_iTcpCallbackCollection.Contains(callback))
+			lock (_iTcpCallbackCollection)
 			{
-				return;
+				if (!_iTcpCallbackCollection.Contains(callback))
+				{
+					return;
+				}
+				_iTcpCallbackCollection.Remove(callback);
 			}
-			_iTcpCallbackCollection.Remove(callback);
 		}
 		#endregion
 
@@ -326,9 +332,13 @@ namespace MELDARIA.CommonLib.Net
 		/// <param name="e">例外発生時のオブジェクト</param>
 		private void TcpExceptionHandler(IHostInfo host, Exception e)
 		{
-			// Iterates the live collection, so registering or releasing inside a callback throws
-			// on the next step.
-			foreach (ITcpCallback callback in _iTcpCallbackCollection)
+			// Iterates a snapshot, so a listener may register or release inside its callback.
+			ITcpCallback[] callbacks;
+			lock (_iTcpCallbackCollection)
+			{
+				callbacks = _iTcpCallbackCollection.ToArray();
+			}
+			foreach (ITcpCallback callback in callbacks)
 			{
 				callback.TcpException(host, e);
 			}
@@ -354,7 +364,12 @@ namespace MELDARIA.CommonLib.Net
 		/// <param name="data">イベント発生時の引数</param>
 		private void TcpNotifyEventHandler(IHostInfo host, TcpCallbackType type, object data)
 		{
-			foreach (ITcpCallback callback in _iTcpCallbackCollection)
+			ITcpCallback[] callbacks;
+			lock (_iTcpCallbackCollection)
+			{
+				callbacks = _iTcpCallbackCollection.ToArray();
+			}
+			foreach (ITcpCallback callback in callbacks)
 			{
 				callback.TcpNotifyEvent(host, type, data);
 			}
