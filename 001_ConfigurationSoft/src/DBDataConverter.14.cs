@@ -368,6 +368,7 @@ namespace ConfigurationSoft
                 {
                     if (title_temp == "STA_ID")
                     {
+                        station = null;
                         rule = recode[index].IndexOf(":");
                         if (rule != -1 && short.TryParse(recode[index].Substring(0, rule), out res_id) && ex_id == res_id)
                         {
@@ -536,6 +537,7 @@ namespace ConfigurationSoft
                 {
                     if (title_temp == "STA_ID")
                     {
+                        station = null;
                         rule = recode[index].IndexOf(":");
                         if (rule != -1 && short.TryParse(recode[index].Substring(0, rule), out res_id) && ex_id == res_id)
                         {
@@ -676,6 +678,7 @@ namespace ConfigurationSoft
                 {
                     if (title_temp == "STA_ID")
                     {
+                        station = null;
                         rule = recode[index].IndexOf(":");
                         if (rule != -1 && short.TryParse(recode[index].Substring(0, rule), out res_id) && ex_id == res_id)
                         {
@@ -774,6 +777,7 @@ namespace ConfigurationSoft
                 {
                     if (title_temp == "STA_ID")
                     {
+                        station = null;
                         rule = recode[index].IndexOf(":");
                         if (rule != -1 && short.TryParse(recode[index].Substring(0, rule), out res_id) && ex_id == res_id)
                         {

@@ -63,12 +63,13 @@ namespace ConfigurationSoft
                 {
                     // STA_ID has the form "exId:lineNo", for example "3:12". The station row is
                     // picked only when exId matches this equipment's ex_id. On a mismatch or a
-                    // parse failure, the previous dataRow2 stays selected.
+                    // parse failure, no row is selected.
                     if (item == "STA_ID")
                     {
                         // b is reset for each station, so a REMOTE_ANS with no REMOTE_ID before it
                         // under the same STA_ID writes 0.
                         b = 0;
+                        dataRow2 = null;
                         int num5 = oc2[num2].IndexOf(":");
                         num3 = num5;
                         if (num5 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var result) && (short)dataRow["ex_id"] == result && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var id2))
