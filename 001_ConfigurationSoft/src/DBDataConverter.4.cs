@@ -560,7 +560,7 @@ namespace ConfigurationSoft
                     {
                         Byte[] sysName = new Byte[dat];
                         readData.Read(sysName, 0, dat);
-                        string name = System.Text.Encoding.UTF8.GetString(sysName);
+                        string name = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(sysName);
                         isFind = true;
 
                         DataRow[] dr = DB.SystemInfo.Select();

@@ -54,9 +54,9 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         case 0x01:
-                            // UTF-8 decoding uses the whole byte array, so any trailing padding
+                            // Decoding uses the whole byte array, so any trailing padding
                             // bytes in the value end up in the string.
-                            newSysAtt["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newSysAtt["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x02:
@@ -189,11 +189,11 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         case 0x01:
-                            newPag["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newPag["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x02:
-                            newPag["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newPag["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x03:
@@ -238,11 +238,11 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         case 0x01:
-                            newBlockingGroup["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newBlockingGroup["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x02:
-                            newBlockingGroup["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newBlockingGroup["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x03:
@@ -317,11 +317,11 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         case 0x01:
-                            newBlockingPag["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newBlockingPag["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x02:
-                            newBlockingPag["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newBlockingPag["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x03:
@@ -406,11 +406,11 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x02:
-                            newAf["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newAf["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x01:
-                            newAf["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newAf["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // AF種別
@@ -527,11 +527,11 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x02:
-                            newAfExC["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newAfExC["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x01:
-                            newAfExC["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newAfExC["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // CH
@@ -611,11 +611,11 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x02:
-                            newAudioMi["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newAudioMi["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x01:
-                            newAudioMi["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newAudioMi["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x05:
@@ -702,11 +702,11 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x02:
-                            newAudioTrig["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newAudioTrig["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x01:
-                            newAudioTrig["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newAudioTrig["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x04:
@@ -786,11 +786,11 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x02:
-                            newCo["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newCo["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x01:
-                            newCo["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newCo["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         case 0x04:
@@ -802,7 +802,7 @@ namespace ConfigurationSoft
                             break;
 
                         case 0x06:
-                            newCo["co_name"] = Encoding.UTF8.GetString(data[i]);
+                            newCo["co_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // 応答時間
@@ -893,12 +893,12 @@ namespace ConfigurationSoft
                     {
                         //　PK
                         case 0x02:
-                            newContact["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newContact["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         //　システム名
                         case 0x01:
-                            newContact["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newContact["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // ID
@@ -1011,7 +1011,7 @@ namespace ConfigurationSoft
                     {
                         // システム名
                         case 0x01:
-                            newEquipment["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newEquipment["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // EX-ID
@@ -1021,13 +1021,13 @@ namespace ConfigurationSoft
 
                         // PK
                         case 0x02:
-                            newEquipment["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newEquipment["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // 装置名称
                         case 0x05:
                             // The device name is decoded as Shift_JIS, like the paging zone name.
-                            // All other strings in this file are UTF-8.
+                            // Codes and addresses in this file are UTF-8.
                             newEquipment["ex_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
@@ -1175,12 +1175,12 @@ namespace ConfigurationSoft
                     {
                         // システム名
                         case 0x01:
-                            newEqPagSet["system_name"] = Encoding.UTF8.GetString(data[i]);
+                            newEqPagSet["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // PK
                         case 0x02:
-                            newEqPagSet["pk"] = Encoding.UTF8.GetString(data[i]);
+                            newEqPagSet["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // ID

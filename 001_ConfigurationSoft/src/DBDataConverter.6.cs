@@ -47,10 +47,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         // BitConverter reads in machine byte order, so the payload must have at
@@ -172,10 +172,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -263,10 +263,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -389,10 +389,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -660,10 +660,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -707,7 +707,7 @@ namespace ConfigurationSoft
                         row["is_enable_ctrl"] = BitConverter.ToBoolean(data[i], 0);
                         break;
                     case 21:
-                        // Schedule names use Shift_JIS like station names. The other text fields
+                        // Schedule names use Shift_JIS like station names. The code fields
                         // are read as UTF-8.
                         row["schedule_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
@@ -740,10 +740,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -792,10 +792,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -841,10 +841,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
@@ -893,10 +893,10 @@ namespace ConfigurationSoft
                 switch (obj[i])
                 {
                     case 1:
-                        row["system_name"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 2:
-                        row["pk"] = System.Text.Encoding.UTF8.GetString(data[i]);
+                        row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
                     case 3:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
