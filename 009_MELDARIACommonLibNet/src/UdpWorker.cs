@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Collections.ObjectModel;
@@ -65,7 +66,10 @@ namespace MELDARIA.CommonLib.Net
             if (this._iUdpCallbackCollection == null)
                 return;
 
-            foreach (IUdpCallback callback in this._iUdpCallbackCollection)
+            List<IUdpCallback> callbacks;
+            lock (this._iUdpCallbackCollection)
+                callbacks = new List<IUdpCallback>(this._iUdpCallbackCollection);
+            foreach (IUdpCallback callback in callbacks)
             {
                 callback.UdpException(host, e);
             }
@@ -82,7 +86,10 @@ namespace MELDARIA.CommonLib.Net
             if (this._iUdpCallbackCollection == null)
                 return;
 
-            foreach (IUdpCallback callback in this._iUdpCallbackCollection)
+            List<IUdpCallback> callbacks;
+            lock (this._iUdpCallbackCollection)
+                callbacks = new List<IUdpCallback>(this._iUdpCallbackCollection);
+            foreach (IUdpCallback callback in callbacks)
             {
                 callback.UdpNotifyEvent(host, type, data);
             }
@@ -232,10 +239,13 @@ namespace MELDARIA.CommonLib.Net
                 return;
 
             // Duplicates are ignored, so each listener is notified at most once per event.
-            if (this._iUdpCallbackCollection.Contains(callback))
-                return;
+            lock (this._iUdpCallbackCollection)
+            {
+                if (this._iUdpCallbackCollection.Contains(callback))
+                    return;
 
-            this._iUdpCallbackCollection.Add(callback);
+                this._iUdpCallbackCollection.Add(callback);
+            }
         }
 
         /// <summary>
@@ -251,10 +261,13 @@ namespace MELDARIA.CommonLib.Net
             if (callback == null)
                 return;
 
-            if (!this._iUdpCallbackCollection.Contains(callback))
-                return;
+            lock (this._iUdpCallbackCollection)
+            {
+                if (!this._iUdpCallbackCollection.Contains(callback))
+                    return;
 
-            this._iUdpCallbackCollection.Remove(callback);
+                this._iUdpCallbackCollection.Remove(callback);
+            }
         }
         #endregion
         #endregion
