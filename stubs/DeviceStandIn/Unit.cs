@@ -331,7 +331,7 @@ namespace DeviceStandIn
         /// <summary>
         /// Parts as 009's CgiMultipartFormPostDataCreator and HTTPSocket.Post write them: each
         /// follows a boundary line, its headers end at an empty line, and its value runs to the
-        /// next boundary, less a CRLF where there is one (HTTPSocket.Post puts none after a file).
+        /// next boundary, less the CRLF before it.
         /// </summary>
         static Dictionary<string, byte[]> Multipart(string contentType, byte[] body)
         {

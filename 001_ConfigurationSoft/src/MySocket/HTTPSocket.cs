@@ -290,7 +290,7 @@ namespace MySocket
 				sendData			= String.Empty;
 				MemoryStream ms		= new MemoryStream();
 				wr.Method			= "POST";
-				// Each part is followed by a boundary line with no closing "--" marker.
+				// Each part is followed by a boundary line; the last one becomes the closing delimiter.
 				wr.ContentType		= "multipart/form-data; boundary=" + boundary;
 				sendData			= "--" + boundary + "\r\n";
 				byte[] bytes		= System.Text.Encoding.UTF8.GetBytes(sendData);
@@ -342,6 +342,11 @@ namespace MySocket
                         ms.Write(bytes, 0, bytes.Length);
                     }
                 }
+
+                // The last boundary line ends in "--", closing the body.
+                ms.SetLength(ms.Length - 2);
+                bytes = System.Text.Encoding.UTF8.GetBytes("--\r\n");
+                ms.Write(bytes, 0, bytes.Length);
 
 				// POST送信する文字列をバイト配列に格納（あとで任意のストリームに書き込むため）
 				bytes				= null;
