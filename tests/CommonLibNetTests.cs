@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using MELDARIA.CommonLib.Net;
@@ -25,7 +26,7 @@ namespace ConfigurationSoft.Tests
             public readonly List<string> Messages = new List<string>();
             public readonly List<WebException> WebErrors = new List<WebException>();
             public void ReceiveCgiStatus(ICgiHostInfo host, HttpStatusCode code, string description) { }
-            public void ReceiveCgiMessage(ICgiHostInfo host, HttpStatusCode code, string description, string recvMessage) { Messages.Add(recvMessage); }
+            public void ReceiveCgiMessage(ICgiHostInfo host, HttpStatusCode code, string description, string recvMessage) { lock (Messages) Messages.Add(recvMessage); }
             public void CgiException(ICgiHostInfo host, Exception e) { }
             public void CgiWebException(ICgiHostInfo host, WebException e) { WebErrors.Add(e); }
         }
@@ -85,6 +86,7 @@ namespace ConfigurationSoft.Tests
                 Assert.StartsWith("POST /file_upload.cgi multipart/form-data", listener.Messages[1]);
                 Assert.Contains("name=\"access\"\r\n\r\nAPP", listener.Messages[1]);
                 Assert.Contains("name=\"file\"\r\n\r\n[system]\r\nname=放送1", listener.Messages[1]);
+                Assert.EndsWith("--\r\n", listener.Messages[1]);
 
                 CgiFormUrlEncodedPostDataCreator form = new CgiFormUrlEncodedPostDataCreator();
                 form.AddPostData(new CgiStringToFormUrlEncoded("t_yy", "Mar/05/2024"));
@@ -103,6 +105,58 @@ namespace ConfigurationSoft.Tests
             }
         }
 
+        /// <summary>Post data that is built only once the gate opens.</summary>
+        class GatedPostData : ICgiPostDataCreator
+        {
+            public readonly ManualResetEvent Gate = new ManualResetEvent(false);
+            public string Body;
+            public byte[] GetPostData() { Gate.WaitOne(5000); return Encoding.ASCII.GetBytes(Body); }
+            public string GetContentType() { return "text/plain"; }
+        }
+
+        [Fact]
+        public void Cgi_RequestsKeepTheirWorkersAndHosts()
+        {
+            int port = TestSupport.FreePort();
+            HttpListener server = EchoServer(port);
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                // A request that gets no answer holds one of two workers. The dispatches queued
+                // for it while the dispatcher was busy leave the other worker free.
+                ICgiResponsibility cgi = new CgiCreator(2).GetCgiWorker();
+                cgi.SetProxy(false);
+                CgiListener listener = new CgiListener();
+                cgi.RegisterCallback(listener);
+                cgi.Get(new CgiHost(((IPEndPoint)silent.LocalEndpoint).Port, "x"), "admin", "secret", 20000);
+                Thread.Sleep(200);
+                TestSupport.Pump(() => false, 100);
+                cgi.Get(new CgiHost(port, "index.html"), "admin", "secret");
+                Assert.True(TestSupport.Pump(() => listener.Messages.Count == 1, 5000));
+
+                // An authenticated post goes to its own host, though the next one starts before
+                // its body is built.
+                CgiWorker worker = new CgiWorker();
+                worker.SetProxy(false);
+                CgiListener posts = new CgiListener();
+                worker.RegisterCallback(posts);
+                GatedPostData first = new GatedPostData { Body = "A" };
+                GatedPostData second = new GatedPostData { Body = "B" };
+                second.Gate.Set();
+                worker.Post(new CgiHost(port, "a.cgi"), first, "admin", "secret");
+                worker.Post(new CgiHost(port, "b.cgi"), second, "admin", "secret");
+                first.Gate.Set();
+                Assert.True(SpinWait.SpinUntil(() => { lock (posts.Messages) return posts.Messages.Count == 2; }, 10000));
+                Assert.Contains("POST /a.cgi text/plain\nA", posts.Messages);
+            }
+            finally
+            {
+                silent.Stop();
+                server.Close();
+            }
+        }
+
         class TcpListenerCallback : ITcpCallback
         {
             public readonly List<string> Events = new List<string>();
@@ -114,22 +168,35 @@ namespace ConfigurationSoft.Tests
             public bool Has(string e) { lock (Events) return Events.Contains(e); }
         }
 
+        /// <summary>A listener that releases itself on its first event.</summary>
+        class OneEventCallback : ITcpCallback
+        {
+            private readonly ISubject subject;
+            public OneEventCallback(ISubject subject) { this.subject = subject; }
+            public void TcpException(IHostInfo host, Exception e) { subject.ReleaseCallback(this); }
+            public void TcpNotifyEvent(IHostInfo host, TcpCallbackType type, object data) { subject.ReleaseCallback(this); }
+        }
+
         [Fact]
         public void Tcp_ClientAndServerExchangeData_AndCloseIsSeen()
         {
             int port = TestSupport.FreePort();
             TcpCreator creator = new TcpCreator(1);
             ITcpServerResponsibility server = creator.GetTcpServer();
+            server.RegisterCallback(new OneEventCallback(server));
             TcpListenerCallback serverEvents = new TcpListenerCallback();
             server.RegisterCallback(serverEvents);
             server.Listen(port);
 
             ITcpClientResponsibility client = creator.GetTcpClient();
+            client.RegisterCallback(new OneEventCallback(client));
             TcpListenerCallback clientEvents = new TcpListenerCallback();
             client.RegisterCallback(clientEvents);
             HostInfo host = new HostInfo("127.0.0.1", port);
             client.Send(host, Encoding.ASCII.GetBytes("ping"));
             Assert.True(SpinWait.SpinUntil(() => serverEvents.Has("Received ping"), 10000));
+            // The listeners after one that released itself still had the first events.
+            Assert.True(serverEvents.Has("Connected") && clientEvents.Has("Connected"));
 
             server.Send(server.GetHostInfo()[0], Encoding.ASCII.GetBytes("pong"));
             Assert.True(SpinWait.SpinUntil(() => clientEvents.Has("Received pong"), 10000));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -43,6 +44,36 @@ namespace ConfigurationSoft.Tests
 
             Assert.False(new DBDataConverter(opened, "SYS1").ReadPI8File(folder + "\\SYS1.pi8"));
             Assert.Equal(192, opened.Paging.Rows.Count);
+
+            // A system with a Japanese name is found open too, and reads back under its name.
+            ConfigDataSet named = NewSystem("受付");
+            Assert.True(new DBDataConverter(named, "受付").MakePI8File(folder + "\\受付.pi8", null, null, null));
+            Assert.False(new DBDataConverter(named, "受付").ReadPI8File(folder + "\\受付.pi8"));
+            ConfigDataSet reopened = ConfigDataSet.CreateEmpty();
+            Assert.True(new DBDataConverter(reopened, "受付").ReadPI8File(folder + "\\受付.pi8"));
+            Assert.Empty(Differences(named, "受付", reopened, "受付"));
+        }
+
+        [Fact]
+        public void CfgBlocksOfAnotherUnitAndUnreadablePagingIdsChangeNothing()
+        {
+            ConfigDataSet db = NewSystem("SYSA");
+            AddUnit(db, "SYSA", "N-8640DS", 1, 11);
+            AddUnit(db, "SYSA", "N-8000AF", 2, 12);
+            DBDataConverter converter = new DBDataConverter(db, "SYSA");
+
+            // A station block of another unit, after this unit's first station.
+            string cfg = converter.GetConfigFileDataByString(11, null, null, null)
+                .Replace("\r\n\r\n[door_attribute]", "\r\n--\r\nsta_id=99:1\r\nis_restriction=ENABLE\r\n\r\n[door_attribute]")
+                .Replace("\r\n\r\n[transfer]", "\r\n--\r\nsta_id=99:1\r\nis_enable_trigger=ENABLE\r\n\r\n[transfer]");
+            converter.SetCfgData(new ObservableCollection<string>(cfg.Split(new[] { "\r\n" }, StringSplitOptions.None)), true);
+            Assert.False((bool)db.Station.Select("id = 1 and line_no = 1")[0]["is_restriction"]);
+            Assert.False((bool)db.AudioTrigger.Select("id = 1 and line_no = 1")[0]["is_enable_trigger"]);
+
+            // An external timer's empty paging list keeps the ids it had.
+            cfg = converter.GetConfigFileDataByString(12, null, null, null).Replace("ext_timer2_pag_id=0+-1+-1+-1+-1+-1+-1+-1+-1+-1", "ext_timer2_pag_id=");
+            converter.SetCfgData(new ObservableCollection<string>(cfg.Split(new[] { "\r\n" }, StringSplitOptions.None)), true);
+            Assert.Equal(0, Convert.ToInt32(db.AFExternalCtrl.Select("id = 2 and ch = 2")[0]["ext_timer_pag_id1"]));
         }
 
         [Fact]

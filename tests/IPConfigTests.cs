@@ -106,6 +106,13 @@ namespace ConfigurationSoft.Tests
             Assert.Equal(cfgNX.DefaultGW, afterNX.DefaultGW);
             Assert.Equal(8082, afterNX.WEBPort);
             Assert.Equal("Gate", afterNX.UnitName);
+
+            // A unit name over its 32 bytes is cut, and the system name after it stays whole.
+            System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("Shift_JIS");
+            after.UnitName = new string('門', 40);
+            byte[] packet = after.CreateWritePacket();
+            Assert.Equal(new string('門', 16), sjis.GetString(packet, 29, 32));
+            Assert.Equal(after.SystemName, sjis.GetString(packet, 61, 32).TrimEnd('\0'));
         }
 
         [Fact]

@@ -156,6 +156,13 @@ namespace ConfigurationSoft.Tests
             converter.SetCfgData_remort(cfgData);
             Assert.Equal("受付", target.Equipment.Select("id = 1")[0]["ex_name"]);
             Assert.Equal(7, Convert.ToInt32(target.AF.Select("id = 1")[0]["input_level"]));
+
+            // The firmware check's sockets each keep their own reply.
+            MySocket.HTTPSocket reset = new MySocket.HTTPSocket("127.0.0.1", unit.WebPort, "reset.cgi");
+            reset.SetAuthentication(true, "SYSA", password);
+            reset.Get();
+            new MySocket.HTTPSocket("127.0.0.1", unit.WebPort, "file_upload.cgi");
+            Assert.Equal("OK", reset.GetReceiveData());
         }
 
         [Fact]

@@ -32,7 +32,10 @@ namespace ConfigurationSoft.Tests
             WriteFrame(file, 3, 8, 6, new byte[] { 0, 7 }.Concat(Pad(sjis.GetBytes("全館"), 34)).Concat(Pad(new byte[] { 0x05, 0x80 }, 32)).ToArray());
             WriteFrame(file, 3, 8, 4, new byte[] { 0, 5, 0 }.Concat(Pad(sjis.GetBytes("OUT5"), 34)).ToArray());
             WriteFrame(file, 3, 8, 4, new byte[] { 0, 5, 1, 0x02 });
+            // The name of CI unit 1's input 4, given alone.
+            WriteFrame(file, 1, 5, 9, new byte[] { 1, 0, 4 }.Concat(Pad(sjis.GetBytes("BGM1"), 34)).ToArray());
             SX2000SettingAnalyzer analyzer = new SX2000SettingAnalyzer(file.ToArray());
+            Assert.Equal("BGM1", analyzer.CICInInfo[1][4].Name);
 
             // As the external-system screen takes the file in.
             SXInterface system = new SXInterface();
@@ -102,6 +105,9 @@ namespace ConfigurationSoft.Tests
             // Removing the manager hands the system to the lowest-numbered unit left.
             manager.Remove(units[0]);
             Assert.Same(units[2], manager.GetManager(1));
+            // So does releasing it from the system.
+            manager.Unregister(units[2]);
+            Assert.Same(units[3], manager.GetManager(1));
         }
 
         static void WriteFrame(MemoryStream file, byte category, byte command, byte code, byte[] content)
