@@ -63,12 +63,13 @@ namespace ConfigurationSoft
                 {
                     // STA_ID has the form "exId:lineNo", for example "3:12". The station row is
                     // picked only when exId matches this equipment's ex_id. On a mismatch or a
-                    // parse failure, the previous dataRow2 stays selected.
+                    // parse failure, no row is selected.
                     if (item == "STA_ID")
                     {
                         // b is reset for each station, so a REMOTE_ANS with no REMOTE_ID before it
                         // under the same STA_ID writes 0.
                         b = 0;
+                        dataRow2 = null;
                         int num5 = oc2[num2].IndexOf(":");
                         num3 = num5;
                         if (num5 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var result) && (short)dataRow["ex_id"] == result && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var id2))
@@ -429,20 +430,20 @@ namespace ConfigurationSoft
                                         short num7 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
                                         if (num7 != -1)
                                         {
-                                            // Substring(num3) starts at the colon, so for "2:105"
-                                            // the text parsed is ":105". int.TryParse cannot read
-                                            // a leading colon, so the fallback branch is the one
-                                            // that runs for such values.
-                                            if (int.TryParse(oc2[num2].Substring(num3), out var result3))
+                                            // Substring(num3 + 1) starts after the colon, so for
+                                            // "2:105" the text parsed is "105". Text that does not
+                                            // parse as a number is kept as written by the fallback
+                                            // branch.
+                                            if (int.TryParse(oc2[num2].Substring(num3 + 1), out var result3))
                                             {
                                                 // Numbers above 100 are reduced by 100, so 105
-                                                // becomes 5 before it is appended to the converted
-                                                // id.
+                                                // becomes 5 before it is appended, after a colon,
+                                                // to the converted id.
                                                 if (result3 > 100)
                                                 {
                                                     result3 -= 100;
                                                 }
-                                                dataRow2["bridge_eout"] = num7.ToString() + result3;
+                                                dataRow2["bridge_eout"] = num7.ToString() + ":" + result3;
                                             }
                                             else
                                             {
