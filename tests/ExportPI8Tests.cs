@@ -17,7 +17,7 @@ namespace ConfigurationSoft.Tests
     {
         /// <summary>
         /// The tables as ConnectDB fills them with "select * from": the old database's schema is
-        /// the entity classes of 002_ExportPI8/src/ExportPI8 (built into 001), one column per
+        /// the entity classes of ExportPI8/src/ExportPI8 (built into 001), one column per
         /// [Column] property, less the four NTP columns 001 added to SystemInfo. ConnectDB needs
         /// SQL Server, so the tables go in through the private setters.
         /// </summary>
