@@ -10,7 +10,8 @@ namespace ConfigurationSoft
 {
     /// <summary>
     /// The cfg file of one unit: its writing, and the sections whose keys the readers in
-    /// DBDataConverter.15-.17 take back.
+    /// DBDataConverter.CfgReadRemoteAndAttributes, .CfgReadAFTimeEventAndCO and .Pi8TagsAndCfgReadRM
+    /// take back.
     /// </summary>
     internal partial class DBDataConverter
     {
