@@ -12,7 +12,6 @@ using Dictionary;
 using MELDARIA.CommonLib.Net.CgiPostData;
 using MELDARIA.CommonLib.Net.Interface;
 using Forms = System.Windows.Forms;
-using WinPaths = System.Environment;
 using Collections = System.Collections.ObjectModel;
 using ConfigurationSoft.Systems.N8000;
 
@@ -159,11 +158,11 @@ namespace ConfigurationSoft
 
             // The folder must exist before MakePI8File writes into it. The result is
             // <CommonApplicationData>\MELDARIA\N-8000\<name>\<name>.pi8.
-            if (!Directory.Exists(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName)))
+            if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName)))
             {
-                Directory.CreateDirectory(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName));
+                Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName));
             }
-            string sSaveFile = Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName + @"\" + SystemName + ".pi8");
+            string sSaveFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName + @"\" + SystemName + ".pi8");
 
             converterDB2PI8.MakePI8File(sSaveFile, this.N8600MSInfo, this.SX200IPInfo, this.SXInfo);
 
@@ -191,8 +190,8 @@ namespace ConfigurationSoft
                     DBDataConverter converterDB2PI8 = new DBDataConverter(DB, nextSystemName);
                     // The SX-2000 data go to the new name's folder first, because the switch to the
                     // new name reads them from there.
-                    Directory.CreateDirectory(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName));
-                    converterDB2PI8.MakeSX2000InfoFile(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName), this.SXInfo);
+                    Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName));
+                    converterDB2PI8.MakeSX2000InfoFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName), this.SXInfo);
 
                     // Other parts are switched to the new name before the file is written, and the
                     // file goes to the new name's folder.
@@ -205,11 +204,11 @@ namespace ConfigurationSoft
                         this.dlgProcessing.Show();
                     }
 
-                    if (!Directory.Exists(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName)))
+                    if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName)))
                     {
-                        Directory.CreateDirectory(Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName));
+                        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName));
                     }
-                    string sSaveFile = Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName + @"\" + nextSystemName + ".pi8");
+                    string sSaveFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + nextSystemName + @"\" + nextSystemName + ".pi8");
 
                     converterDB2PI8.MakePI8File(sSaveFile, this.N8600MSInfo, this.SX200IPInfo, this.SXInfo);
                     if (this.dlgProcessing != null)
@@ -630,7 +629,7 @@ namespace ConfigurationSoft
                     this.dlgProcessing.Show();
                 }
 
-                string workFolder = Path.Combine(WinPaths.GetFolderPath(WinPaths.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName);
+                string workFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"MELDARIA\N-8000\" + SystemName);
                 if (!Directory.Exists(workFolder))
                 {
                     Directory.CreateDirectory(workFolder);
