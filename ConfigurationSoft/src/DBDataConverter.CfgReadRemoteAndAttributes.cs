@@ -1,3 +1,6 @@
+using System.Data;
+using System.Linq;
+
 namespace ConfigurationSoft
 {
     internal partial class DBDataConverter
@@ -12,10 +15,10 @@ namespace ConfigurationSoft
             System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
             System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
             // Unlike the other section readers, this looks the equipment up by ex_id, not by id.
-            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and ex_id = ") + id);
-            if (System.Linq.Enumerable.Count(enumerable) > 0)
+            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and ex_id = ") + id);
+            if (enumerable.Count() > 0)
             {
-                System.Data.DataRow dataRow = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                DataRow dataRow = enumerable.ElementAt(0);
                 foreach (string text in data)
                 {
                     // Only this reader matches its section header without regard to case. The
@@ -58,7 +61,7 @@ namespace ConfigurationSoft
                 // the same position.
                 int num2 = (num3 = 0);
                 byte b = 0;
-                System.Data.DataRow dataRow2 = null;
+                DataRow dataRow2 = null;
                 foreach (string item in oc)
                 {
                     // STA_ID has the form "exId:lineNo", for example "3:12". The station row is
@@ -76,10 +79,10 @@ namespace ConfigurationSoft
                         {
                             // The station row comes from this equipment's id, not from ex_id, plus
                             // the parsed line number.
-                            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable2 = DB.Station.Select((("system_name = '" + SystemName) + "' and id = " + dataRow["id"]) + " and line_no = " + id2);
-                            if (System.Linq.Enumerable.Count(enumerable2) > 0)
+                            System.Collections.Generic.IEnumerable<DataRow> enumerable2 = DB.Station.Select((("system_name = '" + SystemName) + "' and id = " + dataRow["id"]) + " and line_no = " + id2);
+                            if (enumerable2.Count() > 0)
                             {
-                                dataRow2 = System.Linq.Enumerable.ElementAt(enumerable2, 0);
+                                dataRow2 = enumerable2.ElementAt(0);
                             }
                         }
                     }
@@ -103,11 +106,11 @@ namespace ConfigurationSoft
                                         // so it has to be a valid expression such as a plain
                                         // number.
                                         enumerable = DB.Station.Select("system_name = '" + SystemName + "' and sta_no = " + oc2[num2]);
-                                        if (System.Linq.Enumerable.Count(enumerable) <= 0)
+                                        if (enumerable.Count() <= 0)
                                         {
                                             break;
                                         }
-                                        b = (byte)System.Linq.Enumerable.ElementAt(enumerable, 0)["remote"];
+                                        b = (byte)enumerable.ElementAt(0)["remote"];
                                         if (b != 0)
                                         {
                                             break;
@@ -117,8 +120,8 @@ namespace ConfigurationSoft
                                         // with {1,2,3} it is 4. Duplicate values do not break the
                                         // pass.
                                         b = 1;
-                                        System.Data.DataRow[] array = DB.Station.Select("system_name = '" + SystemName + "' and remote > 0", "remote");
-                                        foreach (System.Data.DataRow dataRow3 in array)
+                                        DataRow[] array = DB.Station.Select("system_name = '" + SystemName + "' and remote > 0", "remote");
+                                        foreach (DataRow dataRow3 in array)
                                         {
                                             if (b == (byte)dataRow3["remote"])
                                             {
@@ -126,7 +129,7 @@ namespace ConfigurationSoft
                                                 b++;
                                             }
                                         }
-                                        System.Linq.Enumerable.ElementAt(enumerable, 0)["remote"] = b;
+                                        enumerable.ElementAt(0)["remote"] = b;
                                         break;
                                     }
                                 // REMOTE_ANS stores, on the current STA_ID station, the remote
@@ -152,10 +155,10 @@ namespace ConfigurationSoft
             bool flag = false;
             System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
             System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (System.Linq.Enumerable.Count(enumerable) > 0)
+            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (enumerable.Count() > 0)
             {
-                System.Data.DataRow dataRow = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                DataRow dataRow = enumerable.ElementAt(0);
                 foreach (string text in data)
                 {
                     if (text.StartsWith("[AUDIO_IN_ATTRIBUTE]"))
@@ -185,7 +188,7 @@ namespace ConfigurationSoft
                     }
                 }
                 _ = (short)dataRow["ex_id"];
-                System.Data.DataRow dataRow2 = null;
+                DataRow dataRow2 = null;
                 int num2 = 0;
                 foreach (string item in oc)
                 {
@@ -197,9 +200,9 @@ namespace ConfigurationSoft
                         if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var _) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result2))
                         {
                             enumerable = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (System.Linq.Enumerable.Count(enumerable) > 0)
+                            if (enumerable.Count() > 0)
                             {
-                                dataRow2 = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                                dataRow2 = enumerable.ElementAt(0);
                             }
                         }
                     }
@@ -253,10 +256,10 @@ namespace ConfigurationSoft
             bool flag = false;
             System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
             System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (System.Linq.Enumerable.Count(enumerable) > 0)
+            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (enumerable.Count() > 0)
             {
-                System.Data.DataRow dataRow = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                DataRow dataRow = enumerable.ElementAt(0);
                 foreach (string text in data)
                 {
                     if (text.StartsWith("[AUDIO_OUT_ATTRIBUTE]"))
@@ -286,7 +289,7 @@ namespace ConfigurationSoft
                     }
                 }
                 _ = (short)dataRow["ex_id"];
-                System.Data.DataRow dataRow2 = null;
+                DataRow dataRow2 = null;
                 int num2 = 0;
                 foreach (string item in oc)
                 {
@@ -298,9 +301,9 @@ namespace ConfigurationSoft
                             // Output attributes go to the same AudioMI table as the input
                             // attributes, so the channel alone decides which row is written.
                             enumerable = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (System.Linq.Enumerable.Count(enumerable) > 0)
+                            if (enumerable.Count() > 0)
                             {
-                                dataRow2 = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                                dataRow2 = enumerable.ElementAt(0);
                             }
                         }
                     }
@@ -330,10 +333,10 @@ namespace ConfigurationSoft
             bool flag = false;
             System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
             System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (System.Linq.Enumerable.Count(enumerable) > 0)
+            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (enumerable.Count() > 0)
             {
-                System.Data.DataRow dataRow = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                DataRow dataRow = enumerable.ElementAt(0);
                 foreach (string text in data)
                 {
                     if (text.StartsWith("[EIN_ATTRIBUTE]"))
@@ -366,7 +369,7 @@ namespace ConfigurationSoft
                 // EquipmentNotoIDConverter returns -1 when it cannot map a number; in that case
                 // the field is left unchanged.
                 N8000.CommonFunctions commonFunctions = new N8000.CommonFunctions();
-                System.Data.DataRow dataRow2 = null;
+                DataRow dataRow2 = null;
                 int num2 = 0;
                 int num3;
                 short result;
@@ -378,9 +381,9 @@ namespace ConfigurationSoft
                         if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out result) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result2))
                         {
                             enumerable = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (System.Linq.Enumerable.Count(enumerable) > 0)
+                            if (enumerable.Count() > 0)
                             {
-                                dataRow2 = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                                dataRow2 = enumerable.ElementAt(0);
                             }
                         }
                     }
@@ -516,10 +519,10 @@ namespace ConfigurationSoft
             bool flag = false;
             System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
             System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<System.Data.DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (System.Linq.Enumerable.Count(enumerable) > 0)
+            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (enumerable.Count() > 0)
             {
-                System.Data.DataRow dataRow = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                DataRow dataRow = enumerable.ElementAt(0);
                 foreach (string text in data)
                 {
                     if (text.StartsWith("[EOUT_ATTRIBUTE]"))
@@ -550,7 +553,7 @@ namespace ConfigurationSoft
                 }
                 _ = (short)dataRow["ex_id"];
                 N8000.CommonFunctions commonFunctions = new N8000.CommonFunctions();
-                System.Data.DataRow dataRow2 = null;
+                DataRow dataRow2 = null;
                 int num2 = 0;
                 string text2;
                 int num3;
@@ -566,9 +569,9 @@ namespace ConfigurationSoft
                         if (num9 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result))
                         {
                             enumerable = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result);
-                            if (System.Linq.Enumerable.Count(enumerable) > 0)
+                            if (enumerable.Count() > 0)
                             {
-                                dataRow2 = System.Linq.Enumerable.ElementAt(enumerable, 0);
+                                dataRow2 = enumerable.ElementAt(0);
                             }
                         }
                     }
