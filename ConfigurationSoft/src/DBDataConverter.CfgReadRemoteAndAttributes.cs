@@ -55,11 +55,9 @@ namespace ConfigurationSoft
                         }
                     }
                 }
-                _ = (short)dataRow["ex_id"];
-                int num3;
                 // num2 is the shared index into oc and oc2, which hold each key and its value at
                 // the same position.
-                int num2 = (num3 = 0);
+                int num2 = 0;
                 byte b = 0;
                 DataRow dataRow2 = null;
                 foreach (string item in oc)
@@ -73,9 +71,8 @@ namespace ConfigurationSoft
                         // under the same STA_ID writes 0.
                         b = 0;
                         dataRow2 = null;
-                        int num5 = oc2[num2].IndexOf(":");
-                        num3 = num5;
-                        if (num5 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var result) && (short)dataRow["ex_id"] == result && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var id2))
+                        int num3 = oc2[num2].IndexOf(":");
+                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var result) && (short)dataRow["ex_id"] == result && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var id2))
                         {
                             // The station row comes from this equipment's id, not from ex_id, plus
                             // the parsed line number.
@@ -88,10 +85,9 @@ namespace ConfigurationSoft
                     }
                     if (dataRow2 != null)
                     {
-                        string text2 = item;
-                        if (text2 != null)
+                        if (item != null)
                         {
-                            switch (text2)
+                            switch (item)
                             {
                                 // REMOTE_ID names a station by sta_no. If that station already has
                                 // a remote number, the number is reused. Otherwise the lowest free
@@ -210,10 +206,9 @@ namespace ConfigurationSoft
                     // failed ID lookup, later keys still go to the previously selected channel.
                     if (dataRow2 != null)
                     {
-                        string text2 = item;
-                        if (text2 != null)
+                        if (item != null)
                         {
-                            switch (text2)
+                            switch (item)
                             {
                                 case "AUDIO_IN_MODE":
                                     dataRow2["audio_in_mode"] = oc2[num2];
@@ -309,12 +304,11 @@ namespace ConfigurationSoft
                     }
                     if (dataRow2 != null)
                     {
-                        string text2 = item;
-                        if (text2 != null && text2 == "AUDIO_OUT_MODE")
+                        if (item != null && item == "AUDIO_OUT_MODE")
                         {
                             dataRow2["audio_out_mode"] = oc2[num2];
                         }
-                        else if (text2 == "OUTPUT_LEVEL" && byte.TryParse(oc2[num2], out var result4))
+                        else if (item == "OUTPUT_LEVEL" && byte.TryParse(oc2[num2], out var result4))
                         {
                             dataRow2["output_level"] = result4;
                         }
@@ -389,10 +383,9 @@ namespace ConfigurationSoft
                     }
                     if (dataRow2 != null)
                     {
-                        string text2 = item;
-                        if (text2 != null)
+                        if (item != null)
                         {
-                            switch (text2)
+                            switch (item)
                             {
                                 case "EIN_MODE":
                                     dataRow2["ein_mode"] = oc2[num2];
@@ -403,9 +396,8 @@ namespace ConfigurationSoft
                                         // before the colon is converted, and the rest, including
                                         // the colon, is kept as written. For example, if number 2
                                         // maps to id 5, "2:7" is stored as "5:7".
-                                        int num4 = oc2[num2].IndexOf(":");
-                                        num3 = num4;
-                                        if (num4 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        num3 = oc2[num2].IndexOf(":");
+                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
                                         {
                                             break;
                                         }
@@ -424,9 +416,8 @@ namespace ConfigurationSoft
                                     break;
                                 case "BRIDGE_EOUT":
                                     {
-                                        int num6 = oc2[num2].IndexOf(":");
-                                        num3 = num6;
-                                        if (num6 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        num3 = oc2[num2].IndexOf(":");
+                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
                                         {
                                             break;
                                         }
@@ -457,9 +448,8 @@ namespace ConfigurationSoft
                                     }
                                 case "REMOTE_STN":
                                     {
-                                        int num8 = oc2[num2].IndexOf(":");
-                                        num3 = num8;
-                                        if (num8 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        num3 = oc2[num2].IndexOf(":");
+                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
                                         {
                                             break;
                                         }
@@ -475,9 +465,8 @@ namespace ConfigurationSoft
                                     break;
                                 case "DIRECT_MASTER":
                                     {
-                                        int num10 = oc2[num2].IndexOf(":");
-                                        num3 = num10;
-                                        if (num10 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        num3 = oc2[num2].IndexOf(":");
+                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
                                         {
                                             break;
                                         }
@@ -490,9 +479,8 @@ namespace ConfigurationSoft
                                     }
                                 case "DIRECT_STN":
                                     {
-                                        int num12 = oc2[num2].IndexOf(":");
-                                        num3 = num12;
-                                        if (num12 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        num3 = oc2[num2].IndexOf(":");
+                                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out result))
                                         {
                                             short num13 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
                                             if (num13 != -1)
@@ -555,18 +543,15 @@ namespace ConfigurationSoft
                 N8000.CommonFunctions commonFunctions = new N8000.CommonFunctions();
                 DataRow dataRow2 = null;
                 int num2 = 0;
-                string text2;
                 int num3;
                 short num4;
-                int num5;
                 short num6;
                 foreach (string item in oc)
                 {
                     if (item == "EOUT_ID")
                     {
-                        int num9 = oc2[num2].IndexOf(":");
-                        num3 = num9;
-                        if (num9 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result))
+                        num3 = oc2[num2].IndexOf(":");
+                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result))
                         {
                             enumerable = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result);
                             if (enumerable.Count() > 0)
@@ -577,8 +562,7 @@ namespace ConfigurationSoft
                     }
                     if (dataRow2 != null)
                     {
-                        text2 = item;
-                        if (text2 == "NETWORK_SURVEILLANCE")
+                        if (item == "NETWORK_SURVEILLANCE")
                         {
                             if (short.TryParse(oc2[num2], out num4))
                             {
@@ -596,11 +580,10 @@ namespace ConfigurationSoft
                                 }
                             }
                         }
-                        else if (text2 == "LINE_SURVEILLANCE")
+                        else if (item == "LINE_SURVEILLANCE")
                         {
-                            num5 = oc2[num2].IndexOf(":");
-                            num3 = num5;
-                            if (num5 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4))
+                            num3 = oc2[num2].IndexOf(":");
+                            if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4))
                             {
                                 // An equipment number of 0 keeps its text unconverted. For
                                 // example, "0:3" is stored as "0:3".
@@ -618,7 +601,7 @@ namespace ConfigurationSoft
                                 }
                             }
                         }
-                        else if (text2 == "OUTPUT_DEVICE")
+                        else if (item == "OUTPUT_DEVICE")
                         {
                             // ToUpper never returns null, so only the switch runs. RELAY gives 1,
                             // LED gives 2, and any other text, an empty value included, gives 0.
