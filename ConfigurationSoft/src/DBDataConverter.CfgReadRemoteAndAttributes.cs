@@ -11,103 +11,103 @@ namespace ConfigurationSoft
         /// </summary>
         private void SetRemote_cfg(System.Collections.ObjectModel.ObservableCollection<string> data, short id)
         {
-            bool flag = false;
-            System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
+            bool inSection = false;
+            System.Collections.ObjectModel.ObservableCollection<string> keys = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.ObjectModel.ObservableCollection<string> values = new System.Collections.ObjectModel.ObservableCollection<string>();
             // Unlike the other section readers, this looks the equipment up by ex_id, not by id.
-            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and ex_id = ") + id);
-            if (enumerable.Count() > 0)
+            System.Collections.Generic.IEnumerable<DataRow> rows = DB.Equipment.Select((("system_name = '" + SystemName) + "' and ex_id = ") + id);
+            if (rows.Count() > 0)
             {
-                DataRow dataRow = enumerable.ElementAt(0);
-                foreach (string text in data)
+                DataRow equipment = rows.ElementAt(0);
+                foreach (string line in data)
                 {
                     // Only this reader matches its section header without regard to case. The
                     // other section readers compare the header exactly.
-                    if (text.ToUpper().StartsWith("[REMOTE]"))
+                    if (line.ToUpper().StartsWith("[REMOTE]"))
                     {
-                        flag = true;
+                        inSection = true;
                     }
-                    else if (flag)
+                    else if (inSection)
                     {
-                        int num = text.IndexOf("=");
-                        if (num != -1)
+                        int equalsPos = line.IndexOf("=");
+                        if (equalsPos != -1)
                         {
                             // Keys are upper-cased here, so "sta_id" and "STA_ID" both match
                             // below. The other readers keep the key's case, so their keys must
                             // already be upper case.
-                            oc.Add(text.Substring(0, num).ToUpper());
+                            keys.Add(line.Substring(0, equalsPos).ToUpper());
                             // IndexOf gives a value below Length, so this test is always true. A
                             // line ending in "=" still gives an empty value, because Substring at
                             // Length returns "".
-                            if (num < text.Length)
+                            if (equalsPos < line.Length)
                             {
-                                oc2.Add(text.Substring(num + 1));
+                                values.Add(line.Substring(equalsPos + 1));
                             }
                             else
                             {
-                                oc2.Add("");
+                                values.Add("");
                             }
                         }
-                        else if (!text.StartsWith("--"))
+                        else if (!line.StartsWith("--"))
                         {
-                            flag = false;
+                            inSection = false;
                             break;
                         }
                     }
                 }
-                // num2 is the shared index into oc and oc2, which hold each key and its value at
-                // the same position.
-                int num2 = 0;
-                byte b = 0;
-                DataRow dataRow2 = null;
-                foreach (string item in oc)
+                // index is the shared index into keys and values, which hold each key and its value
+                // at the same position.
+                int index = 0;
+                byte remoteNo = 0;
+                DataRow station = null;
+                foreach (string key in keys)
                 {
                     // STA_ID has the form "exId:lineNo", for example "3:12". The station row is
                     // picked only when exId matches this equipment's ex_id. On a mismatch or a
                     // parse failure, no row is selected.
-                    if (item == "STA_ID")
+                    if (key == "STA_ID")
                     {
-                        // b is reset for each station, so a REMOTE_ANS with no REMOTE_ID before it
-                        // under the same STA_ID writes 0.
-                        b = 0;
-                        dataRow2 = null;
-                        int num3 = oc2[num2].IndexOf(":");
-                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var result) && (short)dataRow["ex_id"] == result && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var id2))
+                        // remoteNo is reset for each station, so a REMOTE_ANS with no REMOTE_ID before
+                        // it under the same STA_ID writes 0.
+                        remoteNo = 0;
+                        station = null;
+                        int colonPos = values[index].IndexOf(":");
+                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out var equipmentNo) && (short)equipment["ex_id"] == equipmentNo && colonPos < values[index].Length && short.TryParse(values[index].Substring(colonPos + 1), out var lineNo))
                         {
                             // The station row comes from this equipment's id, not from ex_id, plus
                             // the parsed line number.
-                            System.Collections.Generic.IEnumerable<DataRow> enumerable2 = DB.Station.Select((("system_name = '" + SystemName) + "' and id = " + dataRow["id"]) + " and line_no = " + id2);
-                            if (enumerable2.Count() > 0)
+                            System.Collections.Generic.IEnumerable<DataRow> stationRows = DB.Station.Select((("system_name = '" + SystemName) + "' and id = " + equipment["id"]) + " and line_no = " + lineNo);
+                            if (stationRows.Count() > 0)
                             {
-                                dataRow2 = enumerable2.ElementAt(0);
+                                station = stationRows.ElementAt(0);
                             }
                         }
                     }
-                    if (dataRow2 != null)
+                    if (station != null)
                     {
-                        if (item != null)
+                        if (key != null)
                         {
-                            switch (item)
+                            switch (key)
                             {
                                 // REMOTE_ID names a station by sta_no. If that station already has
                                 // a remote number, the number is reused. Otherwise the lowest free
                                 // number is given to it.
                                 case "REMOTE_ID":
                                     {
-                                        if (oc2[num2].Length <= 0)
+                                        if (values[index].Length <= 0)
                                         {
                                             break;
                                         }
                                         // The value is put into the filter without being parsed,
                                         // so it has to be a valid expression such as a plain
                                         // number.
-                                        enumerable = DB.Station.Select("system_name = '" + SystemName + "' and sta_no = " + oc2[num2]);
-                                        if (enumerable.Count() <= 0)
+                                        rows = DB.Station.Select("system_name = '" + SystemName + "' and sta_no = " + values[index]);
+                                        if (rows.Count() <= 0)
                                         {
                                             break;
                                         }
-                                        b = (byte)enumerable.ElementAt(0)["remote"];
-                                        if (b != 0)
+                                        remoteNo = (byte)rows.ElementAt(0)["remote"];
+                                        if (remoteNo != 0)
                                         {
                                             break;
                                         }
@@ -115,29 +115,29 @@ namespace ConfigurationSoft
                                         // pass finds the first gap. With {1,2,4} the result is 3;
                                         // with {1,2,3} it is 4. Duplicate values do not break the
                                         // pass.
-                                        b = 1;
-                                        DataRow[] array = DB.Station.Select("system_name = '" + SystemName + "' and remote > 0", "remote");
-                                        foreach (DataRow dataRow3 in array)
+                                        remoteNo = 1;
+                                        DataRow[] numberedStations = DB.Station.Select("system_name = '" + SystemName + "' and remote > 0", "remote");
+                                        foreach (DataRow numberedStation in numberedStations)
                                         {
-                                            if (b == (byte)dataRow3["remote"])
+                                            if (remoteNo == (byte)numberedStation["remote"])
                                             {
-                                                // b is a byte, so it wraps to 0 after 255.
-                                                b++;
+                                                // remoteNo is a byte, so it wraps to 0 after 255.
+                                                remoteNo++;
                                             }
                                         }
-                                        enumerable.ElementAt(0)["remote"] = b;
+                                        rows.ElementAt(0)["remote"] = remoteNo;
                                         break;
                                     }
                                 // REMOTE_ANS stores, on the current STA_ID station, the remote
                                 // number found by the latest REMOTE_ID. The value of the
                                 // REMOTE_ANS line itself is never read.
                                 case "REMOTE_ANS":
-                                    dataRow2["remote"] = b;
+                                    station["remote"] = remoteNo;
                                     break;
                             }
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
         }
@@ -148,96 +148,96 @@ namespace ConfigurationSoft
         /// </summary>
         private void SetAudioInAttribute_cfg(System.Collections.ObjectModel.ObservableCollection<string> data, short id)
         {
-            bool flag = false;
-            System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (enumerable.Count() > 0)
+            bool inSection = false;
+            System.Collections.ObjectModel.ObservableCollection<string> keys = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.ObjectModel.ObservableCollection<string> values = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.Generic.IEnumerable<DataRow> rows = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (rows.Count() > 0)
             {
-                DataRow dataRow = enumerable.ElementAt(0);
-                foreach (string text in data)
+                DataRow equipment = rows.ElementAt(0);
+                foreach (string line in data)
                 {
-                    if (text.StartsWith("[AUDIO_IN_ATTRIBUTE]"))
+                    if (line.StartsWith("[AUDIO_IN_ATTRIBUTE]"))
                     {
-                        flag = true;
+                        inSection = true;
                     }
-                    else if (flag)
+                    else if (inSection)
                     {
-                        int num = text.IndexOf("=");
-                        if (num != -1)
+                        int equalsPos = line.IndexOf("=");
+                        if (equalsPos != -1)
                         {
-                            oc.Add(text.Substring(0, num));
-                            if (num < text.Length)
+                            keys.Add(line.Substring(0, equalsPos));
+                            if (equalsPos < line.Length)
                             {
-                                oc2.Add(text.Substring(num + 1));
+                                values.Add(line.Substring(equalsPos + 1));
                             }
                             else
                             {
-                                oc2.Add("");
+                                values.Add("");
                             }
                         }
-                        else if (!text.StartsWith("--"))
+                        else if (!line.StartsWith("--"))
                         {
-                            flag = false;
+                            inSection = false;
                             break;
                         }
                     }
                 }
-                _ = (short)dataRow["ex_id"];
-                DataRow dataRow2 = null;
-                int num2 = 0;
-                foreach (string item in oc)
+                _ = (short)equipment["ex_id"];
+                DataRow channelRow = null;
+                int index = 0;
+                foreach (string key in keys)
                 {
                     // AUDIO_IN_ID has the form "x:ch". Only the channel after the colon picks the
                     // row; the part before it only has to parse as a short.
-                    if (item == "AUDIO_IN_ID")
+                    if (key == "AUDIO_IN_ID")
                     {
-                        int num3 = oc2[num2].IndexOf(":");
-                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var _) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result2))
+                        int colonPos = values[index].IndexOf(":");
+                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out var _) && colonPos < values[index].Length && short.TryParse(values[index].Substring(colonPos + 1), out var channel))
                         {
-                            enumerable = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (enumerable.Count() > 0)
+                            rows = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + channel);
+                            if (rows.Count() > 0)
                             {
-                                dataRow2 = enumerable.ElementAt(0);
+                                channelRow = rows.ElementAt(0);
                             }
                         }
                     }
                     // Keys that come before the first matching AUDIO_IN_ID are ignored. After a
                     // failed ID lookup, later keys still go to the previously selected channel.
-                    if (dataRow2 != null)
+                    if (channelRow != null)
                     {
-                        if (item != null)
+                        if (key != null)
                         {
-                            switch (item)
+                            switch (key)
                             {
                                 case "AUDIO_IN_MODE":
-                                    dataRow2["audio_in_mode"] = oc2[num2];
+                                    channelRow["audio_in_mode"] = values[index];
                                     break;
                                 case "PAG_ID":
                                     // Values that do not parse, such as an empty one or one out of
                                     // range (above 255 for byte fields), are skipped and the row
                                     // keeps its earlier value.
-                                    if (short.TryParse(oc2[num2], out var result))
+                                    if (short.TryParse(values[index], out var pagId))
                                     {
-                                        dataRow2["pag_id"] = result;
+                                        channelRow["pag_id"] = pagId;
                                     }
                                     break;
                                 case "INPUT_LEVEL":
-                                    if (byte.TryParse(oc2[num2], out var result4))
+                                    if (byte.TryParse(values[index], out var inputLevel))
                                     {
-                                        dataRow2["input_level"] = result4;
+                                        channelRow["input_level"] = inputLevel;
                                     }
                                     break;
                                 case "LINE_ATTR":
-                                    dataRow2["line_attr"] = oc2[num2];
+                                    channelRow["line_attr"] = values[index];
                                     break;
                                 case "LINE_START":
-                                    dataRow2["line_start"] = oc2[num2];
+                                    channelRow["line_start"] = values[index];
                                     break;
                             }
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
         }
@@ -248,72 +248,72 @@ namespace ConfigurationSoft
         /// </summary>
         private void SetAudioOutAttribute_cfg(System.Collections.ObjectModel.ObservableCollection<string> data, short id)
         {
-            bool flag = false;
-            System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (enumerable.Count() > 0)
+            bool inSection = false;
+            System.Collections.ObjectModel.ObservableCollection<string> keys = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.ObjectModel.ObservableCollection<string> values = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.Generic.IEnumerable<DataRow> rows = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (rows.Count() > 0)
             {
-                DataRow dataRow = enumerable.ElementAt(0);
-                foreach (string text in data)
+                DataRow equipment = rows.ElementAt(0);
+                foreach (string line in data)
                 {
-                    if (text.StartsWith("[AUDIO_OUT_ATTRIBUTE]"))
+                    if (line.StartsWith("[AUDIO_OUT_ATTRIBUTE]"))
                     {
-                        flag = true;
+                        inSection = true;
                     }
-                    else if (flag)
+                    else if (inSection)
                     {
-                        int num = text.IndexOf("=");
-                        if (num != -1)
+                        int equalsPos = line.IndexOf("=");
+                        if (equalsPos != -1)
                         {
-                            oc.Add(text.Substring(0, num));
-                            if (num < text.Length)
+                            keys.Add(line.Substring(0, equalsPos));
+                            if (equalsPos < line.Length)
                             {
-                                oc2.Add(text.Substring(num + 1));
+                                values.Add(line.Substring(equalsPos + 1));
                             }
                             else
                             {
-                                oc2.Add("");
+                                values.Add("");
                             }
                         }
-                        else if (!text.StartsWith("--"))
+                        else if (!line.StartsWith("--"))
                         {
-                            flag = false;
+                            inSection = false;
                             break;
                         }
                     }
                 }
-                _ = (short)dataRow["ex_id"];
-                DataRow dataRow2 = null;
-                int num2 = 0;
-                foreach (string item in oc)
+                _ = (short)equipment["ex_id"];
+                DataRow channelRow = null;
+                int index = 0;
+                foreach (string key in keys)
                 {
-                    if (item == "AUDIO_OUT_ID")
+                    if (key == "AUDIO_OUT_ID")
                     {
-                        int num3 = oc2[num2].IndexOf(":");
-                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out var _) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result2))
+                        int colonPos = values[index].IndexOf(":");
+                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out var _) && colonPos < values[index].Length && short.TryParse(values[index].Substring(colonPos + 1), out var channel))
                         {
                             // Output attributes go to the same AudioMI table as the input
                             // attributes, so the channel alone decides which row is written.
-                            enumerable = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (enumerable.Count() > 0)
+                            rows = DB.AudioMI.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + channel);
+                            if (rows.Count() > 0)
                             {
-                                dataRow2 = enumerable.ElementAt(0);
+                                channelRow = rows.ElementAt(0);
                             }
                         }
                     }
-                    if (dataRow2 != null)
+                    if (channelRow != null)
                     {
-                        if (item != null && item == "AUDIO_OUT_MODE")
+                        if (key != null && key == "AUDIO_OUT_MODE")
                         {
-                            dataRow2["audio_out_mode"] = oc2[num2];
+                            channelRow["audio_out_mode"] = values[index];
                         }
-                        else if (item == "OUTPUT_LEVEL" && byte.TryParse(oc2[num2], out var result4))
+                        else if (key == "OUTPUT_LEVEL" && byte.TryParse(values[index], out var outputLevel))
                         {
-                            dataRow2["output_level"] = result4;
+                            channelRow["output_level"] = outputLevel;
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
         }
@@ -324,71 +324,71 @@ namespace ConfigurationSoft
         /// </summary>
         private void SetEInAttribute_cfg(System.Collections.ObjectModel.ObservableCollection<string> data, short id)
         {
-            bool flag = false;
-            System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (enumerable.Count() > 0)
+            bool inSection = false;
+            System.Collections.ObjectModel.ObservableCollection<string> keys = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.ObjectModel.ObservableCollection<string> values = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.Generic.IEnumerable<DataRow> rows = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (rows.Count() > 0)
             {
-                DataRow dataRow = enumerable.ElementAt(0);
-                foreach (string text in data)
+                DataRow equipment = rows.ElementAt(0);
+                foreach (string line in data)
                 {
-                    if (text.StartsWith("[EIN_ATTRIBUTE]"))
+                    if (line.StartsWith("[EIN_ATTRIBUTE]"))
                     {
-                        flag = true;
+                        inSection = true;
                     }
-                    else if (flag)
+                    else if (inSection)
                     {
-                        int num = text.IndexOf("=");
-                        if (num != -1)
+                        int equalsPos = line.IndexOf("=");
+                        if (equalsPos != -1)
                         {
-                            oc.Add(text.Substring(0, num));
-                            if (num < text.Length)
+                            keys.Add(line.Substring(0, equalsPos));
+                            if (equalsPos < line.Length)
                             {
-                                oc2.Add(text.Substring(num + 1));
+                                values.Add(line.Substring(equalsPos + 1));
                             }
                             else
                             {
-                                oc2.Add("");
+                                values.Add("");
                             }
                         }
-                        else if (!text.StartsWith("--"))
+                        else if (!line.StartsWith("--"))
                         {
-                            flag = false;
+                            inSection = false;
                             break;
                         }
                     }
                 }
-                _ = (short)dataRow["ex_id"];
+                _ = (short)equipment["ex_id"];
                 // EquipmentNotoIDConverter returns -1 when it cannot map a number; in that case
                 // the field is left unchanged.
                 N8000.CommonFunctions commonFunctions = new N8000.CommonFunctions();
-                DataRow dataRow2 = null;
-                int num2 = 0;
-                int num3;
-                short result;
-                foreach (string item in oc)
+                DataRow channelRow = null;
+                int index = 0;
+                int colonPos;
+                short equipmentNo;
+                foreach (string key in keys)
                 {
-                    if (item == "EIN_ID")
+                    if (key == "EIN_ID")
                     {
-                        num3 = oc2[num2].IndexOf(":");
-                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out result) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result2))
+                        colonPos = values[index].IndexOf(":");
+                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out equipmentNo) && colonPos < values[index].Length && short.TryParse(values[index].Substring(colonPos + 1), out var channel))
                         {
-                            enumerable = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result2);
-                            if (enumerable.Count() > 0)
+                            rows = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + channel);
+                            if (rows.Count() > 0)
                             {
-                                dataRow2 = enumerable.ElementAt(0);
+                                channelRow = rows.ElementAt(0);
                             }
                         }
                     }
-                    if (dataRow2 != null)
+                    if (channelRow != null)
                     {
-                        if (item != null)
+                        if (key != null)
                         {
-                            switch (item)
+                            switch (key)
                             {
                                 case "EIN_MODE":
-                                    dataRow2["ein_mode"] = oc2[num2];
+                                    channelRow["ein_mode"] = values[index];
                                     break;
                                 case "INPUT_SIGNAL_NO":
                                     {
@@ -396,96 +396,96 @@ namespace ConfigurationSoft
                                         // before the colon is converted, and the rest, including
                                         // the colon, is kept as written. For example, if number 2
                                         // maps to id 5, "2:7" is stored as "5:7".
-                                        num3 = oc2[num2].IndexOf(":");
-                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        colonPos = values[index].IndexOf(":");
+                                        if (colonPos == -1 || !short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                                         {
                                             break;
                                         }
-                                        short num5 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
-                                        if (num5 != -1)
+                                        short equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                        if (equipmentId != -1)
                                         {
-                                            dataRow2["input_signal_no"] = num5.ToString() + oc2[num2].Substring(num3);
+                                            channelRow["input_signal_no"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                         }
                                         break;
                                     }
                                 case "PAG_ID":
-                                    if (short.TryParse(oc2[num2], out var result4))
+                                    if (short.TryParse(values[index], out var pagId))
                                     {
-                                        dataRow2["pag_id"] = result4;
+                                        channelRow["pag_id"] = pagId;
                                     }
                                     break;
                                 case "BRIDGE_EOUT":
                                     {
-                                        num3 = oc2[num2].IndexOf(":");
-                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        colonPos = values[index].IndexOf(":");
+                                        if (colonPos == -1 || !short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                                         {
                                             break;
                                         }
-                                        short num7 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
-                                        if (num7 != -1)
+                                        short equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                        if (equipmentId != -1)
                                         {
-                                            // Substring(num3 + 1) starts after the colon, so for
+                                            // Substring(colonPos + 1) starts after the colon, so for
                                             // "2:105" the text parsed is "105". Text that does not
                                             // parse as a number is kept as written by the fallback
                                             // branch.
-                                            if (int.TryParse(oc2[num2].Substring(num3 + 1), out var result3))
+                                            if (int.TryParse(values[index].Substring(colonPos + 1), out var outputNo))
                                             {
                                                 // Numbers above 100 are reduced by 100, so 105
                                                 // becomes 5 before it is appended, after a colon,
                                                 // to the converted id.
-                                                if (result3 > 100)
+                                                if (outputNo > 100)
                                                 {
-                                                    result3 -= 100;
+                                                    outputNo -= 100;
                                                 }
-                                                dataRow2["bridge_eout"] = num7.ToString() + ":" + result3;
+                                                channelRow["bridge_eout"] = equipmentId.ToString() + ":" + outputNo;
                                             }
                                             else
                                             {
-                                                dataRow2["bridge_eout"] = num7.ToString() + oc2[num2].Substring(num3);
+                                                channelRow["bridge_eout"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                             }
                                         }
                                         break;
                                     }
                                 case "REMOTE_STN":
                                     {
-                                        num3 = oc2[num2].IndexOf(":");
-                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        colonPos = values[index].IndexOf(":");
+                                        if (colonPos == -1 || !short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                                         {
                                             break;
                                         }
-                                        short num9 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
-                                        if (num9 != -1)
+                                        short equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                        if (equipmentId != -1)
                                         {
-                                            dataRow2["remote_stn"] = num9.ToString() + oc2[num2].Substring(num3);
+                                            channelRow["remote_stn"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                         }
                                         break;
                                     }
                                 case "REMOTE_DIAL":
-                                    dataRow2["remote_dial"] = oc2[num2];
+                                    channelRow["remote_dial"] = values[index];
                                     break;
                                 case "DIRECT_MASTER":
                                     {
-                                        num3 = oc2[num2].IndexOf(":");
-                                        if (num3 == -1 || !short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        colonPos = values[index].IndexOf(":");
+                                        if (colonPos == -1 || !short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                                         {
                                             break;
                                         }
-                                        short num11 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
-                                        if (num11 != -1)
+                                        short equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                        if (equipmentId != -1)
                                         {
-                                            dataRow2["direct_master"] = num11.ToString() + oc2[num2].Substring(num3);
+                                            channelRow["direct_master"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                         }
                                         break;
                                     }
                                 case "DIRECT_STN":
                                     {
-                                        num3 = oc2[num2].IndexOf(":");
-                                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out result))
+                                        colonPos = values[index].IndexOf(":");
+                                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                                         {
-                                            short num13 = commonFunctions.EquipmentNotoIDConverter(result, DB.Equipment, SystemName);
-                                            if (num13 != -1)
+                                            short equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                            if (equipmentId != -1)
                                             {
-                                                dataRow2["direct_stn"] = num13.ToString() + oc2[num2].Substring(num3);
+                                                channelRow["direct_stn"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                             }
                                         }
                                         break;
@@ -493,7 +493,7 @@ namespace ConfigurationSoft
                             }
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
         }
@@ -504,130 +504,130 @@ namespace ConfigurationSoft
         /// </summary>
         private void SetEOutAttribute_cfg(System.Collections.ObjectModel.ObservableCollection<string> data, short id)
         {
-            bool flag = false;
-            System.Collections.ObjectModel.ObservableCollection<string> oc = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.ObjectModel.ObservableCollection<string> oc2 = new System.Collections.ObjectModel.ObservableCollection<string>();
-            System.Collections.Generic.IEnumerable<DataRow> enumerable = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
-            if (enumerable.Count() > 0)
+            bool inSection = false;
+            System.Collections.ObjectModel.ObservableCollection<string> keys = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.ObjectModel.ObservableCollection<string> values = new System.Collections.ObjectModel.ObservableCollection<string>();
+            System.Collections.Generic.IEnumerable<DataRow> rows = DB.Equipment.Select((("system_name = '" + SystemName) + "' and id = ") + id);
+            if (rows.Count() > 0)
             {
-                DataRow dataRow = enumerable.ElementAt(0);
-                foreach (string text in data)
+                DataRow equipment = rows.ElementAt(0);
+                foreach (string line in data)
                 {
-                    if (text.StartsWith("[EOUT_ATTRIBUTE]"))
+                    if (line.StartsWith("[EOUT_ATTRIBUTE]"))
                     {
-                        flag = true;
+                        inSection = true;
                     }
-                    else if (flag)
+                    else if (inSection)
                     {
-                        int num = text.IndexOf("=");
-                        if (num != -1)
+                        int equalsPos = line.IndexOf("=");
+                        if (equalsPos != -1)
                         {
-                            oc.Add(text.Substring(0, num));
-                            if (num < text.Length)
+                            keys.Add(line.Substring(0, equalsPos));
+                            if (equalsPos < line.Length)
                             {
-                                oc2.Add(text.Substring(num + 1));
+                                values.Add(line.Substring(equalsPos + 1));
                             }
                             else
                             {
-                                oc2.Add("");
+                                values.Add("");
                             }
                         }
-                        else if (!text.StartsWith("--"))
+                        else if (!line.StartsWith("--"))
                         {
-                            flag = false;
+                            inSection = false;
                             break;
                         }
                     }
                 }
-                _ = (short)dataRow["ex_id"];
+                _ = (short)equipment["ex_id"];
                 N8000.CommonFunctions commonFunctions = new N8000.CommonFunctions();
-                DataRow dataRow2 = null;
-                int num2 = 0;
-                int num3;
-                short num4;
-                short num6;
-                foreach (string item in oc)
+                DataRow channelRow = null;
+                int index = 0;
+                int colonPos;
+                short equipmentNo;
+                short equipmentId;
+                foreach (string key in keys)
                 {
-                    if (item == "EOUT_ID")
+                    if (key == "EOUT_ID")
                     {
-                        num3 = oc2[num2].IndexOf(":");
-                        if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4) && num3 < oc2[num2].Length && short.TryParse(oc2[num2].Substring(num3 + 1), out var result))
+                        colonPos = values[index].IndexOf(":");
+                        if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out equipmentNo) && colonPos < values[index].Length && short.TryParse(values[index].Substring(colonPos + 1), out var channel))
                         {
-                            enumerable = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + result);
-                            if (enumerable.Count() > 0)
+                            rows = DB.Contact.Select((("system_name = '" + SystemName) + "' and id = " + id) + " and ch = " + channel);
+                            if (rows.Count() > 0)
                             {
-                                dataRow2 = enumerable.ElementAt(0);
+                                channelRow = rows.ElementAt(0);
                             }
                         }
                     }
-                    if (dataRow2 != null)
+                    if (channelRow != null)
                     {
-                        if (item == "NETWORK_SURVEILLANCE")
+                        if (key == "NETWORK_SURVEILLANCE")
                         {
-                            if (short.TryParse(oc2[num2], out num4))
+                            if (short.TryParse(values[index], out equipmentNo))
                             {
                                 // 0 is stored as it is and is not converted. Other numbers go
                                 // through the string overload of the converter, and its result, -1
                                 // included, is stored without a check.
-                                if (num4 == 0)
+                                if (equipmentNo == 0)
                                 {
-                                    dataRow2["network_surveillance"] = num4;
+                                    channelRow["network_surveillance"] = equipmentNo;
                                 }
                                 else
                                 {
-                                    num6 = commonFunctions.EquipmentNotoIDConverter(num4.ToString(), DB.Equipment, SystemName);
-                                    dataRow2["network_surveillance"] = num6;
+                                    equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo.ToString(), DB.Equipment, SystemName);
+                                    channelRow["network_surveillance"] = equipmentId;
                                 }
                             }
                         }
-                        else if (item == "LINE_SURVEILLANCE")
+                        else if (key == "LINE_SURVEILLANCE")
                         {
-                            num3 = oc2[num2].IndexOf(":");
-                            if (num3 != -1 && short.TryParse(oc2[num2].Substring(0, num3), out num4))
+                            colonPos = values[index].IndexOf(":");
+                            if (colonPos != -1 && short.TryParse(values[index].Substring(0, colonPos), out equipmentNo))
                             {
                                 // An equipment number of 0 keeps its text unconverted. For
                                 // example, "0:3" is stored as "0:3".
-                                if (num4 == 0)
+                                if (equipmentNo == 0)
                                 {
-                                    dataRow2["line_surveillance"] = num4.ToString() + oc2[num2].Substring(num3);
+                                    channelRow["line_surveillance"] = equipmentNo.ToString() + values[index].Substring(colonPos);
                                 }
                                 else
                                 {
-                                    num6 = commonFunctions.EquipmentNotoIDConverter(num4, DB.Equipment, SystemName);
-                                    if (num6 != -1)
+                                    equipmentId = commonFunctions.EquipmentNotoIDConverter(equipmentNo, DB.Equipment, SystemName);
+                                    if (equipmentId != -1)
                                     {
-                                        dataRow2["line_surveillance"] = num6.ToString() + oc2[num2].Substring(num3);
+                                        channelRow["line_surveillance"] = equipmentId.ToString() + values[index].Substring(colonPos);
                                     }
                                 }
                             }
                         }
-                        else if (item == "OUTPUT_DEVICE")
+                        else if (key == "OUTPUT_DEVICE")
                         {
                             // ToUpper never returns null, so only the switch runs. RELAY gives 1,
                             // LED gives 2, and any other text, an empty value included, gives 0.
-                            string text3 = oc2[num2].ToUpper();
-                            if (text3 != null)
+                            string deviceName = values[index].ToUpper();
+                            if (deviceName != null)
                             {
-                                switch (text3)
+                                switch (deviceName)
                                 {
                                     case "RELAY":
-                                        dataRow2["output_device"] = 1;
+                                        channelRow["output_device"] = 1;
                                         break;
                                     case "LED":
-                                        dataRow2["output_device"] = 2;
+                                        channelRow["output_device"] = 2;
                                         break;
                                     default:
-                                        dataRow2["output_device"] = 0;
+                                        channelRow["output_device"] = 0;
                                         break;
                                 }
                             }
                             else
                             {
-                                dataRow2["output_device"] = 0;
+                                channelRow["output_device"] = 0;
                             }
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
         }
