@@ -49,15 +49,15 @@ namespace MELDARIA.WPFHelper
         /// <returns>根物件</returns>
         private static DependencyObject GetRoot(DependencyObject obj)
         {
-            DependencyObject var = null;
+            DependencyObject root = null;
 
             // Walks up logical parents until none remains; the last non-null object is the root.
             for (; obj != null; obj = LogicalTreeHelper.GetParent(obj))
             {
-                var = obj;
+                root = obj;
             }
 
-            return var;
+            return root;
         }
         /// <summary>
         /// 枚舉父視窗(及視窗擁有的視窗)位於本身元件之下的所有指定類型的元件
