@@ -409,8 +409,8 @@ namespace MELDARIA.WPFHelper
         /// <returns></returns>
         public static Int64 GetValueOfIPAddress(IPAddress ipa)
         {
-            byte[] b = ipa.GetAddressBytes();
-            return BitConverter.ToInt32(b, 0) & 0xffffffff;
+            byte[] bAddress = ipa.GetAddressBytes();
+            return BitConverter.ToInt32(bAddress, 0) & 0xffffffff;
         }
         /// <summary>
         /// 檢查輸入的字串是否合法(0-255)
