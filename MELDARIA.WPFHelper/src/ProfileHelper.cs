@@ -381,8 +381,6 @@ namespace MELDARIA.WPFHelper
         public static uint GetPrivateProfileInt(
             string sAppName, string sKeyName, uint nDefault, string sFileName)
         {
-            StringBuilder sb = new StringBuilder(1024);
-
             // The uint default travels as int. The API returns 0 for text that is not a number,
             // and nDefault when the key is missing.
             return IniFileHandler.GetPrivateProfileInt(sAppName, sKeyName, (int)nDefault, sFileName);
