@@ -258,14 +258,14 @@ namespace MELDARIA.NetworkConfig
         /// </summary>
         private void ApplyInfo(TCPIPSettingInfo tsi)
         {
-            var tsiNICAddress = IPSettingDlg.GetValueOfIPAddress(tsi.HostAddress);
-            var tsiNICSubnet = IPSettingDlg.GetValueOfIPAddress(tsi.SubnetMask);
+            var tsiHostAddress = IPSettingDlg.GetValueOfIPAddress(tsi.HostAddress);
+            var tsiSubnet = IPSettingDlg.GetValueOfIPAddress(tsi.SubnetMask);
 
-            var nicNICAddress = IPSettingDlg.GetValueOfIPAddress(tsi.NICAddress);
-            var nicNICSubnet = IPSettingDlg.GetValueOfIPAddress(tsi.NICIPv4Mask);
+            var nicAddress = IPSettingDlg.GetValueOfIPAddress(tsi.NICAddress);
+            var nicSubnet = IPSettingDlg.GetValueOfIPAddress(tsi.NICIPv4Mask);
 
-            long tsiNETAddress = tsiNICAddress & tsiNICSubnet;
-            long nicNETAddress = nicNICAddress & nicNICSubnet;
+            long tsiNETAddress = tsiHostAddress & tsiSubnet;
+            long nicNETAddress = nicAddress & nicSubnet;
 
             if (tsiNETAddress == nicNETAddress)
             {
@@ -472,17 +472,17 @@ namespace MELDARIA.NetworkConfig
             {// 変更リストをもとに変更する
                 foreach (var item in this.m_lstCommit)
                 {
-                    foreach (var item2 in this.m_tscValid)
+                    foreach (var validItem in this.m_tscValid)
                     {
-                        if (item2.MACAddressString == item.MACAddressString)
+                        if (validItem.MACAddressString == item.MACAddressString)
                         {
                             this.BeginWrite(item);
                             break;
                         }
                     }
-                    foreach (var item3 in this.m_tscInvalid)
+                    foreach (var invalidItem in this.m_tscInvalid)
                     {
-                        if (item3.MACAddressString == item.MACAddressString)
+                        if (invalidItem.MACAddressString == item.MACAddressString)
                         {
                             this.BeginWrite(item);
                             break;
@@ -1084,10 +1084,10 @@ namespace MELDARIA.NetworkConfig
         private void ModifySetting(TCPIPSettingInfo tsiActive)
         {
             #region IPアドレス取得用変数宣言
-            long tsiNICAddress = IPSettingDlg.GetValueOfIPAddress(tsiActive.HostAddress);
+            long tsiHostAddress = IPSettingDlg.GetValueOfIPAddress(tsiActive.HostAddress);
             long tsiDefaultGw = IPSettingDlg.GetValueOfIPAddress(tsiActive.DefaultGW);
-            long nicNICAddress = IPSettingDlg.GetValueOfIPAddress(tsiActive.NICAddress);
-            long nicSubnet = IPSettingDlg.GetValueOfIPAddress(tsiActive.SubnetMask);
+            long nicAddress = IPSettingDlg.GetValueOfIPAddress(tsiActive.NICAddress);
+            long tsiSubnet = IPSettingDlg.GetValueOfIPAddress(tsiActive.SubnetMask);
             #endregion
 
             IPSettingDlg dlgIPSetting = new IPSettingDlg(tsiActive, this.m_tscTarget);
@@ -1098,9 +1098,9 @@ namespace MELDARIA.NetworkConfig
             dlgIPSetting.InitLanguage(this.m_lngData);
 
             #region 現在の値をIPSettingDlgへ授受
-            dlgIPSetting.HostAddress = new IPAddress(nicNICAddress & nicSubnet | (tsiNICAddress & ~nicSubnet));
-            dlgIPSetting.SubnetMask = new IPAddress(nicSubnet);
-            dlgIPSetting.DefaultGW = new IPAddress(nicNICAddress & nicSubnet | (tsiDefaultGw & ~nicSubnet));
+            dlgIPSetting.HostAddress = new IPAddress(nicAddress & tsiSubnet | (tsiHostAddress & ~tsiSubnet));
+            dlgIPSetting.SubnetMask = new IPAddress(tsiSubnet);
+            dlgIPSetting.DefaultGW = new IPAddress(nicAddress & tsiSubnet | (tsiDefaultGw & ~tsiSubnet));
             dlgIPSetting.WebPort = tsiActive.WebPort;
             dlgIPSetting.UnitName = tsiActive.UnitName;
             #endregion
@@ -1175,10 +1175,10 @@ namespace MELDARIA.NetworkConfig
                 if (!readyToArrange)
                 {
                     #region IPアドレス取得用変数宣言
-                    tsiNICAddress = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.HostAddress);
+                    tsiHostAddress = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.HostAddress);
                     tsiDefaultGw = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.DefaultGW);
-                    nicNICAddress = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.NICAddress);
-                    nicSubnet = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.SubnetMask);
+                    nicAddress = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.NICAddress);
+                    tsiSubnet = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.SubnetMask);
                     long nicIPv4Mask = MELDARIA.WPFHelper.IPSettingDlg.GetValueOfIPAddress(tsiActive.NICIPv4Mask);
                     #endregion
 
@@ -1186,7 +1186,7 @@ namespace MELDARIA.NetworkConfig
                     Boolean isNetworkAreaValid = false;
                     // First check: the device's address must be on the NIC's own network, using
                     // the adapter's mask.
-                    if ((tsiNICAddress & nicIPv4Mask) == (nicNICAddress & nicIPv4Mask))
+                    if ((tsiHostAddress & nicIPv4Mask) == (nicAddress & nicIPv4Mask))
                     {
                         isNetworkAreaValid = true;
                     }
@@ -1197,7 +1197,7 @@ namespace MELDARIA.NetworkConfig
                     // Second check: the device's own mask must put it on the NIC's network, unless
                     // the device has no gateway (0). A device with no gateway passes this check
                     // whatever its mask is.
-                    if ((tsiNICAddress & nicSubnet) == (nicNICAddress & nicSubnet))
+                    if ((tsiHostAddress & tsiSubnet) == (nicAddress & tsiSubnet))
                     {
                         isSubnetValid = true;
                     }
@@ -1245,12 +1245,12 @@ namespace MELDARIA.NetworkConfig
         private void BeginSearch()
         {
             // ターゲット一覧にアクセスのみできたものを取り片付ける
-            TCPIPSettingCollection tscVolative = new TCPIPSettingCollection();
+            TCPIPSettingCollection tscVolatile = new TCPIPSettingCollection();
             foreach (TCPIPSettingInfo tis in this.m_tscValid)
             {
                 if (tis.MACAddress == 0)
                 {
-                    tscVolative.Add(tis);
+                    tscVolatile.Add(tis);
                 }
             }
             this.m_meldariaIPCFG.Clear();
@@ -1277,7 +1277,7 @@ namespace MELDARIA.NetworkConfig
             }
 
             // リストから移した存在を復元する
-            foreach (TCPIPSettingInfo tis in tscVolative)
+            foreach (TCPIPSettingInfo tis in tscVolatile)
             {
                 this.m_tscTarget.Add(tis);
                 this.m_tscValid.Add(tis);
