@@ -53,7 +53,7 @@ namespace ConfigurationSoft.Tests
                 Assert.True(TestSupport.Pump(() => written != null));
                 Assert.Equal(tsi.MACAddress, written.nMACAddress);
                 TOAIPCTRLACK reset = null;
-                IPConfig.Ctrl(tsi.NICAddress, new TOAIPCTRLACK(0, tsi.MACAddress), ack => reset = ack);
+                IPConfig.Ctrl(tsi.NICAddress, new TOAIPCTRLACK(CTRLCMD.CC_RESET, tsi.MACAddress), ack => reset = ack);
                 Assert.True(TestSupport.Pump(() => reset != null));
                 Assert.Equal(1, unit.ResetCount);
 

@@ -1350,11 +1350,11 @@ namespace MELDARIA.NetworkConfig
             switch (tsi.SearchType)
             {
                 case TCPIPSettingInfo.SEARCHTYPE.NX:
-                    IPConfig.Ctrl(tsi.NICAddress, new NXIPCTRLACK(0, tsi.MACAddress), DoResultResetAck_NX);
+                    IPConfig.Ctrl(tsi.NICAddress, new NXIPCTRLACK(CTRLCMD.CC_RESET, tsi.MACAddress), DoResultResetAck_NX);
                     break;
 
                 default:
-                    IPConfig.Ctrl(tsi.NICAddress, new TOAIPCTRLACK(0, tsi.MACAddress), DoResultResetAck);
+                    IPConfig.Ctrl(tsi.NICAddress, new TOAIPCTRLACK(CTRLCMD.CC_RESET, tsi.MACAddress), DoResultResetAck);
                     break;
             }
         }
