@@ -255,7 +255,7 @@ namespace MELDARIA.IPConfigHelper
                 // The timer starts before sending, so a fast reply's restart with the shorter
                 // window is not overwritten afterwards. Key 1 is the key registered in the
                 // constructor.
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -289,7 +289,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateQueryPacket(ipNIC, "NX");
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -323,7 +323,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateWritePacket(cfg);
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -358,7 +358,7 @@ namespace MELDARIA.IPConfigHelper
 
                 // NX writes wait up to 20000 ms for the acknowledgement; every other operation
                 // starts with 5000 ms.
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout3);
+                tmp.m_thTimeout.Start(1, g_nTimeout3);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -391,7 +391,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl);
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -424,7 +424,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl, "NX");
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -589,7 +589,7 @@ namespace MELDARIA.IPConfigHelper
             {
                 // タイマーオブジェクト
                 m_thTimeout = new WPFHelper.TimerHelper();
-                m_thTimeout.RegisterTimer((Object)1, new EventHandler(OnTimeout));
+                m_thTimeout.RegisterTimer(1, new EventHandler(OnTimeout));
                 
                 // Template for any address and port; EndReceiveFrom fills in the sender.
                 m_ipRxEndPoint = new IPEndPoint(0, 0);
@@ -716,7 +716,7 @@ namespace MELDARIA.IPConfigHelper
                         // search therefore runs until no unit has answered for that long, and the
                         // first reply must arrive within the initial 5000 ms. Completion is
                         // reported only by the timeout, with a null result.
-                        if (m_thTimeout != null) m_thTimeout.Start((object)((int)1), g_nTimeout2);
+                        if (m_thTimeout != null) m_thTimeout.Start(1, g_nTimeout2);
                         return;
                     }
                 }
@@ -782,7 +782,7 @@ namespace MELDARIA.IPConfigHelper
                             // 元々のスレッドに復帰して控える
                             m_dspResultCallback.BeginInvoke(DispatcherPriority.Normal, m_dlgResultSearch, cfg);
 
-                            if (m_thTimeout != null) m_thTimeout.Start((object)((int)1), g_nTimeout2);
+                            if (m_thTimeout != null) m_thTimeout.Start(1, g_nTimeout2);
                             return;
                         }
                     }
