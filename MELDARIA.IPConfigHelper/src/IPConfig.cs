@@ -67,7 +67,7 @@ namespace MELDARIA.IPConfigHelper
         /// <summary>
         /// 識別子(0x9F38A581)
         /// </summary>
-        private static readonly uint g_nCmdIdentifer = 0x9F38A581;
+        private static readonly uint g_nCmdIdentifier = 0x9F38A581;
 
         /// <summary>
         /// バージョン番号
@@ -762,9 +762,9 @@ namespace MELDARIA.IPConfigHelper
                 // The identifier is big-endian on the wire. On a little-endian host, bytes 0 to 3
                 // of aryRx were swapped in place above, and the objects built below receive that
                 // swapped copy.
-                uint nIdentifer = BitConverter.ToUInt32(aryRx, 0);
+                uint nIdentifier = BitConverter.ToUInt32(aryRx, 0);
 
-                if (nIdentifer == g_nCmdIdentifer)
+                if (nIdentifier == g_nCmdIdentifier)
                 {
                     // MELDARIA layout: identifier at bytes 0 to 3, version at 4 to 5, response
                     // code at 6. The lengths 134, 14 and 15 accept search, write and control
@@ -929,16 +929,16 @@ namespace MELDARIA.IPConfigHelper
             // byte 6, and a big-endian magic number in the last two bytes. That gives 4 + 2 + 1 +
             // 2 = 9 bytes.
             byte[] aryTxPkt = new byte[g_nTxSearchLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndSearch;
 
@@ -994,16 +994,16 @@ namespace MELDARIA.IPConfigHelper
         private static byte[] CreateWritePacket(TOAIPCFG cfg)
         {
             byte[] aryTxPkt = new byte[g_bTxWriteLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndWrite;
 
@@ -1070,16 +1070,16 @@ namespace MELDARIA.IPConfigHelper
         private static byte[] CreateCtrlPacket(IPAddress ipNICLocal, TOAIPCTRLACK ctrl)
         {
             byte[] aryTxPkt = new byte[g_bTxCtrlLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndCtrl;
 
