@@ -202,10 +202,10 @@ namespace MELDARIA.IPConfigHelper {
             Array.Copy( DefaultGW.GetAddressBytes(), 0, aryNetData, 14, 4 );
             // ユニット名称
             // Shift_JIS 32Byte
-            Byte[] aryEncording = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( UnitName );
+            Byte[] aryUnitName = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( UnitName );
             // The encoded name is cut to 32 Shift_JIS bytes so it does not run into the timestamp
             // at offset 50. Full-width characters take 2 bytes each.
-            Array.Copy( aryEncording, 0, aryNetData, 18, Math.Min( aryEncording.Length, 32 ) );
+            Array.Copy( aryUnitName, 0, aryNetData, 18, Math.Min( aryUnitName.Length, 32 ) );
             // 書込日時
             string strDateTime = DateTime.Now.ToString( "yyyy/MM/dd HH:mm:ss" );
             Byte[] aryDate = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( strDateTime );

@@ -267,16 +267,16 @@ namespace MELDARIA.IPConfigHelper {
             Array.Copy( aryWeb, 0, aryNetData, 27, 2 );
             // ユニット名称
             // Shift_JIS 32Byte
-            Byte[] aryEncording1 = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( UnitName );
+            Byte[] aryUnitName = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( UnitName );
             // The encoded unit name is cut to 32 bytes so it does not overlap the system name at
             // 61. A null name makes GetBytes throw.
-            Array.Copy( aryEncording1, 0, aryNetData, 29, Math.Min( aryEncording1.Length, 32 ) );
+            Array.Copy( aryUnitName, 0, aryNetData, 29, Math.Min( aryUnitName.Length, 32 ) );
             // システム名称
             // Shift_JIS 32Byte
-            Byte[] aryEncording2 = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( SystemName );
+            Byte[] arySystemName = Encoding.GetEncoding( "Shift_JIS" ).GetBytes( SystemName );
             // 61 + 32 = 93, so an encoded system name longer than 32 bytes throws instead of being
             // truncated.
-            Array.Copy( aryEncording2, 0, aryNetData, 61, aryEncording2.Length );
+            Array.Copy( arySystemName, 0, aryNetData, 61, arySystemName.Length );
 
             return aryNetData;
         }
