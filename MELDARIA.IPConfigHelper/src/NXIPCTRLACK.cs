@@ -200,7 +200,7 @@ namespace MELDARIA.IPConfigHelper {
             Byte[] aryNetData = new byte[ 7 ];
 
             // 制御コマンド
-            aryNetData[ 0 ] = (Byte)Convert.ToByte( nCommand );
+            aryNetData[ 0 ] = Convert.ToByte( nCommand );
 
             // MACアドレス
             Byte[] aryMAC = BitConverter.GetBytes( nMACAddress );

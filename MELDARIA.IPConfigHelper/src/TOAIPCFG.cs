@@ -59,7 +59,7 @@ namespace MELDARIA.IPConfigHelper {
                 MACAddress = BitConverter.ToUInt64( aryMAC, 0 );
 
                 // DHCPモード
-                switch ( (byte)aryBuffer[14] ) {
+                switch ( aryBuffer[14] ) {
                 case 0:     // 非対応
                     DHCPMode = DHCPMODE.DHCP_UNSUP;
                     break;
@@ -247,7 +247,7 @@ namespace MELDARIA.IPConfigHelper {
             // This writes the low 48 bits of MACAddress, most significant byte first.
             Array.Copy( aryMAC, 2, aryNetData, 0, 6 );
             // DHCPモード
-            aryNetData[ 6 ] = (Byte)Convert.ToByte( DHCPMode );
+            aryNetData[ 6 ] = Convert.ToByte( DHCPMode );
             // ホストアドレス
             Array.Copy( HostAddress.GetAddressBytes(), 0, aryNetData, 7, 4 );
             // サブネットマスク
