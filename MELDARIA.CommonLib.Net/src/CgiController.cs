@@ -118,22 +118,22 @@ namespace MELDARIA.CommonLib.Net
                 return;
             }
 
-            CgiWorker w2 = null;
+            CgiWorker usedWorker = null;
             foreach (CgiWorker w in _usedCgiWorker)
             {
                 // The id is boxed into optionalObject, so == compares references. It matches only
                 // because the same boxed object was stored in the specifier.
                 if (w.optionalObject == spec.Specifier)
                 {
-                    w2 = w;
+                    usedWorker = w;
                     break;
                 }
             }
-            if (w2 != null)
+            if (usedWorker != null)
             {
-                if (_usedCgiWorker.Contains(w2))
+                if (_usedCgiWorker.Contains(usedWorker))
                 {
-                    _usedCgiWorker.Remove(w2);
+                    _usedCgiWorker.Remove(usedWorker);
                 }
             }
         }
