@@ -74,7 +74,7 @@ namespace MELDARIA.CommonLib.Net
 			{
 				HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
 
-				SetAuthentiCation(webRequest, userName, password);
+				SetAuthentication(webRequest, userName, password);
 				SetTimeoutAndProxy(webRequest);
 
 				// Closes the connection after each request instead of keeping it pooled.
@@ -230,7 +230,7 @@ namespace MELDARIA.CommonLib.Net
 					webRequest = (HttpWebRequest)WebRequest.Create(GetHostAddress());
 				}
 
-				SetAuthentiCation(webRequest, userName, password);
+				SetAuthentication(webRequest, userName, password);
 				SetTimeoutAndProxy(webRequest);
 				webRequest.KeepAlive = false;
 
@@ -341,7 +341,7 @@ namespace MELDARIA.CommonLib.Net
 				(request as HttpWebRequest).PreAuthenticate = true;
 				(request as HttpWebRequest).KeepAlive = false;
 
-				SetAuthentiCation(request, userName, password);
+				SetAuthentication(request, userName, password);
 				SetTimeoutAndProxy(request);
 				//ヘッダ部の出力
 				// メソッドの指定
@@ -428,7 +428,7 @@ namespace MELDARIA.CommonLib.Net
 		/// <summary>
 		/// BASIC認証のセット
 		/// </summary>
-		private void SetAuthentiCation(WebRequest request, string userName, string password)
+		private void SetAuthentication(WebRequest request, string userName, string password)
 		{
 			if (userName != null && password != null)
 			{
