@@ -182,15 +182,15 @@ namespace MELDARIA.CommonLib.Net
                 NetworkStream stream = (NetworkStream)ar.AsyncState;
 
                 // 取得此次接收資料大小緩衝區長度
-                int asyncResult = stream.EndRead(ar);
+                int readSize = stream.EndRead(ar);
 
                 // 當此次接收資料時 ，有接收到 > 0 資料時進入               
-                if (asyncResult > 0)
+                if (readSize > 0)
                 {
                     // Copies exactly the bytes read, e.g. 300 bytes into an 8192-byte buffer gives
                     // listeners a 300-byte array.
-                    byte[] buffers = new byte[asyncResult];
-                    for (int i = 0; i < asyncResult; i++)
+                    byte[] buffers = new byte[readSize];
+                    for (int i = 0; i < readSize; i++)
                     {
                         buffers[i] = this._receiveBuffer[i];
                     }
