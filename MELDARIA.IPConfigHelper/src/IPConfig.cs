@@ -67,7 +67,7 @@ namespace MELDARIA.IPConfigHelper
         /// <summary>
         /// 識別子(0x9F38A581)
         /// </summary>
-        private static readonly uint g_nCmdIdentifer = 0x9F38A581;
+        private static readonly uint g_nCmdIdentifier = 0x9F38A581;
 
         /// <summary>
         /// バージョン番号
@@ -255,7 +255,7 @@ namespace MELDARIA.IPConfigHelper
                 // The timer starts before sending, so a fast reply's restart with the shorter
                 // window is not overwritten afterwards. Key 1 is the key registered in the
                 // constructor.
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -289,7 +289,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateQueryPacket(ipNIC, "NX");
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -323,7 +323,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateWritePacket(cfg);
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -358,7 +358,7 @@ namespace MELDARIA.IPConfigHelper
 
                 // NX writes wait up to 20000 ms for the acknowledgement; every other operation
                 // starts with 5000 ms.
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout3);
+                tmp.m_thTimeout.Start(1, g_nTimeout3);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -391,7 +391,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl);
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -424,7 +424,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxPkt = CreateCtrlPacket(ipNIC, ctrl, "NX");
                 IPEndPoint ipTgt = new IPEndPoint(TargetAddress, g_nTargetPortNo_NX);
 
-                tmp.m_thTimeout.Start((object)((int)1), g_nTimeout1);
+                tmp.m_thTimeout.Start(1, g_nTimeout1);
                 tmp.m_sock.SendTo(aryTxPkt, ipTgt);
             }
             catch (Exception ex)
@@ -589,7 +589,7 @@ namespace MELDARIA.IPConfigHelper
             {
                 // タイマーオブジェクト
                 m_thTimeout = new WPFHelper.TimerHelper();
-                m_thTimeout.RegisterTimer((Object)1, new EventHandler(OnTimeout));
+                m_thTimeout.RegisterTimer(1, new EventHandler(OnTimeout));
                 
                 // Template for any address and port; EndReceiveFrom fills in the sender.
                 m_ipRxEndPoint = new IPEndPoint(0, 0);
@@ -716,7 +716,7 @@ namespace MELDARIA.IPConfigHelper
                         // search therefore runs until no unit has answered for that long, and the
                         // first reply must arrive within the initial 5000 ms. Completion is
                         // reported only by the timeout, with a null result.
-                        if (m_thTimeout != null) m_thTimeout.Start((object)((int)1), g_nTimeout2);
+                        if (m_thTimeout != null) m_thTimeout.Start(1, g_nTimeout2);
                         return;
                     }
                 }
@@ -762,9 +762,9 @@ namespace MELDARIA.IPConfigHelper
                 // The identifier is big-endian on the wire. On a little-endian host, bytes 0 to 3
                 // of aryRx were swapped in place above, and the objects built below receive that
                 // swapped copy.
-                uint nIdentifer = BitConverter.ToUInt32(aryRx, 0);
+                uint nIdentifier = BitConverter.ToUInt32(aryRx, 0);
 
-                if (nIdentifer == g_nCmdIdentifer)
+                if (nIdentifier == g_nCmdIdentifier)
                 {
                     // MELDARIA layout: identifier at bytes 0 to 3, version at 4 to 5, response
                     // code at 6. The lengths 134, 14 and 15 accept search, write and control
@@ -782,7 +782,7 @@ namespace MELDARIA.IPConfigHelper
                             // 元々のスレッドに復帰して控える
                             m_dspResultCallback.BeginInvoke(DispatcherPriority.Normal, m_dlgResultSearch, cfg);
 
-                            if (m_thTimeout != null) m_thTimeout.Start((object)((int)1), g_nTimeout2);
+                            if (m_thTimeout != null) m_thTimeout.Start(1, g_nTimeout2);
                             return;
                         }
                     }
@@ -929,16 +929,16 @@ namespace MELDARIA.IPConfigHelper
             // byte 6, and a big-endian magic number in the last two bytes. That gives 4 + 2 + 1 +
             // 2 = 9 bytes.
             byte[] aryTxPkt = new byte[g_nTxSearchLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndSearch;
 
@@ -994,16 +994,16 @@ namespace MELDARIA.IPConfigHelper
         private static byte[] CreateWritePacket(TOAIPCFG cfg)
         {
             byte[] aryTxPkt = new byte[g_bTxWriteLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndWrite;
 
@@ -1070,16 +1070,16 @@ namespace MELDARIA.IPConfigHelper
         private static byte[] CreateCtrlPacket(IPAddress ipNICLocal, TOAIPCTRLACK ctrl)
         {
             byte[] aryTxPkt = new byte[g_bTxCtrlLen];
-            byte[] aryIdentifer = BitConverter.GetBytes(g_nCmdIdentifer);
+            byte[] aryIdentifier = BitConverter.GetBytes(g_nCmdIdentifier);
             byte[] aryVersion = BitConverter.GetBytes(g_nVersionNo);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(aryIdentifer);
+                Array.Reverse(aryIdentifier);
                 Array.Reverse(aryVersion);
             }
 
-            Array.Copy(aryIdentifer, 0, aryTxPkt, 0, aryIdentifer.Length);
+            Array.Copy(aryIdentifier, 0, aryTxPkt, 0, aryIdentifier.Length);
             Array.Copy(aryVersion, 0, aryTxPkt, 4, aryVersion.Length);
             aryTxPkt[6] = g_bCmndCtrl;
 
