@@ -41,35 +41,35 @@ namespace ConfigurationSoft
 				return;
 			}
 			List<Systems.N8000.SX200IP> list = new List<Systems.N8000.SX200IP>();
-			foreach (var value in _unregistered.Values)
+			foreach (var unit in _unregistered.Values)
 			{
-				list.Add(value);
+				list.Add(unit);
 			}
-			foreach (var key in _registered.Keys)
+			foreach (var systemId in _registered.Keys)
 			{
-				foreach (var value2 in _registered[key].Values)
+				foreach (var unit in _registered[systemId].Values)
 				{
-					list.Add(value2);
+					list.Add(unit);
 				}
 			}
 			// Single quotes are doubled so that a system name containing a quote stays inside the
 			// DataTable filter string literal.
-			DataRow[] array = DB.Equipment.Select("system_name = '" + (SystemName ?? string.Empty).Replace("'", "''") + "'");
-			if (array != null && array.Count() > 0)
+			DataRow[] equipmentRows = DB.Equipment.Select("system_name = '" + (SystemName ?? string.Empty).Replace("'", "''") + "'");
+			if (equipmentRows != null && equipmentRows.Count() > 0)
 			{
-				foreach (var dataRow in array)
+				foreach (var dataRow in equipmentRows)
 				{
-					foreach (var item in list)
+					foreach (var unit in list)
 					{
 						// The unboxing casts need the id and ex_id columns to hold Int16 values.
 						// Any other type throws InvalidCastException.
-						if ((short)dataRow["id"] == item.ID)
+						if ((short)dataRow["id"] == unit.ID)
 						{
-							item.EquipmentNumber = (short)dataRow["ex_id"];
+							unit.EquipmentNumber = (short)dataRow["ex_id"];
 							// Removing from the list during the loop is allowed only because the
 							// break follows at once. It also keeps a later row from matching a
 							// unit that was already updated.
-							list.Remove(item);
+							list.Remove(unit);
 							break;
 						}
 					}
@@ -78,26 +78,26 @@ namespace ConfigurationSoft
 			// Every list is keyed by EquipmentNumber, so each one is rebuilt to match the numbers
 			// that were just refreshed.
 			list.Clear();
-			foreach (var value3 in _unregistered.Values)
+			foreach (var unit in _unregistered.Values)
 			{
-				list.Add(value3);
+				list.Add(unit);
 			}
 			_unregistered.Clear();
-			foreach (var item2 in list)
+			foreach (var unit in list)
 			{
-				_unregistered.Add(item2.EquipmentNumber, item2);
+				_unregistered.Add(unit.EquipmentNumber, unit);
 			}
-			foreach (var key2 in _registered.Keys)
+			foreach (var systemId in _registered.Keys)
 			{
 				list.Clear();
-				foreach (var value4 in _registered[key2].Values)
+				foreach (var unit in _registered[systemId].Values)
 				{
-					list.Add(value4);
+					list.Add(unit);
 				}
-				_registered[key2].Clear();
-				foreach (var item3 in list)
+				_registered[systemId].Clear();
+				foreach (var unit in list)
 				{
-					_registered[key2].Add(item3.EquipmentNumber, item3);
+					_registered[systemId].Add(unit.EquipmentNumber, unit);
 				}
 			}
 		}
@@ -147,29 +147,29 @@ namespace ConfigurationSoft
 					sortedList.Add(item.Value.EquipmentNumber, item.Value);
 				}
 			}
-			foreach (var item2 in _unregistered)
+			foreach (var item in _unregistered)
 			{
-				sortedList.Add(item2.Value.EquipmentNumber, item2.Value);
+				sortedList.Add(item.Value.EquipmentNumber, item.Value);
 			}
 			return sortedList;
 		}
 
 		public Systems.N8000.SX200IP GetFromID(int id)
 		{
-			foreach (var value in _unregistered.Values)
+			foreach (var unit in _unregistered.Values)
 			{
-				if (value.ID == id)
+				if (unit.ID == id)
 				{
-					return value;
+					return unit;
 				}
 			}
-			foreach (var key in _registered.Keys)
+			foreach (var systemId in _registered.Keys)
 			{
-				foreach (var value2 in _registered[key].Values)
+				foreach (var unit in _registered[systemId].Values)
 				{
-					if (value2.ID == id)
+					if (unit.ID == id)
 					{
-						return value2;
+						return unit;
 					}
 				}
 			}
@@ -178,17 +178,17 @@ namespace ConfigurationSoft
 
 		public bool Add(Systems.N8000.SX200IP sx200ip)
 		{
-			int num = 0;
-			foreach (var item in _registered)
+			int unitCount = 0;
+			foreach (var subsystem in _registered)
 			{
-				foreach (var item2 in item.Value)
+				foreach (var unit in subsystem.Value)
 				{
-					num++;
+					unitCount++;
 				}
 			}
-			num += _unregistered.Count;
+			unitCount += _unregistered.Count;
 			// The limit of 64 counts registered and unregistered units together.
-			if (num < 64)
+			if (unitCount < 64)
 			{
 				_unregistered.Add(sx200ip.EquipmentNumber, sx200ip);
 				return true;
@@ -198,31 +198,31 @@ namespace ConfigurationSoft
 
 		public void Remove(Systems.N8000.SX200IP sx200ip)
 		{
-			int num = 0;
+			int systemId = 0;
 			if (!_unregistered.Remove(sx200ip.EquipmentNumber))
 			{
-				foreach (var item in _registered)
+				foreach (var subsystem in _registered)
 				{
-					if (item.Value.Keys.Contains(sx200ip.EquipmentNumber))
+					if (subsystem.Value.Keys.Contains(sx200ip.EquipmentNumber))
 					{
-						num = item.Key;
+						systemId = subsystem.Key;
 						break;
 					}
 				}
 			}
 			// Subsystem ids start at 1, so 0 here means the unit was unregistered or not found at
 			// all.
-			if (num > 0)
+			if (systemId > 0)
 			{
-				_registered[num].Remove(sx200ip.EquipmentNumber);
-				if ((object)_managers[num] == (object)sx200ip)
+				_registered[systemId].Remove(sx200ip.EquipmentNumber);
+				if (_managers[systemId] == sx200ip)
 				{
-					_managers.Remove(num);
+					_managers.Remove(systemId);
 					// The lowest-numbered remaining unit becomes the new manager. If the subsystem
 					// is now empty, it is left without a manager.
-					foreach (var item2 in _registered[num])
+					foreach (var remaining in _registered[systemId])
 					{
-						_managers.Add(num, item2.Value);
+						_managers.Add(systemId, remaining.Value);
 						break;
 					}
 				}
@@ -259,12 +259,12 @@ namespace ConfigurationSoft
 				{
 					item.Value.Remove(sx200ip.EquipmentNumber);
 					_unregistered.Add(sx200ip.EquipmentNumber, sx200ip);
-					if (_managers.Keys.Contains(item.Key) && (object)_managers[item.Key] == (object)sx200ip)
+					if (_managers.Keys.Contains(item.Key) && _managers[item.Key] == sx200ip)
 					{
 						_managers.Remove(item.Key);
-						foreach (var item2 in item.Value)
+						foreach (var remaining in item.Value)
 						{
-							_managers.Add(item.Key, item2.Value);
+							_managers.Add(item.Key, remaining.Value);
 							break;
 						}
 					}
