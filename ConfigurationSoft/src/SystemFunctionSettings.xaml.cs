@@ -77,7 +77,7 @@ namespace ConfigurationSoft
             {
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     if (sys_func1010.IsChecked == true || sys_func1010.IsChecked == null)
                     {
@@ -102,7 +102,7 @@ namespace ConfigurationSoft
 
                         DataRow[] sta_dr = DB.Station.Select("system_name ='" + SystemName + "'");
 
-                        if ((int)(sta_dr.Count()) != 0)
+                        if (sta_dr.Count() != 0)
                         {
                             foreach (DataRow i in sta_dr)
                             {
@@ -139,7 +139,7 @@ namespace ConfigurationSoft
             {
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     // Checked and Unchecked both route here, so the flag follows the checkbox
                     // state; indeterminate counts as enabled.
@@ -173,7 +173,7 @@ namespace ConfigurationSoft
             {
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     CommonFunctions func = new CommonFunctions();
 
@@ -213,7 +213,7 @@ namespace ConfigurationSoft
             {
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     short value;
 
@@ -236,7 +236,7 @@ namespace ConfigurationSoft
             TextBox text_box = (TextBox)sender;
             DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-            if ((int)(system_dr.Count()) != 0)
+            if (system_dr.Count() != 0)
             {
                 short value;
 
@@ -262,7 +262,7 @@ namespace ConfigurationSoft
                 TextBox text_box = (TextBox)sender;
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     short value;
 
@@ -286,7 +286,7 @@ namespace ConfigurationSoft
 
             CommonFunctions func = new CommonFunctions();
 
-            if ((int)(system_dr.Count()) != 0)
+            if (system_dr.Count() != 0)
             {
                 system_dr.ElementAt(0)["svr_addr"] = "";
 
@@ -314,7 +314,7 @@ namespace ConfigurationSoft
 
                 CommonFunctions func = new CommonFunctions();
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     system_dr.ElementAt(0)["svr_addr"] = "";
 
@@ -340,7 +340,7 @@ namespace ConfigurationSoft
             TextBox text_box = (TextBox)sender;
             DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-            if ((int)(system_dr.Count()) != 0)
+            if (system_dr.Count() != 0)
             {
                 system_dr.ElementAt(0)["NTP_port"] = "";
                 int value;
@@ -368,7 +368,7 @@ namespace ConfigurationSoft
                 TextBox text_box = (TextBox)sender;
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name= '" + SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     system_dr.ElementAt(0)["NTP_port"] = "";
                     int value;
@@ -394,7 +394,7 @@ namespace ConfigurationSoft
         {
             DataRow[] system_dr = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-            if ((int)(system_dr.Count()) != 0)
+            if (system_dr.Count() != 0)
             {
                 ComboBox combo_box = (ComboBox)sender;
                 string datetime = system_dr.ElementAt(0)["NTP_start_time"].ToString();
@@ -449,7 +449,7 @@ namespace ConfigurationSoft
         {
             DataRow[] system_dr = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-            if ((int)(system_dr.Count()) != 0)
+            if (system_dr.Count() != 0)
             {
                 ComboBox combo_box = (ComboBox)sender;
                 string dst_parameter;
@@ -665,7 +665,7 @@ namespace ConfigurationSoft
             {
                 DataRow[] system_dr = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-                if ((int)(system_dr.Count()) != 0)
+                if (system_dr.Count() != 0)
                 {
                     DataRow system = system_dr.ElementAt(0);
 
@@ -682,7 +682,7 @@ namespace ConfigurationSoft
                                 DataRow[] equipment_dr = DB.Equipment.Select("system_name = '" + this.SystemName +
                                     "' and id = " + system["master_clock_id"].ToString());
 
-                                if ((int)(equipment_dr.Count()) > 0 && equipment_dr.ElementAt(0)["ex_type"].ToString() == "N-8000AF")
+                                if (equipment_dr.Count() > 0 && equipment_dr.ElementAt(0)["ex_type"].ToString() == "N-8000AF")
                                 {
                                     DataRow[] af_dr = DB.AF.Select("system_name = '" + this.SystemName +
                                         "' and id = " + system["master_clock_id"].ToString());
@@ -751,7 +751,7 @@ namespace ConfigurationSoft
                             // most one AF keeps TIME_SIGNAL, and it matches time_signal_id.
                             DataRow[] af_dr1 = DB.AF.Select("system_name = '" + SystemName +
                                                            "' and af_mode = 'TIME_SIGNAL'");
-                            if ((int)(af_dr1.Count()) != 0 && obj.Type == "N-8000AF")
+                            if (af_dr1.Count() != 0 && obj.Type == "N-8000AF")
                             {
                                 foreach (DataRow i in af_dr1)
                                 {
@@ -773,12 +773,12 @@ namespace ConfigurationSoft
                                     DataRow[] equipment_dr = DB.Equipment.Select("system_name = '" + SystemName +
                                         "' and ex_type = 'N-8000AF' and id = " + obj.ID.ToString());
 
-                                    if ((int)(equipment_dr.Count()) > 0)
+                                    if (equipment_dr.Count() > 0)
                                     {
                                         DataRow[] af_dr = DB.AF.Select("system_name = '" + SystemName +
                                             "' and id = " + equipment_dr.ElementAt(0)["id"].ToString());
 
-                                        if ((int)(af_dr.Count()) > 0)
+                                        if (af_dr.Count() > 0)
                                         {
                                             af_dr.ElementAt(0)["af_mode"] = "TIME_SIGNAL";
                                             system["time_signal_id"] = (short)obj.ID;
@@ -846,7 +846,7 @@ namespace ConfigurationSoft
             DataRow[] system_rows = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
             string clock_sync_time = system_rows.ElementAt(0)["clock_sync_time"].ToString();
 
-            if ((int)(system_rows.Count()) != 0)
+            if (system_rows.Count() != 0)
             {
                 switch (kind)
                 {
@@ -876,7 +876,7 @@ namespace ConfigurationSoft
 
             m_eqBindSource.ClearData();
 
-            if ((int)(system_rows.Count()) != 0)
+            if (system_rows.Count() != 0)
             {
                 DataRow system = system_rows.ElementAt(0);
 
@@ -924,7 +924,7 @@ namespace ConfigurationSoft
         {
             DataRow[] system_rows = DB.SystemInfo.Select("system_name = '" + this.SystemName + "'");
 
-            if ((int)(system_rows.Count()) != 0)
+            if (system_rows.Count() != 0)
             {
                 DataRow system = system_rows.ElementAt(0);
                 
@@ -1197,7 +1197,7 @@ namespace ConfigurationSoft
                     if ((int)i["sta_no"] == groupMember)
                     {
                         DataRow[] equ_dr = DB.Equipment.Select("system_name = '" + SystemName + "' and id = " + sta_id.ToString());
-                        if ((int)(equ_dr.Count()) > 0)
+                        if (equ_dr.Count() > 0)
                         {
                             if (equ_dr.ElementAt(0)["ex_type"].ToString() != "N-8000EX" && i["id"].ToString() == sta_id.ToString())
                             {
@@ -1395,7 +1395,7 @@ namespace ConfigurationSoft
             // With no subscriber, the message is dropped.
             if (m_dlgSendMessage != null)
             {
-                m_dlgSendMessage(kind, (object)data);
+                m_dlgSendMessage(kind, data);
             }
         }
     }
