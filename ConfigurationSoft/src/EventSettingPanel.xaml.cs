@@ -462,18 +462,18 @@ namespace ConfigurationSoft
         /// </summary>
         public bool AddEventData(DataRow data)
         {
-            if (64 > (int)this.m_eventInfoBuf.Count)
+            if (64 > this.m_eventInfoBuf.Count)
 			{
-				short num = (short)(64 * (this.ScheduleNo - 1));
+				short eventNoOffset = (short)(64 * (this.ScheduleNo - 1));
 				if ((byte)data["schedule_id"] == (byte)this.ScheduleNo)
 				{
-					short item = (short)((short)data["event_no"] - num);
-					if ((0 < item) && (item <= 64))
+					short localNo = (short)((short)data["event_no"] - eventNoOffset);
+					if ((0 < localNo) && (localNo <= 64))
 					{
 						EventInfo info = new EventInfo();
 						ObservableCollection<string> strs = new ObservableCollection<string>();
 
-						info.No = item;
+						info.No = localNo;
 						info.Name = data["schedule_name"].ToString();
 						info.Time = data["event_time"].ToString();
 
@@ -481,20 +481,20 @@ namespace ConfigurationSoft
 						// to case. Unknown tokens are ignored, and an empty string leaves every
 						// day off.
 						string str = data["day_of_week"].ToString();
-						int num2;
-						while ((num2 = str.IndexOf("+")) != -1)
+						int plusIndex;
+						while ((plusIndex = str.IndexOf("+")) != -1)
 						{
-							strs.Add(str.Substring(0, num2));
-							str = str.Substring(num2 + 1);
+							strs.Add(str.Substring(0, plusIndex));
+							str = str.Substring(plusIndex + 1);
 						}
 						if (0 < str.Length)
 						{
 							strs.Add(str);
 						}
 
-						foreach (string str2 in strs)
+						foreach (string token in strs)
 						{
-							switch (str2.ToUpper())
+							switch (token.ToUpper())
 							{
 								case "SUN":
 									info.Sunday = true;
