@@ -237,9 +237,9 @@ namespace ConfigurationSoft
 							DataRow[] rows_ms_pattern = this.DB.RMPattern.Select("system_name = '" + EscapeFilterValue(systemName) + "' and id = " + id.ToString(), "pk");
 							if (rows_ms_pattern != null)
 							{
-								foreach (DataRow rpower in rows_ms_pattern)
+								foreach (DataRow patternRow in rows_ms_pattern)
 								{
-									this.SetRMPatternSetting(id, rpower);
+									this.SetRMPatternSetting(id, patternRow);
 								}
 							}
 						}
@@ -247,9 +247,9 @@ namespace ConfigurationSoft
 							DataRow[] rows_ms_key = this.DB.RMFuncKey.Select("system_name = '" + EscapeFilterValue(systemName) + "' and id = " + id.ToString());
 							if (rows_ms_key != null && rows_ms_key.Count() > 0)
 							{
-								foreach (DataRow rpower in rows_ms_key)
+								foreach (DataRow keyRow in rows_ms_key)
 								{
-									this.SetFuncKeySetting(id, rpower);
+									this.SetFuncKeySetting(id, keyRow);
 								}
 							}
 						}
@@ -267,59 +267,59 @@ namespace ConfigurationSoft
 		{
 			PatternSettingConverter PSC = new PatternSettingConverter();
 			string type = pattern["type"].ToString().ToUpper();
-			int cf = (int)pattern["pattern_no"];
-			int cx = (short)pattern["ext_sys_id"];
-			int cy = (int)pattern["ext_pattern_id"];
-			string cz = pattern["value"].ToString();
+			int patternNo = (int)pattern["pattern_no"];
+			int extSysId = (short)pattern["ext_sys_id"];
+			int extPatternId = (int)pattern["ext_pattern_id"];
+			string patternValue = pattern["value"].ToString();
 			switch (type)
 			{
 				case "ZONE":
 					{
-						IZonePattern d = PSC.GetZonePattern(cx, cy, cz);
+						IZonePattern d = PSC.GetZonePattern(extSysId, extPatternId, patternValue);
 						{
 							// An SX zone pattern takes its display name from the loaded SX2000
 							// data when that system and pattern exist.
-							if (d is SXZonePattern && this.SXInfo.Systems.Keys.Contains(cx) && this.SXInfo.Systems[cx].SXZonePattern.Keys.Contains(cy))
-								(d as SXZonePattern).SetPatternName(this.SXInfo.Systems[cx].SXZonePattern[cy].PatternName);
+							if (d is SXZonePattern && this.SXInfo.Systems.Keys.Contains(extSysId) && this.SXInfo.Systems[extSysId].SXZonePattern.Keys.Contains(extPatternId))
+								(d as SXZonePattern).SetPatternName(this.SXInfo.Systems[extSysId].SXZonePattern[extPatternId].PatternName);
 						}
-						if (N8600MSInfo[id].ZonePatterns.Keys.Contains(cf))
+						if (N8600MSInfo[id].ZonePatterns.Keys.Contains(patternNo))
 						{
-							this.N8600MSInfo[id].ZonePatterns[cf] = d;
+							this.N8600MSInfo[id].ZonePatterns[patternNo] = d;
 						}
-						else if(0 < cf && cf <= 216 && d != null)
+						else if(0 < patternNo && patternNo <= 216 && d != null)
 						{
-							this.N8600MSInfo[id].ZonePatterns.Add(cf, d);
+							this.N8600MSInfo[id].ZonePatterns.Add(patternNo, d);
 						}
 					}
 					break;
 				case "CTRL":
 					{
-						CtrlPatternManager d = PSC.GetCtrlPattern(cz);
+						CtrlPatternManager d = PSC.GetCtrlPattern(patternValue);
 						{
-							d.PatternID = cy;
-							d.SystemID = cx;
-							if (this.SXInfo.Systems.Keys.Contains(cx))
+							d.PatternID = extPatternId;
+							d.SystemID = extSysId;
+							if (this.SXInfo.Systems.Keys.Contains(extSysId))
 							{
 
 
-								// A positive cy names an output pattern of the matrix system. A
-								// negative cy means the pattern points to a contact input and is
-								// resolved by the channel search below.
-								if (cy > 0 && this.SXInfo.Systems[cx].CtrlOutPatterns.Keys.Contains(cy))
+								// A positive extPatternId names an output pattern of the matrix system.
+								// A negative extPatternId means the pattern points to a contact input and
+								// is resolved by the channel search below.
+								if (extPatternId > 0 && this.SXInfo.Systems[extSysId].CtrlOutPatterns.Keys.Contains(extPatternId))
 								{
-									d.PatternName = this.SXInfo.Systems[cx].CtrlOutPatterns[cy].PatternName;
+									d.PatternName = this.SXInfo.Systems[extSysId].CtrlOutPatterns[extPatternId].PatternName;
 
 								}
-								else if (cy < 0)
+								else if (extPatternId < 0)
 								{
 									SXContactValueConverter CVC = new SXContactValueConverter();
 									List<CtrlFunction> lCtrl = new List<CtrlFunction>();
 									CtrlFunction ctrl = null;
-									foreach (CtrlFunction ctr in this.SXInfo.Systems[cx].CInBGM)
+									foreach (CtrlFunction ctr in this.SXInfo.Systems[extSysId].CInBGM)
 									{
 										lCtrl.Add(ctr);
 									}
-									foreach (CtrlFunction ctr in this.SXInfo.Systems[cx].CInGBCast)
+									foreach (CtrlFunction ctr in this.SXInfo.Systems[extSysId].CInGBCast)
 									{
 										lCtrl.Add(ctr);
 									}
@@ -397,37 +397,37 @@ namespace ConfigurationSoft
 										}
 										if (ctrl != null)
 										{
-											d.Set(cx, ctrl);
+											d.Set(extSysId, ctrl);
 											break;
 										}
 									}
 									// When no CInBGM or CInGBCast entry matches the set channel
-									// position, d becomes null. An existing CTRL pattern at cf is
-									// then removed below and is not kept.
+									// position, d becomes null. An existing CTRL pattern at patternNo
+									// is then removed below and is not kept.
 									if (ctrl == null) d = null;
 								}
 							}
 						}
-						if (this.N8600MSInfo[id].CtrlPatterns.Keys.Contains(cf))
+						if (this.N8600MSInfo[id].CtrlPatterns.Keys.Contains(patternNo))
 						{
-							if (d == null) this.N8600MSInfo[id].CtrlPatterns.Remove(cf);
-							else this.N8600MSInfo[id].CtrlPatterns[cf] = d;
+							if (d == null) this.N8600MSInfo[id].CtrlPatterns.Remove(patternNo);
+							else this.N8600MSInfo[id].CtrlPatterns[patternNo] = d;
 						}
-						else if(0 < cf && cf <= 162 && d != null)	
+						else if(0 < patternNo && patternNo <= 162 && d != null)	
 						{
-							this.N8600MSInfo[id].CtrlPatterns.Add(cf, d);
+							this.N8600MSInfo[id].CtrlPatterns.Add(patternNo, d);
 						}
 					}
 					break;
 				case "DIAL":
 					{
-						if (N8600MSInfo[id].DialPatterns.Keys.Contains(cf))
+						if (N8600MSInfo[id].DialPatterns.Keys.Contains(patternNo))
 						{
-							this.N8600MSInfo[id].DialPatterns[cf] = PSC.GetDialPattern(cz);
+							this.N8600MSInfo[id].DialPatterns[patternNo] = PSC.GetDialPattern(patternValue);
 						}
-						else if (0 < cf && cf <= 54)
+						else if (0 < patternNo && patternNo <= 54)
 						{
-							this.N8600MSInfo[id].DialPatterns.Add(cf, new DialPattern());
+							this.N8600MSInfo[id].DialPatterns.Add(patternNo, new DialPattern());
 						}
 					}
 					break;
