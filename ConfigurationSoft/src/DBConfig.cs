@@ -25,9 +25,9 @@ namespace ConfigurationSoft
         public bool MakeNewSystem(string systemName)
         {
             // 本体ファイルパス
-            var localD3 = AppDomain.CurrentDomain.BaseDirectory;
+            var baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             // 接続文字列
-            var connString = @"Data Source=.\SQLEXPRESS;AttachDbFilename=""" + localD3 + @"N8000Config.mdf"";Integrated Security=TRUE;User Instance=TRUE";
+            var connString = @"Data Source=.\SQLEXPRESS;AttachDbFilename=""" + baseDirectory + @"N8000Config.mdf"";Integrated Security=TRUE;User Instance=TRUE";
             // DataContext取得
             var db = new ConfigDataDataContext(connString);
 
