@@ -1143,14 +1143,14 @@ namespace ConfigurationSoft
 
             if (sta != null)
             {
-                var aa = new CommonFunctions();
+                var cf = new CommonFunctions();
                 var eq = new stEquipmentAndSomeNo();
                 eq.equipment = -1;
                 eq.otherNo = -1;
 
                 // The stored value has the form "exid:channel". The parsed equipment and channel
                 // then pick the combo entries.
-                eq = aa.GetEquipmentAndNoFromStringWithID(sta["door_remote"].ToString(), DB.Equipment, SystemName);
+                eq = cf.GetEquipmentAndNoFromStringWithID(sta["door_remote"].ToString(), DB.Equipment, SystemName);
 
                 // The equipment is sorted by ex_id, so the list order is stable across loads.
                 var rows = DB.Equipment.Select("system_name = '" + this.SystemName + "'", "ex_id");
@@ -1207,14 +1207,14 @@ namespace ConfigurationSoft
 
             if (sta != null)
             {
-                var aa = new CommonFunctions();
+                var cf = new CommonFunctions();
                 var eq = new stEquipmentAndSomeNo();
                 eq.equipment = -1;
                 eq.otherNo = -1;
 
                 // The same parsing applies to the calling station indication value, stored as
                 // "exid:channel".
-                eq = aa.GetEquipmentAndNoFromStringWithID(sta["calling_no"].ToString(), DB.Equipment, SystemName);
+                eq = cf.GetEquipmentAndNoFromStringWithID(sta["calling_no"].ToString(), DB.Equipment, SystemName);
 
                 var rows = DB.Equipment.Select("system_name = '" + this.SystemName + "'", "ex_id");
                 int j = 0;
@@ -1271,8 +1271,8 @@ namespace ConfigurationSoft
             {
                 short recAFNo;
 
-                var aa = new CommonFunctions();
-                var eq = aa.GetEquipmentAndNoFromStringWithID(sta["rec_id"].ToString(), DB.Equipment, SystemName);
+                var cf = new CommonFunctions();
+                var eq = cf.GetEquipmentAndNoFromStringWithID(sta["rec_id"].ToString(), DB.Equipment, SystemName);
 
                 // Only a positive equipment number counts as a stored AF. Anything else is treated
                 // as none.
@@ -1362,7 +1362,7 @@ namespace ConfigurationSoft
                 // equipment is listed.
                 if (eq1.ElementAt(0)["ex_type"].ToString() == "N-8000EX" || eq1.ElementAt(0)["ex_type"].ToString() == "N-8640DS" || eq1.ElementAt(0)["ex_type"].ToString() == "N-8650DS")
                 {
-                    var aa = new CommonFunctions();
+                    var cf = new CommonFunctions();
                     var eq = new stEquipmentAndSomeNo();
                     eq.equipment = -1;
                     eq.otherNo = -1;
@@ -1371,7 +1371,7 @@ namespace ConfigurationSoft
 
                     // The trigger output is stored as "exid:channel" in the station's AudioTrigger
                     // row.
-                    eq = aa.GetEquipmentAndNoFromStringWithID(rows2.ElementAt(0)["trigger_eout_id"].ToString(), DB.Equipment, SystemName);
+                    eq = cf.GetEquipmentAndNoFromStringWithID(rows2.ElementAt(0)["trigger_eout_id"].ToString(), DB.Equipment, SystemName);
 
                     var rows = DB.Equipment.Select("system_name = '" + this.SystemName + "'", "ex_id");
                     int j = 0;
