@@ -166,10 +166,10 @@ namespace ConfigurationSoft
         private void Expander_Expanded(object sender, RoutedEventArgs e)
         {
             var pag = (Expander)sender;
-            var contest = (StackPanel)pag.Content;
+            var content = (StackPanel)pag.Content;
             // Buttons are built on the first expand only. Later expands reuse them, so the labels
             // are not rebuilt from the database.
-            if (contest.Children.Count > 0) return;
+            if (content.Children.Count > 0) return;
             int y;
             // Expander names are "Expander_" plus the 3-digit row index set in InitItems.
             if (int.TryParse(pag.Name.Substring(m_expanderNameHeader.Length), out y))
@@ -236,7 +236,7 @@ namespace ConfigurationSoft
                         //そうでない場合は、通常表示
                         m_button[y, x].Background = brush_b;
                     }
-                    contest.Children.Add(m_button[y, x]);
+                    content.Children.Add(m_button[y, x]);
                 }
             }
         }
@@ -719,7 +719,7 @@ namespace ConfigurationSoft
                 //コントロールの生成
                 Expander pag = new Expander();
                 StackPanel stackpanel = new StackPanel();
-                StackPanel contest = new StackPanel();
+                StackPanel content = new StackPanel();
                 TextBox textBox = new TextBox();
 
                 //とりあえず、テキストをコントロールに登録しておく。
@@ -752,7 +752,7 @@ namespace ConfigurationSoft
                 pag.Expanded += new System.Windows.RoutedEventHandler(Expander_Expanded);
 
                 //gridにいろいろ生成させる
-                pag.Content = contest;
+                pag.Content = content;
                 stackpanel.Children.Add(pag);
                 m_stackpanel.Add(stackpanel);
 
