@@ -1392,7 +1392,7 @@ namespace ConfigurationSoft
                             System.Data.DataRow rmKeyRow;
 
                             // Fifty-four keys, numbered 1 to 54.
-                            for (int i = 0; i < 54; i++)
+                            for (int i = 0; i < Systems.N8000.N8600MS.KeySize; i++)
                             {
                                 rmKeyRow = rmKeyTable.NewRow();
                                 rmKeyRow["system_name"] = SystemName;  // システム名
