@@ -771,7 +771,7 @@ namespace ConfigurationSoft
                             DataRow atRow = atTbl.NewRow();
                             atRow["system_name"] = this.SystemName;
                             atRow["id"] = (Int16)parentItem["id"];
-                            atRow["line_no"] = (int)1;
+                            atRow["line_no"] = 1;
                             atRow["pk"] = parentItem["pk"].ToString() + "_001";
                             atRow["is_enable_trigger"] = false;
                             atRow["trigger_mode"] = "CALL";
