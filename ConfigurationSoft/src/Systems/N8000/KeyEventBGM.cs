@@ -22,7 +22,7 @@ namespace ConfigurationSoft.Systems.N8000
             get
             {
                 string ret = string.Empty;
-                // Zones with neither a name nor content are skipped, giving text such as "SX1:A,
+                // Entries with neither a name nor content are skipped, giving text such as "SX1:A,
                 // SX3:B".
                 foreach (int key in CInParameters.Keys)
                 {
@@ -59,21 +59,21 @@ namespace ConfigurationSoft.Systems.N8000
             }
             foreach (string dd in ddlist)
             {
-                int parameter, zone, function;
-                // Chunk layout: 2 hex digits of parameter (must be 01), 1 hex digit of zone, 3 hex
-                // digits of function up to 1415; other chunks are skipped.
+                int parameter, systemIndex, function;
+                // Chunk layout: 2 hex digits of parameter (must be 01), 1 hex digit of systemIndex,
+                // 3 hex digits of function up to 1415; other chunks are skipped.
                 if (int.TryParse(dd.Substring(0, 2), System.Globalization.NumberStyles.HexNumber, null, out parameter)
-                    && int.TryParse(dd.Substring(2, 1), System.Globalization.NumberStyles.HexNumber, null, out zone)
+                    && int.TryParse(dd.Substring(2, 1), System.Globalization.NumberStyles.HexNumber, null, out systemIndex)
                     && int.TryParse(dd.Substring(3), System.Globalization.NumberStyles.HexNumber, null, out function)
-                    && parameter == 0x01 && 0 <= zone && zone <= 0x0F && 0 <= function && function <= 1415)
+                    && parameter == 0x01 && 0 <= systemIndex && systemIndex <= 0x0F && 0 <= function && function <= 1415)
                 {
                     // Function ranges: 0-7 SM, 8-135 AI with 16 per id, 136-391 AO with 8 per id,
                     // 392-1415 CICO with 32 per id; ids and numbers are 1-based.
                     if (function < 8)
                     {
-                        // Keys are zone + 1 (1 to 16), which Content shows after "SX"; entries
-                        // already present are not cleared here.
-                        CInParameters.Add(zone + 1, new CtrlFunction(MODEL.SM, 1, function + 1, string.Empty));
+                        // Keys are systemIndex + 1 (1 to 16), which Content shows after "SX";
+                        // entries already present are not cleared here.
+                        CInParameters.Add(systemIndex + 1, new CtrlFunction(MODEL.SM, 1, function + 1, string.Empty));
                     }
                     else if (function < 8 + 128)
                     {
@@ -84,11 +84,11 @@ namespace ConfigurationSoft.Systems.N8000
                             function -= 16;
                             id++;
                         }
-                        CInParameters.Add(zone + 1, new CtrlFunction(MODEL.AI, id, function + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new CtrlFunction(MODEL.AI, id, function + 1, string.Empty));
                     }
                     else if (function < 8 + 128 + 256)
                     {
-                        // Example: chunk "013090" gives zone key 4 and function 144, so 144-136=8
+                        // Example: chunk "013090" gives system key 4 and function 144, so 144-136=8
                         // yields AO id 2, number 1.
                         function -= (8 + 128);
                         int id = 1;
@@ -97,7 +97,7 @@ namespace ConfigurationSoft.Systems.N8000
                             function -= 8;
                             id++;
                         }
-                        CInParameters.Add(zone + 1, new CtrlFunction(MODEL.AO, id, function + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new CtrlFunction(MODEL.AO, id, function + 1, string.Empty));
                     }
                     else
                     {
@@ -108,7 +108,7 @@ namespace ConfigurationSoft.Systems.N8000
                             function -= 32;
                             id++;
                         }
-                        CInParameters.Add(zone + 1, new CtrlFunction(MODEL.CICO, id, function + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new CtrlFunction(MODEL.CICO, id, function + 1, string.Empty));
                     }
                 }
             }
