@@ -84,7 +84,7 @@ namespace ConfigurationSoft.Systems.N8000
             foreach (string set in setValue)
             {
                 int type;
-                int num;
+                int systemIndex;
                 int content;
                 int model;
                 int board;
@@ -92,16 +92,16 @@ namespace ConfigurationSoft.Systems.N8000
                 // カテゴリIDを確認
                 // 01:SX/No, 02:機能ID, 03:統合コード
                 if (int.TryParse(set.Substring(0, 2), NumberStyles.HexNumber, null, out type) &&
-                    int.TryParse(set.Substring(2, 1), NumberStyles.HexNumber, null, out num) &&
+                    int.TryParse(set.Substring(2, 1), NumberStyles.HexNumber, null, out systemIndex) &&
                     int.TryParse(set.Substring(3), NumberStyles.HexNumber, null, out content) &&
-                    (type == 1) && (0 <= num) && (num <= 15) && (0 <= content) && (content <= 0x58f)                    // 機能を指定したもの
+                    (type == 1) && (0 <= systemIndex) && (systemIndex <= 15) && (0 <= content) && (content <= 0x58f)                    // 機能を指定したもの
                     )                                                      
                 {
                     // 各機種
                     if (content < 8)
                     {
                         // SM
-                        CInParameters.Add(num + 1, new SX2000.CtrlFunction(MODEL.SM, 1, content + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new SX2000.CtrlFunction(MODEL.SM, 1, content + 1, string.Empty));
                     }
                     else if (content < 0x88)
                     {
@@ -115,7 +115,7 @@ namespace ConfigurationSoft.Systems.N8000
                             content -= 0x10;
                             model++;
                         }
-                        CInParameters.Add(num + 1, new SX2000.CtrlFunction(MODEL.AI, model, content + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new SX2000.CtrlFunction(MODEL.AI, model, content + 1, string.Empty));
                     }
                     else if (content < 0x188)
                     {
@@ -129,7 +129,7 @@ namespace ConfigurationSoft.Systems.N8000
                             content -= 0x08;
                             board++;
                         }
-                        CInParameters.Add(num + 1, new SX2000.CtrlFunction(MODEL.AO, board, content + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new SX2000.CtrlFunction(MODEL.AO, board, content + 1, string.Empty));
                     }
                     else
                     {
@@ -143,7 +143,7 @@ namespace ConfigurationSoft.Systems.N8000
                             content -= 0x20;
                             model++;
                         }
-                        CInParameters.Add(num + 1, new SX2000.CtrlFunction(MODEL.CICO, model, content + 1, string.Empty));
+                        CInParameters.Add(systemIndex + 1, new SX2000.CtrlFunction(MODEL.CICO, model, content + 1, string.Empty));
                     }
                 }
             }
