@@ -290,11 +290,11 @@ namespace ConfigurationSoft
                     if ((item as ComboBoxItem).Name.Substring(6) == this._sxZonePattern.SystemId.ToString())
                     {
                         this.comboSystemId.SelectedItem = item;
-                        foreach (object item2 in this.comboPattern.Items)
+                        foreach (object patternItem in this.comboPattern.Items)
                         {
-                            if ((item2 as ComboBoxItem).Name.Substring(7) == this._sxZonePattern.PatternId.ToString())
+                            if ((patternItem as ComboBoxItem).Name.Substring(7) == this._sxZonePattern.PatternId.ToString())
                             {
-                                this.comboPattern.SelectedItem = item2;
+                                this.comboPattern.SelectedItem = patternItem;
                                 break;
                             }
                         }
