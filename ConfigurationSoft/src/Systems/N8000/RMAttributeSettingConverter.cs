@@ -495,7 +495,7 @@ namespace ConfigurationSoft.Systems.N8000
 						// The key minus one fills the high nibble and the upper bits of the
 						// 0-based control value fill the low nibble, e.g. key 2, value 300 gives
 						// 0x11 then 0x2B.
-						block[1] = (byte)((ctrlFunction.Key - 1) * 16 + (ctrlIntValue - (byte)1) / 256);
+						block[1] = (byte)((ctrlFunction.Key - 1) * 16 + (ctrlIntValue - 1) / 256);
 						block[0] = (byte)((ctrlIntValue - 1) & 0x00FF);
 
 						//---- ３ｂｙｔｅ分を作成する ----
@@ -539,7 +539,7 @@ namespace ConfigurationSoft.Systems.N8000
 						block[2] = 0x01;
 						// Same packing as the broadcast key: high nibble from the key, 12-bit
 						// 0-based control value across the low nibble and low byte.
-						block[1] = (byte)((ctrlFunction.Key - 1) * 16 + (ctrlIntValue - (byte)1) / 256);
+						block[1] = (byte)((ctrlFunction.Key - 1) * 16 + (ctrlIntValue - 1) / 256);
 						block[0] = (byte)((ctrlIntValue - 1) & 0x00FF);
 
 						//---- ３ｂｙｔｅ分を作成する ----
@@ -585,7 +585,7 @@ namespace ConfigurationSoft.Systems.N8000
 					block[1] = (byte)((cOutInfo.Contact - 1) / 256);
 					block[0] = (byte)((cOutInfo.Contact - 1) & 0x00FF);
 				}
-				else if (cOutInfo.PatternType > 0 && cOutInfo.PatternType <= (byte)9 * 18 &&
+				else if (cOutInfo.PatternType > 0 && cOutInfo.PatternType <= 9 * 18 &&
 					cOutPatternNumbers.Contains(cOutInfo.PatternType))
 				{
 					block[2] = 0x21;
