@@ -108,7 +108,7 @@ namespace ConfigurationSoft
                                 // items are seeded with the remote column instead.
                                 if (Type == BlockingGroupItem.ItemType.BlockingGroup)
                                 {
-                                    m_item[ex_id, (byte)du["line_no"] - 1].InitialSettings((short)(byte)du["line_no"], du["sta_name"].ToString(), (int)du["sta_no"], (short)(byte)du["block_gr_no"], system_no_head);
+                                    m_item[ex_id, (byte)du["line_no"] - 1].InitialSettings((byte)du["line_no"], du["sta_name"].ToString(), (int)du["sta_no"], (byte)du["block_gr_no"], system_no_head);
                                     sp.Children.Add(m_item[ex_id, (byte)du["line_no"] - 1]);
                                 }
                                 else
@@ -134,7 +134,7 @@ namespace ConfigurationSoft
                                         case "N-8610MS":
                                         case "N-8616MS":
                                         case "N-8610RM":
-                                            m_item[ex_id, (byte)du["line_no"] - 1].InitialSettings((short)(byte)du["line_no"], du["sta_name"].ToString(), (int)du["sta_no"], (short)(byte)du["remote"], system_no_head);
+                                            m_item[ex_id, (byte)du["line_no"] - 1].InitialSettings((byte)du["line_no"], du["sta_name"].ToString(), (int)du["sta_no"], (byte)du["remote"], system_no_head);
                                             sp.Children.Add(m_item[ex_id, (byte)du["line_no"] - 1]);
                                             break;
                                     }
@@ -162,7 +162,7 @@ namespace ConfigurationSoft
                                         // InitialSettings, so it keeps its default display.
                                         if (Type == BlockingGroupItem.ItemType.BlockingGroup)
                                         {
-                                            m_item[ex_id, (byte)audio_mi["ch"] + 0x10].InitialSettings("PBX-" + audio_mi["ch"].ToString(), (short)(byte)audio_mi["block_gr_no"]);
+                                            m_item[ex_id, (byte)audio_mi["ch"] + 0x10].InitialSettings("PBX-" + audio_mi["ch"].ToString(), (byte)audio_mi["block_gr_no"]);
                                         }
                                         sp.Children.Add(m_item[ex_id, (byte)audio_mi["ch"] + 0x10]);
                                         break;
@@ -175,7 +175,7 @@ namespace ConfigurationSoft
                                         m_item[ex_id, (byte)audio_mi["ch"] + 0x10].PBX_TIELineNo = (byte)audio_mi["ch"];
                                         if (Type == BlockingGroupItem.ItemType.BlockingGroup)
                                         {
-                                            m_item[ex_id, (byte)audio_mi["ch"] + 0x10].InitialSettings("Tie line-" + audio_mi["ch"].ToString(), (short)(byte)audio_mi["block_gr_no"]);
+                                            m_item[ex_id, (byte)audio_mi["ch"] + 0x10].InitialSettings("Tie line-" + audio_mi["ch"].ToString(), (byte)audio_mi["block_gr_no"]);
                                         }
                                         sp.Children.Add(m_item[ex_id, (byte)audio_mi["ch"] + 0x10]);
                                         break;
@@ -195,7 +195,7 @@ namespace ConfigurationSoft
                                 m_item[ex_id, (byte)contact_mi["ch"] - 1].Ch = (byte)contact_mi["ch"];
                                 if (Type == BlockingGroupItem.ItemType.BlockingGroup)
                                 {
-                                    m_item[ex_id, (byte)contact_mi["ch"] - 1].InitialSettings("Contact-" + contact_mi["ch"].ToString(), (short)(byte)contact_mi["block_gr_no"]);
+                                    m_item[ex_id, (byte)contact_mi["ch"] - 1].InitialSettings("Contact-" + contact_mi["ch"].ToString(), (byte)contact_mi["block_gr_no"]);
                                 }
                                 sp.Children.Add(m_item[ex_id, (byte)contact_mi["ch"] - 1]);
                             }
@@ -214,7 +214,7 @@ namespace ConfigurationSoft
                                 m_item[ex_id, (byte)contact_di["ch"] - 1].Ch = (byte)contact_di["ch"];
                                 if (Type == BlockingGroupItem.ItemType.BlockingGroup)
                                 {
-                                    m_item[ex_id, (byte)contact_di["ch"] - 1].InitialSettings("Contact-" + contact_di["ch"].ToString(), (short)(byte)contact_di["block_gr_no"]);
+                                    m_item[ex_id, (byte)contact_di["ch"] - 1].InitialSettings("Contact-" + contact_di["ch"].ToString(), (byte)contact_di["block_gr_no"]);
                                 }
                                 sp.Children.Add(m_item[ex_id, (byte)contact_di["ch"] - 1]);
                             }
