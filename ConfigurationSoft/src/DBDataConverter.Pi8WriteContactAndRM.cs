@@ -34,44 +34,44 @@ namespace ConfigurationSoft
 
                     // pk is a string column here, so pk ordering in Select is text ordering: "10"
                     // sorts before "9".
-                    buffer = GetByteData(11, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                     // These unboxing casts need the column to hold exactly that CLR type. A DBNull
                     // or a different numeric type throws InvalidCastException and aborts the whole
                     // table.
-                    buffer = GetByteData(11, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 4, (Byte)dr["ch"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ch, (Byte)dr["ch"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 5, (Boolean)dr["ext_timer_is_enable"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_is_enable, (Boolean)dr["ext_timer_is_enable"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 6, (Byte)dr["ext_timer_sig_no"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_sig_no, (Byte)dr["ext_timer_sig_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 7, (Boolean)dr["ext_timer_is_enable_ctrl"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_is_enable_ctrl, (Boolean)dr["ext_timer_is_enable_ctrl"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // The ten paging ids go out as items 8 to 17 in column order. Changing an item
                     // number here changes which field the record fills.
-                    buffer = GetByteData(11, 8, (Int16)dr["ext_timer_pag_id1"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id1, (Int16)dr["ext_timer_pag_id1"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 9, (Int16)dr["ext_timer_pag_id2"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id2, (Int16)dr["ext_timer_pag_id2"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 10, (Int16)dr["ext_timer_pag_id3"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id3, (Int16)dr["ext_timer_pag_id3"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 11, (Int16)dr["ext_timer_pag_id4"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id4, (Int16)dr["ext_timer_pag_id4"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 12, (Int16)dr["ext_timer_pag_id5"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id5, (Int16)dr["ext_timer_pag_id5"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 13, (Int16)dr["ext_timer_pag_id6"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id6, (Int16)dr["ext_timer_pag_id6"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 14, (Int16)dr["ext_timer_pag_id7"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id7, (Int16)dr["ext_timer_pag_id7"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 15, (Int16)dr["ext_timer_pag_id8"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id8, (Int16)dr["ext_timer_pag_id8"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 16, (Int16)dr["ext_timer_pag_id9"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id9, (Int16)dr["ext_timer_pag_id9"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(11, 17, (Int16)dr["ext_timer_pag_id10"]);
+                    buffer = GetByteData((byte)DBTable.AFExternalCtrl, (byte)DBObj_AFExternalCtrl.ext_timer_pag_id10, (Int16)dr["ext_timer_pag_id10"]);
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -113,55 +113,55 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(12, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 4, (Int16)dr["event_no"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_no, (Int16)dr["event_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 5, (Byte)dr["schedule_id"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.schedule_id, (Byte)dr["schedule_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // event_time, day_of_week and day go out as text, in whatever string form the
                     // column holds. ToString on a DBNull gives a zero-length item.
-                    buffer = GetByteData(12, 6, dr["event_time"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_time, dr["event_time"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 7, dr["day_of_week"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.day_of_week, dr["day_of_week"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 8, dr["day"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.day, dr["day"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                     // Items 11 to 20 are written before items 9 and 10. The stream order does not
                     // follow item numbers, and each item carries its own number. Keep the numbers,
                     // not the positions, when editing.
-                    buffer = GetByteData(12, 11, (Int16)dr["event_pag_id1"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id1, (Int16)dr["event_pag_id1"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 12, (Int16)dr["event_pag_id2"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id2, (Int16)dr["event_pag_id2"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 13, (Int16)dr["event_pag_id3"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id3, (Int16)dr["event_pag_id3"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 14, (Int16)dr["event_pag_id4"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id4, (Int16)dr["event_pag_id4"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 15, (Int16)dr["event_pag_id5"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id5, (Int16)dr["event_pag_id5"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 16, (Int16)dr["event_pag_id6"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id6, (Int16)dr["event_pag_id6"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 17, (Int16)dr["event_pag_id7"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id7, (Int16)dr["event_pag_id7"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 18, (Int16)dr["event_pag_id8"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id8, (Int16)dr["event_pag_id8"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 19, (Int16)dr["event_pag_id9"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id9, (Int16)dr["event_pag_id9"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 20, (Int16)dr["event_pag_id10"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_pag_id10, (Int16)dr["event_pag_id10"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // event_sig_no and is_enable_ctrl are items 9 and 10 although they are written
                     // after the paging ids.
-                    buffer = GetByteData(12, 9, (Byte)dr["event_sig_no"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.event_sig_no, (Byte)dr["event_sig_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(12, 10, (Boolean)dr["is_enable_ctrl"]);
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.is_enable_ctrl, (Boolean)dr["is_enable_ctrl"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // schedule_name is item 21, written last.
-                    buffer = GetByteData(12, 21, dr["schedule_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.TimeEvent, (byte)DBObj_TimeEvent.schedule_name, dr["schedule_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -195,33 +195,33 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(13, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 4, (Byte)dr["ch"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.ch, (Byte)dr["ch"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // The mode and line fields are stored as text. Only input_level and
                     // output_level are single bytes, and access is an Int16.
-                    buffer = GetByteData(13, 5, dr["audio_in_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.audio_in_mode, dr["audio_in_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 6, dr["audio_out_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.audio_out_mode, dr["audio_out_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 7, (Int16)dr["pag_id"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.pag_id, (Int16)dr["pag_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 8, dr["line_attr"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.line_attr, dr["line_attr"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 9, dr["line_start"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.line_start, dr["line_start"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 10, (Byte)dr["input_level"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.input_level, (Byte)dr["input_level"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 11, (Byte)dr["output_level"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.output_level, (Byte)dr["output_level"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 12, (Int16)dr["access"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.access, (Int16)dr["access"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(13, 13, (Byte)dr["block_gr_no"]);
+                    buffer = GetByteData((byte)DBTable.AudioMI, (byte)DBObj_AudioMI.block_gr_no, (Byte)dr["block_gr_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -256,46 +256,46 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(14, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 4, dr["audio_in_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.audio_in_mode, dr["audio_in_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 5, dr["audio_out_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.audio_out_mode, dr["audio_out_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 6, dr["co_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.co_name, dr["co_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 7, (Byte)dr["co_line_time"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.co_line_time, (Byte)dr["co_line_time"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 8, (Byte)dr["co_line_mon_time"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.co_line_mon_time, (Byte)dr["co_line_mon_time"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 9, (Boolean)dr["is_enable_co_call"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.is_enable_co_call, (Boolean)dr["is_enable_co_call"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 10, (Int16)dr["co_access"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.co_access, (Int16)dr["co_access"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 11, dr["xfer_telephone"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.xfer_telephone, dr["xfer_telephone"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 12, (Boolean)dr["is_enable_did"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.is_enable_did, (Boolean)dr["is_enable_did"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 13, (Boolean)dr["is_enable_dil"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.is_enable_dil, (Boolean)dr["is_enable_dil"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // The representative station and the three member stations are text items 14
                     // to 17, in this fixed order.
-                    buffer = GetByteData(14, 14, dr["dil_representative_sta"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.dil_representative_sta, dr["dil_representative_sta"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 15, dr["dil_member_sta1"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.dil_member_sta1, dr["dil_member_sta1"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 16, dr["dil_member_sta2"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.dil_member_sta2, dr["dil_member_sta2"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 17, dr["dil_member_sta3"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.dil_member_sta3, dr["dil_member_sta3"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(14, 18, (Boolean)dr["is_enable_co_passwd"]);
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.is_enable_co_passwd, (Boolean)dr["is_enable_co_passwd"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // calling_no is item 19, the last item of this record.
-                    buffer = GetByteData(14, 19, dr["calling_no"].ToString());
+                    buffer = GetByteData((byte)DBTable.CO, (byte)DBObj_CO.calling_no, dr["calling_no"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -329,41 +329,41 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(15, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 4, (Byte)dr["ch"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.ch, (Byte)dr["ch"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 5, dr["ein_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.ein_mode, dr["ein_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                     // operation_number is the only Int32 item in this table. Its column must hold
                     // an Int32 or the cast throws.
-                    buffer = GetByteData(15, 6, (Int32)dr["operation_number"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.operation_number, (Int32)dr["operation_number"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 7, (Byte)dr["block_gr_no"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.blick_gr_no, (Byte)dr["block_gr_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 8, dr["input_signal_no"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.input_signal_no, dr["input_signal_no"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 9, (Int16)dr["pag_id"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.pag_id, (Int16)dr["pag_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 10, dr["bridge_eout"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.bridge_eout, dr["bridge_eout"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 11, dr["remote_stn"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.remote_stn, dr["remote_stn"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 12, dr["remote_dial"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.remote_dial, dr["remote_dial"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 13, dr["direct_master"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.direct_master, dr["direct_master"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 14, dr["direct_stn"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.direct_stn, dr["direct_stn"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 15, (Int16)dr["network_surveillance"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.network_surveillance, (Int16)dr["network_surveillance"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 16, dr["line_surveillance"].ToString());
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.line_surveillance, dr["line_surveillance"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(15, 17, (Byte)dr["output_device"]);
+                    buffer = GetByteData((byte)DBTable.Contact, (byte)DBObj_Contact.output_device, (Byte)dr["output_device"]);
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -398,21 +398,21 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(16, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 4, (Byte)dr["line_no"]);
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.line_no, (Byte)dr["line_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 5, dr["xfer_abs"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.xfer_abs, dr["xfer_abs"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 6, dr["xfer_time"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.xfer_time, dr["xfer_time"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 7, dr["xfer_noans"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.xfer_noans, dr["xfer_noans"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(16, 8, dr["xfer_busy"].ToString());
+                    buffer = GetByteData((byte)DBTable.Transfer, (byte)DBObj_Transfer.xfer_busy, dr["xfer_busy"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -447,47 +447,47 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(17, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 4, (Byte)dr["line_no"]);
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.line_no, (Byte)dr["line_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 5, (Byte)dr["group_no"]);
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.group_no, (Byte)dr["group_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 6, dr["mon_grp_sta1"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta1, dr["mon_grp_sta1"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 7, dr["mon_grp_sta2"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta2, dr["mon_grp_sta2"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 8, dr["mon_grp_sta3"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta3, dr["mon_grp_sta3"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 9, dr["mon_grp_sta4"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta4, dr["mon_grp_sta4"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 10, dr["mon_grp_sta5"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta5, dr["mon_grp_sta5"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 11, dr["mon_grp_sta6"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta6, dr["mon_grp_sta6"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 12, dr["mon_grp_sta7"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta7, dr["mon_grp_sta7"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 13, dr["mon_grp_sta8"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta8, dr["mon_grp_sta8"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 14, dr["mon_grp_sta9"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta9, dr["mon_grp_sta9"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 15, dr["mon_grp_sta10"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta10, dr["mon_grp_sta10"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 16, dr["mon_grp_sta11"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta11, dr["mon_grp_sta11"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 17, dr["mon_grp_sta12"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta12, dr["mon_grp_sta12"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 18, dr["mon_grp_sta13"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta13, dr["mon_grp_sta13"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 19, dr["mon_grp_sta14"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta14, dr["mon_grp_sta14"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 20, dr["mon_grp_sta15"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta15, dr["mon_grp_sta15"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(17, 21, dr["mon_grp_sta16"].ToString());
+                    buffer = GetByteData((byte)DBTable.ScanMonitorGroup, (byte)DBObj_ScanMonitorGroup.mon_grp_sta16, dr["mon_grp_sta16"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -521,31 +521,31 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(18, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 4, (Byte)dr["line_no"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.line_no, (Byte)dr["line_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 5, (Boolean)dr["is_enable_trigger"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.is_enable_trigger, (Boolean)dr["is_enable_trigger"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 6, dr["trigger_mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_mode, dr["trigger_mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 7, dr["trigger_eout_id"].ToString());
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_eout_id, dr["trigger_eout_id"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 8, (Byte)dr["trigger_detect"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_detect, (Byte)dr["trigger_detect"]);
                     Memory.Write(buffer, 0, buffer.Length);
                     // Duration, level, audio duration and sensitivity are all Int16 items 9 to 12,
                     // so the columns must be Int16 typed.
-                    buffer = GetByteData(18, 9, (Int16)dr["trigger_duration"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_duration, (Int16)dr["trigger_duration"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 10, (Int16)dr["trigger_level"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_level, (Int16)dr["trigger_level"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 11, (Int16)dr["trigger_audio_duration"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_audio_duration, (Int16)dr["trigger_audio_duration"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(18, 12, (Int16)dr["trigger_sensitivity"]);
+                    buffer = GetByteData((byte)DBTable.AudioTrigger, (byte)DBObj_AudioTrigger.trigger_sensitivity, (Int16)dr["trigger_sensitivity"]);
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -583,19 +583,19 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(19, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 4, dr["mode"].ToString());
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.mode, dr["mode"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 5, (Int16)dr["ext_sys_id"]);
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.ext_sys_id, (Int16)dr["ext_sys_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 6, (Int16)dr["slot_eq_id"]);
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.slot_eq_id, (Int16)dr["slot_eq_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(19, 7, (Int16)dr["slot_no"]);
+                    buffer = GetByteData((byte)DBTable.ExtSysInfo, (byte)DBObj_ExtSysInfo.slot_no, (Int16)dr["slot_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -630,21 +630,21 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(20, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 4, (Int16)dr["key_no"]);
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.key_no, (Int16)dr["key_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 5, (Byte)dr["mode1"]);
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.mode1, (Byte)dr["mode1"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 6, dr["value1"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.value1, dr["value1"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 7, (Byte)dr["mode2"]);
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.mode2, (Byte)dr["mode2"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(20, 8, dr["value2"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMFuncKey, (byte)DBObj_RMFuncKey.value2, dr["value2"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 
@@ -680,21 +680,21 @@ namespace ConfigurationSoft
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
 
-                    buffer = GetByteData(21, 1, dr["system_name"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.system_name, dr["system_name"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 2, dr["pk"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.pk, dr["pk"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 3, (Int16)dr["id"]);
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.id, (Int16)dr["id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 4, dr["type"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.type, dr["type"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 5, (Int32)dr["pattern_no"]);
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.pattern_no, (Int32)dr["pattern_no"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 6, (Int16)dr["ext_sys_id"]);
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.ext_sys_id, (Int16)dr["ext_sys_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 7, (Int32)dr["ext_pattern_id"]);
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.ext_pattern_id, (Int32)dr["ext_pattern_id"]);
                     Memory.Write(buffer, 0, buffer.Length);
-                    buffer = GetByteData(21, 8, dr["value"].ToString());
+                    buffer = GetByteData((byte)DBTable.RMPattern, (byte)DBObj_RMPattern.value, dr["value"].ToString());
                     Memory.Write(buffer, 0, buffer.Length);
                 }
 

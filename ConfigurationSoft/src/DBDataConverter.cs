@@ -268,70 +268,70 @@ namespace ConfigurationSoft
 
             //データ取り出し
             //system_name
-            bKind = GetByteData(0x01, 0x01, dr["system_name"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.system_name, dr["system_name"].ToString());
             // Each field goes through GetByteData with the section id and a field tag. The tags
             // here run from 0x01 to 0x15 in the order written.
             stream.Write(bKind, 0, bKind.Length);
             //station_no_digit
-            bKind = GetByteData(0x01, 0x02, (byte)dr["sta_no_digits"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.sta_no_digits, (byte)dr["sta_no_digits"]);
             stream.Write(bKind, 0, bKind.Length);
             //block_no_digit
-            bKind = GetByteData(0x01, 0x03, (byte)dr["pag_no_digits"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.pag_no_digits, (byte)dr["pag_no_digits"]);
             stream.Write(bKind, 0, bKind.Length);
             //ctrl_no_digit
-            bKind = GetByteData(0x01, 0x04, (byte)dr["ctrl_no_digits"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.ctrl_no_digits, (byte)dr["ctrl_no_digits"]);
             stream.Write(bKind, 0, bKind.Length);
             //CO_password
-            bKind = GetByteData(0x01, 0x05, (short)dr["co_passwd"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.co_passwd, (short)dr["co_passwd"]);
             stream.Write(bKind, 0, bKind.Length);
             //res_reg_mode
-            bKind = GetByteData(0x01, 0x06, (byte)dr["response_mode"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.response_mode, (byte)dr["response_mode"]);
             stream.Write(bKind, 0, bKind.Length);
             //master_clock_id
-            bKind = GetByteData(0x01, 0x07, (short)dr["master_clock_id"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.master_clock_id, (short)dr["master_clock_id"]);
             stream.Write(bKind, 0, bKind.Length);
             //time_signal_id
-            bKind = GetByteData(0x01, 0x08, (short)dr["time_signal_id"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.time_signal_id, (short)dr["time_signal_id"]);
             stream.Write(bKind, 0, bKind.Length);
             //DST_enable
-            bKind = GetByteData(0x01, 0x09, (bool)dr["DST_enable"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.DST_enable, (bool)dr["DST_enable"]);
             stream.Write(bKind, 0, bKind.Length);
             //DST_start_time
-            bKind = GetByteData(0x01, 0x0A, dr["dst_start_time"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.dst_start_time, dr["dst_start_time"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //DST_end_time
-            bKind = GetByteData(0x01, 0x0B, dr["dst_end_time"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.dst_end_time, dr["dst_end_time"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //Web_password
-            bKind = GetByteData(0x01, 0x0C, dr["passwd"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.passwd, dr["passwd"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //sta_password
-            bKind = GetByteData(0x01, 0x0D, (short)dr["sta_passwd"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.sta_passwd, (short)dr["sta_passwd"]);
             stream.Write(bKind, 0, bKind.Length);
             //language
-            bKind = GetByteData(0x01, 0x0E, dr["language"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.language, dr["language"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //clock_sync_time
-            bKind = GetByteData(0x01, 0x0F, dr["clock_sync_time"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.clock_sync, dr["clock_sync_time"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //multicast_address
-            bKind = GetByteData(0x01, 0x10, dr["multicast_addr"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.multicast_addr, dr["multicast_addr"].ToString());
             stream.Write(bKind, 0, bKind.Length);
 
             //NasSirenSpecCd
-            bKind = GetByteData(0x01, 0x11, (byte)dr["siren_no"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.siren_no, (byte)dr["siren_no"]);
             stream.Write(bKind, 0, bKind.Length);
             //NTP_client_id
-            bKind = GetByteData(0x01, 0x12, (short)dr["NTP_client_id"]);
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.NTP_client_id, (short)dr["NTP_client_id"]);
             stream.Write(bKind, 0, bKind.Length);
             //svr_addr
-            bKind = GetByteData(0x01, 0x13, dr["svr_addr"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.svr_addr, dr["svr_addr"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //NTP_port
-            bKind = GetByteData(0x01, 0x14, dr["NTP_port"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.NTP_port, dr["NTP_port"].ToString());
             stream.Write(bKind, 0, bKind.Length);
             //NTP_start_time
-            bKind = GetByteData(0x01, 0x15, dr["NTP_start_time"].ToString());
+            bKind = GetByteData((byte)DBTable.SystemInfo, (byte)DBObj_SystemInfo.NTP_start_time, dr["NTP_start_time"].ToString());
             stream.Write(bKind, 0, bKind.Length);
 
 
@@ -372,16 +372,16 @@ namespace ConfigurationSoft
 
                 //データ取り出し
                 //system_name
-                bKind = this.GetByteData(0x02, 0x01, dr["system_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Paging, (byte)DBObj_Paging.system_name, dr["system_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pk
-                bKind = this.GetByteData(0x02, 0x02, dr["pk"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Paging, (byte)DBObj_Paging.pk, dr["pk"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //no
-                bKind = this.GetByteData(0x02, 0x03, (short)dr["pag_no"]);
+                bKind = this.GetByteData((byte)DBTable.Paging, (byte)DBObj_Paging.pag_no, (short)dr["pag_no"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //name
-                bKind = this.GetByteData(0x02, 0x04, dr["pag_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Paging, (byte)DBObj_Paging.pag_name, dr["pag_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
 
 
@@ -421,106 +421,106 @@ namespace ConfigurationSoft
 
                 //データ取り出し
                 //system_name
-                bKind = this.GetByteData(0x03, 0x01, dr["system_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.system_name, dr["system_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pk
-                bKind = this.GetByteData(0x03, 0x02, dr["pk"].ToString());
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.pk, dr["pk"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //no
-                bKind = this.GetByteData(0x03, 0x03, (byte)dr["no"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.no, (byte)dr["no"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp1
-                bKind = this.GetByteData(0x03, 0x04, (bool)dr["grp1"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp1, (bool)dr["grp1"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp2
-                bKind = this.GetByteData(0x03, 0x05, (bool)dr["grp2"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp2, (bool)dr["grp2"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp3
-                bKind = this.GetByteData(0x03, 0x06, (bool)dr["grp3"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp3, (bool)dr["grp3"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp4
-                bKind = this.GetByteData(0x03, 0x07, (bool)dr["grp4"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp4, (bool)dr["grp4"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp5
-                bKind = this.GetByteData(0x03, 0x08, (bool)dr["grp5"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp5, (bool)dr["grp5"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp6
-                bKind = this.GetByteData(0x03, 0x09, (bool)dr["grp6"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp6, (bool)dr["grp6"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp7
-                bKind = this.GetByteData(0x03, 0x0A, (bool)dr["grp7"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp7, (bool)dr["grp7"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp8
-                bKind = this.GetByteData(0x03, 0x0B, (bool)dr["grp8"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp8, (bool)dr["grp8"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp9
-                bKind = this.GetByteData(0x03, 0x0C, (bool)dr["grp9"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp9, (bool)dr["grp9"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp10
-                bKind = this.GetByteData(0x03, 0x0D, (bool)dr["grp10"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp10, (bool)dr["grp10"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp11
-                bKind = this.GetByteData(0x03, 0x0E, (bool)dr["grp11"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp11, (bool)dr["grp11"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp12
-                bKind = this.GetByteData(0x03, 0x0F, (bool)dr["grp12"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp12, (bool)dr["grp12"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp13
-                bKind = this.GetByteData(0x03, 0x10, (bool)dr["grp13"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp13, (bool)dr["grp13"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp14
-                bKind = this.GetByteData(0x03, 0x11, (bool)dr["grp14"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp14, (bool)dr["grp14"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp15
-                bKind = this.GetByteData(0x03, 0x12, (bool)dr["grp15"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp15, (bool)dr["grp15"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp16
-                bKind = this.GetByteData(0x03, 0x13, (bool)dr["grp16"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp16, (bool)dr["grp16"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp17
-                bKind = this.GetByteData(0x03, 0x14, (bool)dr["grp17"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp17, (bool)dr["grp17"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp18
-                bKind = this.GetByteData(0x03, 0x15, (bool)dr["grp18"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp18, (bool)dr["grp18"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp19
-                bKind = this.GetByteData(0x03, 0x16, (bool)dr["grp19"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp19, (bool)dr["grp19"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp20
-                bKind = this.GetByteData(0x03, 0x17, (bool)dr["grp20"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp20, (bool)dr["grp20"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp21
-                bKind = this.GetByteData(0x03, 0x18, (bool)dr["grp21"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp21, (bool)dr["grp21"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp22
-                bKind = this.GetByteData(0x03, 0x19, (bool)dr["grp22"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp22, (bool)dr["grp22"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp23
-                bKind = this.GetByteData(0x03, 0x1A, (bool)dr["grp23"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp23, (bool)dr["grp23"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp24
-                bKind = this.GetByteData(0x03, 0x1B, (bool)dr["grp24"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp24, (bool)dr["grp24"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp25
-                bKind = this.GetByteData(0x03, 0x1C, (bool)dr["grp25"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp25, (bool)dr["grp25"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp26
-                bKind = this.GetByteData(0x03, 0x1D, (bool)dr["grp26"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp26, (bool)dr["grp26"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp27
-                bKind = this.GetByteData(0x03, 0x1E, (bool)dr["grp27"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp27, (bool)dr["grp27"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp28
-                bKind = this.GetByteData(0x03, 0x1F, (bool)dr["grp28"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp28, (bool)dr["grp28"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp29
-                bKind = this.GetByteData(0x03, 0x20, (bool)dr["grp29"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp29, (bool)dr["grp29"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp30
-                bKind = this.GetByteData(0x03, 0x21, (bool)dr["grp30"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp30, (bool)dr["grp30"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp31
-                bKind = this.GetByteData(0x03, 0x22, (bool)dr["grp31"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingGroup, (byte)DBObj_BlockingGroup.grp31, (bool)dr["grp31"]);
                 stream.Write(bKind, 0, bKind.Length);
             }
 
@@ -557,106 +557,106 @@ namespace ConfigurationSoft
 
                 //データ取り出し
                 //system_name
-                bKind = this.GetByteData(0x04, 0x01, dr["system_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.system_name, dr["system_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pk
-                bKind = this.GetByteData(0x04, 0x02, dr["pk"].ToString());
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.pk, dr["pk"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pag_no
-                bKind = this.GetByteData(0x04, 0x03, (short)dr["pag_no"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.pag_no, (short)dr["pag_no"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp1
-                bKind = this.GetByteData(0x04, 0x04, (bool)dr["grp1"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp1, (bool)dr["grp1"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp2
-                bKind = this.GetByteData(0x04, 0x05, (bool)dr["grp2"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp2, (bool)dr["grp2"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp3
-                bKind = this.GetByteData(0x04, 0x06, (bool)dr["grp3"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp3, (bool)dr["grp3"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp4
-                bKind = this.GetByteData(0x04, 0x07, (bool)dr["grp4"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp4, (bool)dr["grp4"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp5
-                bKind = this.GetByteData(0x04, 0x08, (bool)dr["grp5"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp5, (bool)dr["grp5"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp6
-                bKind = this.GetByteData(0x04, 0x09, (bool)dr["grp6"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp6, (bool)dr["grp6"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp7
-                bKind = this.GetByteData(0x04, 0x0A, (bool)dr["grp7"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp7, (bool)dr["grp7"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp8
-                bKind = this.GetByteData(0x04, 0x0B, (bool)dr["grp8"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp8, (bool)dr["grp8"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp9
-                bKind = this.GetByteData(0x04, 0x0C, (bool)dr["grp9"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp9, (bool)dr["grp9"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp10
-                bKind = this.GetByteData(0x04, 0x0D, (bool)dr["grp10"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp10, (bool)dr["grp10"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp11
-                bKind = this.GetByteData(0x04, 0x0E, (bool)dr["grp11"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp11, (bool)dr["grp11"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp12
-                bKind = this.GetByteData(0x04, 0x0F, (bool)dr["grp12"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp12, (bool)dr["grp12"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp13
-                bKind = this.GetByteData(0x04, 0x10, (bool)dr["grp13"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp13, (bool)dr["grp13"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp14
-                bKind = this.GetByteData(0x04, 0x11, (bool)dr["grp14"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp14, (bool)dr["grp14"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp15
-                bKind = this.GetByteData(0x04, 0x12, (bool)dr["grp15"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp15, (bool)dr["grp15"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp16
-                bKind = this.GetByteData(0x04, 0x13, (bool)dr["grp16"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp16, (bool)dr["grp16"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp17
-                bKind = this.GetByteData(0x04, 0x14, (bool)dr["grp17"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp17, (bool)dr["grp17"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp18
-                bKind = this.GetByteData(0x04, 0x15, (bool)dr["grp18"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp18, (bool)dr["grp18"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp19
-                bKind = this.GetByteData(0x04, 0x16, (bool)dr["grp19"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp19, (bool)dr["grp19"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp20
-                bKind = this.GetByteData(0x04, 0x17, (bool)dr["grp20"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp20, (bool)dr["grp20"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp21
-                bKind = this.GetByteData(0x04, 0x18, (bool)dr["grp21"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp21, (bool)dr["grp21"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp22
-                bKind = this.GetByteData(0x04, 0x19, (bool)dr["grp22"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp22, (bool)dr["grp22"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp23
-                bKind = this.GetByteData(0x04, 0x1A, (bool)dr["grp23"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp23, (bool)dr["grp23"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp24
-                bKind = this.GetByteData(0x04, 0x1B, (bool)dr["grp24"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp24, (bool)dr["grp24"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp25
-                bKind = this.GetByteData(0x04, 0x1C, (bool)dr["grp25"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp25, (bool)dr["grp25"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp26
-                bKind = this.GetByteData(0x04, 0x1D, (bool)dr["grp26"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp26, (bool)dr["grp26"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp27
-                bKind = this.GetByteData(0x04, 0x1E, (bool)dr["grp27"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp27, (bool)dr["grp27"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp28
-                bKind = this.GetByteData(0x04, 0x1F, (bool)dr["grp28"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp28, (bool)dr["grp28"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp29
-                bKind = this.GetByteData(0x04, 0x20, (bool)dr["grp29"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp29, (bool)dr["grp29"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp30
-                bKind = this.GetByteData(0x04, 0x21, (bool)dr["grp30"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp30, (bool)dr["grp30"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //grp31
-                bKind = this.GetByteData(0x04, 0x22, (bool)dr["grp31"]);
+                bKind = this.GetByteData((byte)DBTable.BlockingPaging, (byte)DBObj_BlockingPaging.grp31, (bool)dr["grp31"]);
                 stream.Write(bKind, 0, bKind.Length);
             }
 
@@ -693,100 +693,100 @@ namespace ConfigurationSoft
 
                 //データ取り出し
                 //system_name
-                bKind = this.GetByteData(0x05, 0x01, dr["system_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.system_name, dr["system_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pk
-                bKind = this.GetByteData(0x05, 0x02, dr["pk"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.pk, dr["pk"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //id
-                bKind = this.GetByteData(0x05, 0x03, (short)dr["id"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.id, (short)dr["id"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //ex_id
-                bKind = this.GetByteData(0x05, 0x04, (short)dr["ex_id"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.ex_id, (short)dr["ex_id"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //ex_type
-                bKind = this.GetByteData(0x05, 0x06, dr["ex_type"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.ex_type, dr["ex_type"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ex_name
-                bKind = this.GetByteData(0x05, 0x05, dr["ex_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.ex_name, dr["ex_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ip_address
-                bKind = this.GetByteData(0x05, 0x07, dr["ip_address"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.ip_address, dr["ip_address"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //subnet
-                bKind = this.GetByteData(0x05, 0x08, dr["subnet"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.subnet, dr["subnet"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //gateway
-                bKind = this.GetByteData(0x05, 0x09, dr["gateway"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.gateway, dr["gateway"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //webs_port
-                bKind = this.GetByteData(0x05, 0x0A, (int)dr["webs_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.webs_port, (int)dr["webs_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //tcp_port
-                bKind = this.GetByteData(0x05, 0x0B, (int)dr["tcp_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.tcp_port, (int)dr["tcp_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //udp_port
-                bKind = this.GetByteData(0x05, 0x0C, (int)dr["udp_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.udp_port, (int)dr["udp_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //multicast_port
-                bKind = this.GetByteData(0x05, 0x0D, (int)dr["multicast_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.multicast_port, (int)dr["multicast_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //wan_ip_addr
-                bKind = this.GetByteData(0x05, 0x0E, dr["wan_ip_addr"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.wan_ip_addr, dr["wan_ip_addr"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //wan_webs_port
-                bKind = this.GetByteData(0x05, 0x0F, (int)dr["wan_webs_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.wan_webs_port, (int)dr["wan_webs_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //wan_tcp_port
-                bKind = this.GetByteData(0x05, 0x10, (int)dr["wan_tcp_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.wan_tcp_port, (int)dr["wan_tcp_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //wan_udp_port
-                bKind = this.GetByteData(0x05, 0x11, (int)dr["wan_udp_port"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.wan_udp_port, (int)dr["wan_udp_port"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //network_id
-                bKind = this.GetByteData(0x05, 0x12, (short)dr["network_id"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.network_id, (short)dr["network_id"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //fs
-                bKind = this.GetByteData(0x05, 0x13, (byte)dr["fs"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.fs, (byte)dr["fs"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //len
-                bKind = this.GetByteData(0x05, 0x14, (short)dr["len"]);
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.len, (short)dr["len"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //range
-                bKind = this.GetByteData(0x05, 0x15, dr["range"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.range, dr["range"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
 
                 //No1
-                bKind = this.GetByteData(0x05, 0x16, dr["bgm_input_no1"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no1, dr["bgm_input_no1"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No2
-                bKind = this.GetByteData(0x05, 0x17, dr["bgm_input_no2"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no2, dr["bgm_input_no2"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No3
-                bKind = this.GetByteData(0x05, 0x18, dr["bgm_input_no3"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no3, dr["bgm_input_no3"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No4
-                bKind = this.GetByteData(0x05, 0x19, dr["bgm_input_no4"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no4, dr["bgm_input_no4"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No5
-                bKind = this.GetByteData(0x05, 0x1A, dr["bgm_input_no5"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no5, dr["bgm_input_no5"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No6
-                bKind = this.GetByteData(0x05, 0x1B, dr["bgm_input_no6"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no6, dr["bgm_input_no6"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
 
                 //No7
-                bKind = this.GetByteData(0x05, 0x1C, dr["bgm_input_no7"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no7, dr["bgm_input_no7"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //No8
-                bKind = this.GetByteData(0x05, 0x1D, dr["bgm_input_no8"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.bgm_input_no8, dr["bgm_input_no8"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
 
                 //is_receive_multicast
-                bKind = this.GetByteData(0x05, 0x1E, dr["is_receive_multicast"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.is_receive_multicast, dr["is_receive_multicast"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //is_connectable
-                bKind = this.GetByteData(0x05, 0x1F, dr["is_connectable"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Equipment, (byte)DBObj_Equipment.is_connectable, dr["is_connectable"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
             }
 
@@ -824,91 +824,91 @@ namespace ConfigurationSoft
 
                 //データ取り出し
                 //system_name
-                bKind = this.GetByteData(0x06, 0x01, dr["system_name"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.system_name, dr["system_name"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pk
-                bKind = this.GetByteData(0x06, 0x02, dr["pk"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.pk, dr["pk"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //id
-                bKind = this.GetByteData(0x06, 0x03, (short)dr["id"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.id, (short)dr["id"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //is_abs_xfer
-                bKind = this.GetByteData(0x06, 0x04, (bool)dr["is_abs_xfer"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_abs_xfer, (bool)dr["is_abs_xfer"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //is_time_xfer
-                bKind = this.GetByteData(0x06, 0x05, (bool)dr["is_time_xfer"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_time_xfer, (bool)dr["is_time_xfer"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //abs_xfer_start_time
-                bKind = this.GetByteData(0x06, 0x06, dr["abs_xfer_start_time"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.abs_xfer_start_time, dr["abs_xfer_start_time"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //abs_xfer_end_time
-                bKind = this.GetByteData(0x06, 0x07, dr["abs_xfer_end_time"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.abs_xfer_end_time, dr["abs_xfer_end_time"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //is_busy_xfer
-                bKind = this.GetByteData(0x06, 0x08, (bool)dr["is_busy_xfer"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_busy_xfer, (bool)dr["is_busy_xfer"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //is_no_ans_xfer
-                bKind = this.GetByteData(0x06, 0x09, (bool)dr["is_no_ans_xfer"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_no_ans_xfer, (bool)dr["is_no_ans_xfer"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //no_ans_time
-                bKind = this.GetByteData(0x06, 0x0A, (short)dr["no_ans_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.no_ans_time, (short)dr["no_ans_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //alert_time
-                bKind = this.GetByteData(0x06, 0x0B, (short)dr["alert_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.alert_time, (short)dr["alert_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //cnv_time
-                bKind = this.GetByteData(0x06, 0x0C, (short)dr["cnv_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.cnv_time, (short)dr["cnv_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //pag_answer_mode
-                bKind = this.GetByteData(0x06, 0x0D, dr["pag_answer_mode"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.pag_answer_mode, dr["pag_answer_mode"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //pag_priority_mode
-                bKind = this.GetByteData(0x06, 0x0E, dr["pag_priority_mode"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.pag_priority_mode, dr["pag_priority_mode"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //is_pag_signal
-                bKind = this.GetByteData(0x06, 0x0F, (bool)dr["is_pag_signal"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_pag_signal, (bool)dr["is_pag_signal"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //pag_time
-                bKind = this.GetByteData(0x06, 0x10, (short)dr["pag_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.pag_time, (short)dr["pag_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //oneshot_time
-                bKind = this.GetByteData(0x06, 0x11, (byte)dr["oneshot_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.oneshot_time, (byte)dr["oneshot_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //calling_party_indication_mode
-                bKind = this.GetByteData(0x06, 0x12, dr["calling_party_indication_mode"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.calling_party_indication_mode, dr["calling_party_indication_mode"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ds_out_mode
-                bKind = this.GetByteData(0x06, 0x13, dr["ds_out_mode"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.ds_out_mode, dr["ds_out_mode"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //is_enable_time_trigger
-                bKind = this.GetByteData(0x06, 0x14, (bool)dr["is_enable_time_trigger"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_enable_time_trigger, (bool)dr["is_enable_time_trigger"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //trigger_start_time
-                bKind = this.GetByteData(0x06, 0x15, dr["trigger_start_time"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.trigger_start_time, dr["trigger_start_time"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //trigger_end_time
-                bKind = this.GetByteData(0x06, 0x16, dr["trigger_end_time"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.trigger_end_time, dr["trigger_end_time"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //trigger_mon_time
-                bKind = this.GetByteData(0x06, 0x17, (short)dr["trigger_mon_time"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.trigger_mon_time, (short)dr["trigger_mon_time"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //pag_delay
-                bKind = this.GetByteData(0x06, 0x18, (byte)dr["pag_delay"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.pag_delay, (byte)dr["pag_delay"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //is_enable_input_pag_priority
-                bKind = this.GetByteData(0x06, 0x19, (bool)dr["is_enable_input_pag_priority"]);
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.is_enable_input_pag_priority, (bool)dr["is_enable_input_pag_priority"]);
                 stream.Write(bKind, 0, bKind.Length);
                 //ds_ext_out_mode2
-                bKind = this.GetByteData(0x06, 0x1A, dr["ds_ext_out_mode2"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.ds_ext_out_mode2, dr["ds_ext_out_mode2"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ds_ext_out_mode3
-                bKind = this.GetByteData(0x06, 0x1B, dr["ds_ext_out_mode3"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.ds_ext_out_mode3, dr["ds_ext_out_mode3"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ds_ext_out_mode4
-                bKind = this.GetByteData(0x06, 0x1C, dr["ds_ext_out_mode4"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.ds_ext_out_mode4, dr["ds_ext_out_mode4"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
                 //ds_ext_out_mode5
-                bKind = this.GetByteData(0x06, 0x1D, dr["ds_ext_out_mode5"].ToString());
+                bKind = this.GetByteData((byte)DBTable.Func, (byte)DBObj_Func.ds_ext_out_mode5, dr["ds_ext_out_mode5"].ToString());
                 stream.Write(bKind, 0, bKind.Length);
             }
 
