@@ -27,7 +27,7 @@ namespace ConfigurationSoft
                     // Each row starts with a 4-byte header: the table number (11 here) and three
                     // zero bytes. After it come the tagged items, each starting with the same
                     // table number and its own item number.
-                    Memory.WriteByte(11);//テーブル
+                    Memory.WriteByte((byte)DBTable.AFExternalCtrl);//テーブル
                     Memory.WriteByte(0);
                     Memory.WriteByte(0);
                     Memory.WriteByte(0);
@@ -105,7 +105,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(12);//テーブル 
+                    Memory.WriteByte((byte)DBTable.TimeEvent);//テーブル 
                     // The second header byte is the item number, which is always 0 for the row
                     // header. The third byte is unused when adding to the DB, so it is always
                     // written as 0.
@@ -190,7 +190,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(13);//テーブル 
+                    Memory.WriteByte((byte)DBTable.AudioMI);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -251,7 +251,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(14);//テーブル 
+                    Memory.WriteByte((byte)DBTable.CO);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -324,7 +324,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(15);//テーブル 
+                    Memory.WriteByte((byte)DBTable.Contact);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -393,7 +393,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(16);//テーブル 
+                    Memory.WriteByte((byte)DBTable.Transfer);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -442,7 +442,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(17);//テーブル 
+                    Memory.WriteByte((byte)DBTable.ScanMonitorGroup);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -516,7 +516,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(18);//テーブル 
+                    Memory.WriteByte((byte)DBTable.AudioTrigger);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -578,7 +578,7 @@ namespace ConfigurationSoft
                 foreach (DataRow dr in dtRow)
                 {
                     // External system info records use table number 19.
-                    Memory.WriteByte(19);//テーブル 
+                    Memory.WriteByte((byte)DBTable.ExtSysInfo);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -625,7 +625,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(20);//テーブル 
+                    Memory.WriteByte((byte)DBTable.RMFuncKey);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);
@@ -675,7 +675,7 @@ namespace ConfigurationSoft
 
                 foreach (DataRow dr in dtRow)
                 {
-                    Memory.WriteByte(21);//テーブル 
+                    Memory.WriteByte((byte)DBTable.RMPattern);//テーブル 
                     Memory.WriteByte(0);//項Ｎｏ
                     Memory.WriteByte(0);//ＤＢ追加時に使用しないのでアプリでは常に0を設定しておく
                     Memory.WriteByte(0);

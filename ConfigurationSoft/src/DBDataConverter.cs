@@ -259,7 +259,7 @@ namespace ConfigurationSoft
 
 
             //Stream処理
-            stream.WriteByte(0x01);	//識別子
+            stream.WriteByte((byte)DBTable.SystemInfo);	//識別子
             // Each record starts with its section id followed by three length bytes. These are
             // written as zero here and are not filled in afterwards.
             stream.WriteByte(0x00);	//データ長1
@@ -363,7 +363,7 @@ namespace ConfigurationSoft
             foreach (System.Data.DataRow dr in this.DB.Paging.Select(GetSystemNameFilter(), "pk"))
             {
                 //Stream処理
-                stream.WriteByte(0x02);	//識別子
+                stream.WriteByte((byte)DBTable.Paging);	//識別子
                 // A full record header (id 0x02 and three zero bytes) is written for every row,
                 // not once for the section. Each row is therefore its own record.
                 stream.WriteByte(0x00);	//データ長1
@@ -414,7 +414,7 @@ namespace ConfigurationSoft
             foreach (System.Data.DataRow dr in this.DB.BlockingGroup.Select(GetSystemNameFilter(), "pk"))
             {
                 //Stream処理
-                stream.WriteByte(0x03);	//識別子
+                stream.WriteByte((byte)DBTable.BlockingGroup);	//識別子
                 stream.WriteByte(0x00);	//データ長1
                 stream.WriteByte(0x00);	//データ長2
                 stream.WriteByte(0x00);	//データ長3
@@ -550,7 +550,7 @@ namespace ConfigurationSoft
             foreach (System.Data.DataRow dr in this.DB.BlockingPaging.Select(GetSystemNameFilter(), "pk"))
             {
                 //Stream処理
-                stream.WriteByte(0x04);	//識別子
+                stream.WriteByte((byte)DBTable.BlockingPaging);	//識別子
                 stream.WriteByte(0x00);	//データ長1
                 stream.WriteByte(0x00);	//データ長2
                 stream.WriteByte(0x00);	//データ長3
@@ -686,7 +686,7 @@ namespace ConfigurationSoft
             foreach (System.Data.DataRow dr in this.DB.Equipment.Select(GetSystemNameFilter(), "pk"))
             {
                 //Stream処理
-                stream.WriteByte(0x05);	//識別子
+                stream.WriteByte((byte)DBTable.Equipment);	//識別子
                 stream.WriteByte(0x00);	//データ長1
                 stream.WriteByte(0x00);	//データ長2
                 stream.WriteByte(0x00);	//データ長3
@@ -817,7 +817,7 @@ namespace ConfigurationSoft
             foreach (System.Data.DataRow dr in this.DB.Func.Select(GetSystemNameFilter(), "pk"))
             {
                 //Stream処理
-                stream.WriteByte(0x06);	//識別子
+                stream.WriteByte((byte)DBTable.Func);	//識別子
                 stream.WriteByte(0x00);	//データ長1
                 stream.WriteByte(0x00);	//データ長2
                 stream.WriteByte(0x00);	//データ長3
