@@ -46,97 +46,97 @@ namespace ConfigurationSoft
                 // record overwrites the earlier value.
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_Func.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_Func.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_Func.id:
                         // BitConverter reads in machine byte order, so the payload must have at
                         // least 2 bytes in that order. A shorter payload makes the call throw.
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_Func.is_abs_xfer:
                         // BitConverter.ToBoolean reads only the first byte: any nonzero value
                         // gives true.
                         row["is_abs_xfer"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 5:
+                    case (byte)DBObj_Func.is_time_xfer:
                         row["is_time_xfer"] = BitConverter.ToBoolean(data[i], 0);
                        break;
-                    case 6:
+                    case (byte)DBObj_Func.abs_xfer_start_time:
                         row["abs_xfer_start_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 7:
+                    case (byte)DBObj_Func.abs_xfer_end_time:
                         row["abs_xfer_end_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 8:
+                    case (byte)DBObj_Func.is_busy_xfer:
                         row["is_busy_xfer"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 9:
+                    case (byte)DBObj_Func.is_no_ans_xfer:
                         row["is_no_ans_xfer"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 10:
+                    case (byte)DBObj_Func.no_ans_time:
                         row["no_ans_time"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 11:
+                    case (byte)DBObj_Func.alert_time:
                         row["alert_time"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 12:
+                    case (byte)DBObj_Func.cnv_time:
                         row["cnv_time"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 13:
+                    case (byte)DBObj_Func.pag_answer_mode:
                         row["pag_answer_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 14:
+                    case (byte)DBObj_Func.pag_priority_mode:
                         row["pag_priority_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 15:
+                    case (byte)DBObj_Func.is_pag_signal:
                          row["is_pag_signal"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 16:
+                    case (byte)DBObj_Func.pag_time:
                         row["pag_time"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 17:
+                    case (byte)DBObj_Func.oneshot_time:
                         // ElementAt(0) stores the raw first byte and ignores any further bytes. An
                         // empty payload throws.
                         row["oneshot_time"] = data[i].ElementAt(0);
                         break;
-                    case 18:
+                    case (byte)DBObj_Func.calling_party_indication_mode:
                         row["calling_party_indication_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 19:
+                    case (byte)DBObj_Func.ds_out_mode:
                         row["ds_out_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 20:
+                    case (byte)DBObj_Func.is_enable_time_trigger:
                         row["is_enable_time_trigger"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 21:
+                    case (byte)DBObj_Func.trigger_start_time:
                         row["trigger_start_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 22:
+                    case (byte)DBObj_Func.trigger_end_time:
                         row["trigger_end_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 23:
+                    case (byte)DBObj_Func.trigger_mon_time:
                         row["trigger_mon_time"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 24:
+                    case (byte)DBObj_Func.pag_delay:
                         row["pag_delay"] = data[i].ElementAt(0);
                         break;
-                    case 25:
+                    case (byte)DBObj_Func.is_enable_input_pag_priority:
                         row["is_enable_input_pag_priority"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 26:
+                    case (byte)DBObj_Func.ds_ext_out_mode2:
                         row["ds_ext_out_mode2"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 27:
+                    case (byte)DBObj_Func.ds_ext_out_mode3:
                         row["ds_ext_out_mode3"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 28:
+                    case (byte)DBObj_Func.ds_ext_out_mode4:
                         row["ds_ext_out_mode4"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 29:
+                    case (byte)DBObj_Func.ds_ext_out_mode5:
                         row["ds_ext_out_mode5"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
                     default:
@@ -171,40 +171,40 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_SamplingAdjust.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_SamplingAdjust.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_SamplingAdjust.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_SamplingAdjust.syn_mode:
                         row["syn_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 5:
+                    case (byte)DBObj_SamplingAdjust.syn_source:
                         row["syn_source"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 6:
+                    case (byte)DBObj_SamplingAdjust.syn_multi:
                         row["syn_multi"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
-                    case 11:
-                    case 12:
-                    case 13:
-                    case 14:
-                    case 15:
-                    case 16:
-                    case 17:
-                    case 18:
-                    case 19:
-                    case 20:
-                    case 21:
-                    case 22:
+                    case (byte)DBObj_SamplingAdjust.syn1_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn2_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn3_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn4_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn5_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn6_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn7_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn8_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn9_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn10_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn11_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn12_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn13_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn14_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn15_dest_ip:
+                    case (byte)DBObj_SamplingAdjust.syn16_dest_ip:
                         // Tags 7 to 22 map to sixteen numbered IP columns. For example, tag 7
                         // gives syn1_dest_ip and tag 22 gives syn16_dest_ip. The column name is
                         // built at run time, so the table must hold all sixteen columns or the
@@ -212,22 +212,22 @@ namespace ConfigurationSoft
                         string str_num = "syn" + ((obj[i] - 7) + 1).ToString() + "_dest_ip";
                         row[str_num] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 23:
-                    case 24:
-                    case 25:
-                    case 26:
-                    case 27:
-                    case 28:
-                    case 29:
-                    case 30:
-                    case 31:
-                    case 32:
-                    case 33:
-                    case 34:
-                    case 35:
-                    case 36:
-                    case 37:
-                    case 38:
+                    case (byte)DBObj_SamplingAdjust.syn1_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn2_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn3_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn4_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn5_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn6_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn7_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn8_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn9_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn10_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn11_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn12_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn13_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn14_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn15_dest_port:
+                    case (byte)DBObj_SamplingAdjust.syn16_dest_port:
                         // Tags 23 to 38 map to the matching port columns. For example, tag 23
                         // gives syn1_dest_port and tag 38 gives syn16_dest_port. Each port needs a
                         // 4-byte payload for ToInt32.
@@ -262,38 +262,38 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_ScanMonitorGroup.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_ScanMonitorGroup.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_ScanMonitorGroup.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_ScanMonitorGroup.line_no:
                         // The line and group numbers are single raw bytes, so each holds 0 to 255.
                         row["line_no"] = data[i].ElementAt(0);
                         break;
-                    case 5:
+                    case (byte)DBObj_ScanMonitorGroup.group_no:
                         row["group_no"] = data[i].ElementAt(0);
                         break;
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
-                    case 11:
-                    case 12:
-                    case 13:
-                    case 14:
-                    case 15:
-                    case 16:
-                    case 17:
-                    case 18:
-                    case 19:
-                    case 20:
-                    case 21:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta1:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta2:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta3:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta4:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta5:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta6:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta7:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta8:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta9:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta10:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta11:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta12:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta13:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta14:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta15:
+                    case (byte)DBObj_ScanMonitorGroup.mon_grp_sta16:
                         // Tags 6 to 21 fill sixteen member columns. For example, tag 6 gives
                         // mon_grp_sta1 and tag 21 gives mon_grp_sta16. Each value is stored as
                         // text, not as a number.
@@ -388,246 +388,246 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_Station.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_Station.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_Station.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_Station.line_no:
                         row["line_no"] = data[i].ElementAt(0);
                         break;
-                    case 5:
+                    case (byte)DBObj_Station.sta_type:
                         row["sta_type"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 6:
+                    case (byte)DBObj_Station.sta_no:
                         // Station numbers take 4 bytes, unlike id, which takes 2.
                         row["sta_no"] = BitConverter.ToInt32(data[i], 0);
                         break;
-                    case 7:
+                    case (byte)DBObj_Station.sta_name:
                         // Station names are decoded as Shift_JIS while most other text is decoded
                         // as UTF-8. Decoding them as UTF-8 would garble multibyte names.
                         row["sta_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 8:
+                    case (byte)DBObj_Station.block_gr_no:
                         row["block_gr_no"] = data[i].ElementAt(0);
                         break;
-                    case 9:
+                    case (byte)DBObj_Station.is_enable_pag:
                         row["is_enable_pag"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 10:
+                    case (byte)DBObj_Station.is_enable_emerg_pag:
                         row["is_enable_emerg_pag"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 11:
+                    case (byte)DBObj_Station.is_enable_ctrl:
                         row["is_enable_ctrl"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 12:
+                    case (byte)DBObj_Station.is_enable_monitor:
                         row["is_enable_monitor"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 13:
+                    case (byte)DBObj_Station.door_sta_timer:
                         row["door_sta_timer"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 14:
+                    case (byte)DBObj_Station.is_enable_emerg_call:
                         row["is_enable_emerg_call"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 15:
+                    case (byte)DBObj_Station.is_trigger_setting:
                         row["is_trigger_setting"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 16:
+                    case (byte)DBObj_Station.receipt_mode:
                         row["receipt_mode"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 17:
+                    case (byte)DBObj_Station.auto_callsig:
                         row["auto_callsig"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 18:
+                    case (byte)DBObj_Station.manual_callsig:
                         row["manual_callsig"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 19:
+                    case (byte)DBObj_Station.priority_call_level:
                         row["priority_call_level"] = data[i].ElementAt(0);
                         break;
-                    case 20:
+                    case (byte)DBObj_Station.rec_id:
                         row["rec_id"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 21:
+                    case (byte)DBObj_Station.door_remote:
                         row["door_remote"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 22:
+                    case (byte)DBObj_Station.calling_no:
                         row["calling_no"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 23:
-                    case 24:
-                    case 25:
-                    case 26:
-                    case 27:
-                    case 28:
-                    case 29:
-                    case 30:
+                    case (byte)DBObj_Station.called_no1:
+                    case (byte)DBObj_Station.called_no2:
+                    case (byte)DBObj_Station.called_no3:
+                    case (byte)DBObj_Station.called_no4:
+                    case (byte)DBObj_Station.called_no5:
+                    case (byte)DBObj_Station.called_no6:
+                    case (byte)DBObj_Station.called_no7:
+                    case (byte)DBObj_Station.called_no8:
                         // Tags 23 to 30 fill eight called-number columns. For example, tag 23
                         // gives called_no1 and tag 30 gives called_no8.
                         string str_num = "called_no" + ((obj[i] - 23) + 1).ToString();
                         row[str_num] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 31:
-                    case 32:
-                    case 33:
-                    case 34:
-                    case 35:
-                    case 36:
-                    case 37:
-                    case 38:
-                    case 39:
-                    case 40:
-                    case 41:
-                    case 42:
-                    case 43:
-                    case 44:
-                    case 45:
+                    case (byte)DBObj_Station.gr_member1:
+                    case (byte)DBObj_Station.gr_member2:
+                    case (byte)DBObj_Station.gr_member3:
+                    case (byte)DBObj_Station.gr_member4:
+                    case (byte)DBObj_Station.gr_member5:
+                    case (byte)DBObj_Station.gr_member6:
+                    case (byte)DBObj_Station.gr_member7:
+                    case (byte)DBObj_Station.gr_member8:
+                    case (byte)DBObj_Station.gr_member9:
+                    case (byte)DBObj_Station.gr_member10:
+                    case (byte)DBObj_Station.gr_member11:
+                    case (byte)DBObj_Station.gr_member12:
+                    case (byte)DBObj_Station.gr_member13:
+                    case (byte)DBObj_Station.gr_member14:
+                    case (byte)DBObj_Station.gr_member15:
                         // Tags 31 to 45 fill fifteen group-member columns. For example, tag 31
                         // gives gr_member1 and tag 45 gives gr_member15.
                         string str_num2 = "gr_member" + ((obj[i] - 31) + 1).ToString();
                         row[str_num2] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 46:
+                    case (byte)DBObj_Station.mic_level:
                         row["mic_level"] = data[i].ElementAt(0);
                         break;
-                    case 47:
+                    case (byte)DBObj_Station.sp_level:
                         row["sp_level"] = data[i].ElementAt(0);
                         break;
-                    case 48:
+                    case (byte)DBObj_Station.sig_level:
                         row["sig_level"] = data[i].ElementAt(0);
                         break;
-                    case 49:
+                    case (byte)DBObj_Station.priority_sta:
                         row["priority_sta"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 50:
+                    case (byte)DBObj_Station.priority_lim:
                         row["priority_lim"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 51:
+                    case (byte)DBObj_Station.mon_time:
                         row["mon_time"] = data[i].ElementAt(0);
                         break;
-                    case 52:
+                    case (byte)DBObj_Station.mon_alert:
                         row["mon_alert"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 53:
+                    case (byte)DBObj_Station.onetouch7:
                         row["onetouch7"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 54:
+                    case (byte)DBObj_Station.onetouch8:
                         row["onetouch8"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 55:
+                    case (byte)DBObj_Station.onetouch9:
                         row["onetouch9"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 56:
+                    case (byte)DBObj_Station.onetouch0:
                         row["onetouch0"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 57:
+                    case (byte)DBObj_Station.onetouch_oh:
                         row["onetouch_oh"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 58:
+                    case (byte)DBObj_Station.bgm_mode:
                         row["bgm_mode"] = data[i].ElementAt(0);
                         break;
-                    case 59:
+                    case (byte)DBObj_Station.remote:
                         row["remote"] = data[i].ElementAt(0);
                         break;
-                    case 60:
+                    case (byte)DBObj_Station.is_enable_msg_pag:
                         row["is_enable_msg_pag"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 61:
+                    case (byte)DBObj_Station.start_mode:
                         row["start_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 62:
+                    case (byte)DBObj_Station.repeat_param:
                         row["repeat_param"] = data[i].ElementAt(0);
                         break;
-                    case 63:
+                    case (byte)DBObj_Station.msg_pag_id:
                         row["msg_pag_id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 64:
+                    case (byte)DBObj_Station.interlock_mode:
                         row["interlock_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 65:
+                    case (byte)DBObj_Station.interlock_contact:
                         row["interlock_contact"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 66:
+                    case (byte)DBObj_Station.rec_mode:
                         row["rec_mode"] = data[i].ElementAt(0);
                         break;
-                    case 67:
+                    case (byte)DBObj_Station.is_enable_internal_eout:
                         // This tag stores the raw first byte instead of using ToBoolean, so the
                         // column receives a byte value over the false preset.
                         row["is_enable_internal_eout"] = data[i].ElementAt(0);
                         break;
-                    case 68:
+                    case (byte)DBObj_Station.mpag_direction:
                         row["mpag_direction"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 69:
+                    case (byte)DBObj_Station.internal_eout_mode:
                         row["internal_eout_mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 70:
+                    case (byte)DBObj_Station.mpag_priority_order:
                         row["mpag_priority_order"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 71:
+                    case (byte)DBObj_Station.is_enable_invalid_mpag:
                         row["is_enable_invalid_mpag"] = data[i].ElementAt(0);
                         break;
-                    case 72:
+                    case (byte)DBObj_Station.invalid_mpag_start_time:
                         row["invalid_mpag_start_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 73:
+                    case (byte)DBObj_Station.invalid_mpag_stop_time:
                         row["invalid_mpag_stop_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 74:
+                    case (byte)DBObj_Station.sp_talking:
                         row["sp_talking"] = data[i].ElementAt(0);
                         break;
-                    case 75:
+                    case (byte)DBObj_Station.sp_paging:
                         row["sp_paging"] = data[i].ElementAt(0);
                         break;
 
-                    case 76:
+                    case (byte)DBObj_Station.ein_dial:
                         row["ein_dial"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 77:
+                    case (byte)DBObj_Station.second_call_level:
                         row["second_call_level"] = data[i].ElementAt(0);
                         break;
-                    case 78:
+                    case (byte)DBObj_Station.third_call_level:
                         row["third_call_level"] = data[i].ElementAt(0);
                         break;
-                    case 79:
+                    case (byte)DBObj_Station.talkkey_mode:
                         row["talkkey_mode"] = data[i].ElementAt(0);
                         break;
-                    case 80:
+                    case (byte)DBObj_Station.talkkey_timeout:
                         row["talkkey_timeout"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 81:
+                    case (byte)DBObj_Station.start_chime:
                         row["start_chime"] = data[i].ElementAt(0);
                         break;
-                    case 82:
+                    case (byte)DBObj_Station.end_chime:
                         row["end_chime"] = data[i].ElementAt(0);
                         break;
-                    case 83:
+                    case (byte)DBObj_Station.chime_vol:
                         // Read as a signed 16-bit value, so the -6 preset and other negative
                         // volumes round-trip.
                         row["chime_vol"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 84:
+                    case (byte)DBObj_Station.delay_time:
                         row["delay_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 85:
+                    case (byte)DBObj_Station.setting_priority:
                         row["setting_priority"] = data[i].ElementAt(0);
                         break;
-                    case 86:
+                    case (byte)DBObj_Station.num_of_rm:
                         row["num_of_rm"] = data[i].ElementAt(0);
                         break;
-                    case 87:
+                    case (byte)DBObj_Station.is_restriction:
                         row["is_restriction"] = data[i].ElementAt(0);
                         break;
-                    case 88:
+                    case (byte)DBObj_Station.activation_code:
                         row["activation_code"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 89:
+                    case (byte)DBObj_Station.is_long_press:
                         row["is_long_press"] = data[i].ElementAt(0);
                         break;
-                    case 90:
+                    case (byte)DBObj_Station.msg_mute:
                         row["msg_mute"] = data[i].ElementAt(0);
                         break;
                     default:
@@ -659,54 +659,54 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_TimeEvent.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_TimeEvent.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_TimeEvent.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_TimeEvent.event_no:
                         row["event_no"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 5:
+                    case (byte)DBObj_TimeEvent.schedule_id:
                         // schedule_id is one raw byte, so it holds 0 to 255.
                         row["schedule_id"] = data[i].ElementAt(0);
                         break;
-                    case 6:
+                    case (byte)DBObj_TimeEvent.event_time:
                         row["event_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 7:
+                    case (byte)DBObj_TimeEvent.day_of_week:
                         row["day_of_week"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 8:
+                    case (byte)DBObj_TimeEvent.day:
                         row["day"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 11:
-                    case 12:
-                    case 13:
-                    case 14:
-                    case 15:
-                    case 16:
-                    case 17:
-                    case 18:
-                    case 19:
-                    case 20:
+                    case (byte)DBObj_TimeEvent.event_pag_id1:
+                    case (byte)DBObj_TimeEvent.event_pag_id2:
+                    case (byte)DBObj_TimeEvent.event_pag_id3:
+                    case (byte)DBObj_TimeEvent.event_pag_id4:
+                    case (byte)DBObj_TimeEvent.event_pag_id5:
+                    case (byte)DBObj_TimeEvent.event_pag_id6:
+                    case (byte)DBObj_TimeEvent.event_pag_id7:
+                    case (byte)DBObj_TimeEvent.event_pag_id8:
+                    case (byte)DBObj_TimeEvent.event_pag_id9:
+                    case (byte)DBObj_TimeEvent.event_pag_id10:
                         // Tags 11 to 20 fill ten paging id columns. For example, tag 11 gives
                         // event_pag_id1 and tag 20 gives event_pag_id10. Each payload is read as a
                         // 2-byte integer.
                         string str_num = "event_pag_id" + ((obj[i] - 11) + 1).ToString();
                         row[str_num] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 9:
+                    case (byte)DBObj_TimeEvent.event_sig_no:
                         row["event_sig_no"] = data[i].ElementAt(0);
                         break;
-                    case 10:
+                    case (byte)DBObj_TimeEvent.is_enable_ctrl:
                         row["is_enable_ctrl"] = BitConverter.ToBoolean(data[i], 0);
                         break;
-                    case 21:
+                    case (byte)DBObj_TimeEvent.schedule_name:
                         // Schedule names use Shift_JIS like station names. The code fields
                         // are read as UTF-8.
                         row["schedule_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
@@ -739,28 +739,28 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_Transfer.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_Transfer.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_Transfer.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_Transfer.line_no:
                         row["line_no"] = data[i].ElementAt(0);
                         break;
-                    case 5:
+                    case (byte)DBObj_Transfer.xfer_abs:
                         row["xfer_abs"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 6:
+                    case (byte)DBObj_Transfer.xfer_time:
                         row["xfer_time"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 7:
+                    case (byte)DBObj_Transfer.xfer_noans:
                         row["xfer_noans"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 8:
+                    case (byte)DBObj_Transfer.xfer_busy:
                         row["xfer_busy"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
                     default:
@@ -791,25 +791,25 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_ExtSysInfo.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_ExtSysInfo.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_ExtSysInfo.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_ExtSysInfo.mode:
                         row["mode"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 5:
+                    case (byte)DBObj_ExtSysInfo.ext_sys_id:
                         row["ext_sys_id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 6:
+                    case (byte)DBObj_ExtSysInfo.slot_eq_id:
                         row["slot_eq_id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 7:
+                    case (byte)DBObj_ExtSysInfo.slot_no:
                         row["slot_no"] = BitConverter.ToInt16(data[i], 0);
                         break;
                     default:
@@ -840,28 +840,28 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_RMFuncKey.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_RMFuncKey.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_RMFuncKey.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_RMFuncKey.key_no:
                         row["key_no"] =  BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 5:
+                    case (byte)DBObj_RMFuncKey.mode1:
                         row["mode1"] = data[i].ElementAt(0);
                         break;
-                    case 6:
+                    case (byte)DBObj_RMFuncKey.value1:
                         row["value1"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 7:
+                    case (byte)DBObj_RMFuncKey.mode2:
                         row["mode2"] = data[i].ElementAt(0);
                         break;
-                    case 8:
+                    case (byte)DBObj_RMFuncKey.value2:
                         row["value2"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
                     default:
@@ -892,28 +892,28 @@ namespace ConfigurationSoft
 
                 switch (obj[i])
                 {
-                    case 1:
+                    case (byte)DBObj_RMPattern.system_name:
                         row["system_name"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 2:
+                    case (byte)DBObj_RMPattern.pk:
                         row["pk"] = System.Text.Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                         break;
-                    case 3:
+                    case (byte)DBObj_RMPattern.id:
                         row["id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 4:
+                    case (byte)DBObj_RMPattern.type:
                         row["type"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
-                    case 5:
+                    case (byte)DBObj_RMPattern.pattern_no:
                         row["pattern_no"] = BitConverter.ToInt32(data[i], 0);
                         break;
-                    case 6:
+                    case (byte)DBObj_RMPattern.ext_sys_id:
                         row["ext_sys_id"] = BitConverter.ToInt16(data[i], 0);
                         break;
-                    case 7:
+                    case (byte)DBObj_RMPattern.ext_pattern_id:
                         row["ext_pattern_id"] = BitConverter.ToInt32(data[i], 0);
                         break;
-                    case 8:
+                    case (byte)DBObj_RMPattern.value:
                         row["value"] = System.Text.Encoding.UTF8.GetString(data[i]);
                         break;
                     default:

@@ -53,96 +53,96 @@ namespace ConfigurationSoft
                 { 
                     switch (obj[i])
                     {
-                        case 0x01:
+                        case (byte)DBObj_SystemInfo.system_name:
                             // Decoding uses the whole byte array, so any trailing padding
                             // bytes in the value end up in the string.
                             newSysAtt["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_SystemInfo.sta_no_digits:
                             // ElementAt(0) takes the first byte as the value, giving a range of 0
                             // to 255. An empty value throws ArgumentOutOfRangeException.
                             newSysAtt["sta_no_digits"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x03:
+                        case (byte)DBObj_SystemInfo.pag_no_digits:
                             newSysAtt["pag_no_digits"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x04:
+                        case (byte)DBObj_SystemInfo.ctrl_no_digits:
                             newSysAtt["ctrl_no_digits"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x05:
+                        case (byte)DBObj_SystemInfo.co_passwd:
                             // BitConverter reads the first two bytes in the machine's byte order
                             // and ignores any extra bytes. A value shorter than two bytes throws.
                             newSysAtt["co_passwd"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x06:
+                        case (byte)DBObj_SystemInfo.response_mode:
                             newSysAtt["response_mode"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x07:
+                        case (byte)DBObj_SystemInfo.master_clock_id:
                             newSysAtt["master_clock_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x08:
+                        case (byte)DBObj_SystemInfo.time_signal_id:
                             newSysAtt["time_signal_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x09:
+                        case (byte)DBObj_SystemInfo.DST_enable:
                             // ToBoolean reads only the first byte. Any non-zero byte gives true.
                             newSysAtt["DST_enable"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
-                        case 0x0a:
+                        case (byte)DBObj_SystemInfo.dst_start_time:
                             newSysAtt["dst_start_time"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x0b:
+                        case (byte)DBObj_SystemInfo.dst_end_time:
                             newSysAtt["dst_end_time"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x0f:
+                        case (byte)DBObj_SystemInfo.clock_sync:
                             newSysAtt["clock_sync_time"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // パスワード
-                        case 0x0c:
+                        case (byte)DBObj_SystemInfo.passwd:
                             newSysAtt["passwd"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // ダイヤル入力設備パスワード
-                        case 0x0d:
+                        case (byte)DBObj_SystemInfo.sta_passwd:
                             newSysAtt["sta_passwd"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0e:
+                        case (byte)DBObj_SystemInfo.language:
                             newSysAtt["language"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x10:
+                        case (byte)DBObj_SystemInfo.multicast_addr:
                             newSysAtt["multicast_addr"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x11:
+                        case (byte)DBObj_SystemInfo.siren_no:
                             newSysAtt["siren_no"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x12:
+                        case (byte)DBObj_SystemInfo.NTP_client_id:
                             newSysAtt["NTP_client_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x13:
+                        case (byte)DBObj_SystemInfo.svr_addr:
                             newSysAtt["svr_addr"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x14:
+                        case (byte)DBObj_SystemInfo.NTP_port:
                             newSysAtt["NTP_port"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x15:
+                        case (byte)DBObj_SystemInfo.NTP_start_time:
                             newSysAtt["NTP_start_time"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
@@ -188,21 +188,21 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x01:
+                        case (byte)DBObj_Paging.system_name:
                             newPag["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_Paging.pk:
                             newPag["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x03:
+                        case (byte)DBObj_Paging.pag_no:
                             // Here pag_no takes two bytes. The blocking-paging reader takes pag_no
                             // from a single byte, so the two tags are not interchangeable.
                             newPag["pag_no"] = (short)BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x04:
+                        case (byte)DBObj_Paging.pag_name:
                             // The zone name is decoded as Shift_JIS, unlike the UTF-8 fields
                             // around it. Whatever writes this tag must encode it the same way, or
                             // the text comes back garbled.
@@ -237,50 +237,50 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x01:
+                        case (byte)DBObj_BlockingGroup.system_name:
                             newBlockingGroup["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_BlockingGroup.pk:
                             newBlockingGroup["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x03:
+                        case (byte)DBObj_BlockingGroup.no:
                             // The group number is one byte, from 0 to 255.
                             newBlockingGroup["no"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x04:
-                        case 0x05:
-                        case 0x06:
-                        case 0x07:
-                        case 0x08:
-                        case 0x09:
-                        case 0x0a:
-                        case 0x0b:
-                        case 0x0c:
-                        case 0x0d:
-                        case 0x0e:
-                        case 0x0f:
-                        case 0x10:
-                        case 0x11:
-                        case 0x12:
-                        case 0x13:
-                        case 0x14:
-                        case 0x15:
-                        case 0x16:
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1b:
-                        case 0x1c:
-                        case 0x1d:
-                        case 0x1e:
-                        case 0x1f:
-                        case 0x20:
-                        case 0x21:
-                        case 0x22:
+                        case (byte)DBObj_BlockingGroup.grp1:
+                        case (byte)DBObj_BlockingGroup.grp2:
+                        case (byte)DBObj_BlockingGroup.grp3:
+                        case (byte)DBObj_BlockingGroup.grp4:
+                        case (byte)DBObj_BlockingGroup.grp5:
+                        case (byte)DBObj_BlockingGroup.grp6:
+                        case (byte)DBObj_BlockingGroup.grp7:
+                        case (byte)DBObj_BlockingGroup.grp8:
+                        case (byte)DBObj_BlockingGroup.grp9:
+                        case (byte)DBObj_BlockingGroup.grp10:
+                        case (byte)DBObj_BlockingGroup.grp11:
+                        case (byte)DBObj_BlockingGroup.grp12:
+                        case (byte)DBObj_BlockingGroup.grp13:
+                        case (byte)DBObj_BlockingGroup.grp14:
+                        case (byte)DBObj_BlockingGroup.grp15:
+                        case (byte)DBObj_BlockingGroup.grp16:
+                        case (byte)DBObj_BlockingGroup.grp17:
+                        case (byte)DBObj_BlockingGroup.grp18:
+                        case (byte)DBObj_BlockingGroup.grp19:
+                        case (byte)DBObj_BlockingGroup.grp20:
+                        case (byte)DBObj_BlockingGroup.grp21:
+                        case (byte)DBObj_BlockingGroup.grp22:
+                        case (byte)DBObj_BlockingGroup.grp23:
+                        case (byte)DBObj_BlockingGroup.grp24:
+                        case (byte)DBObj_BlockingGroup.grp25:
+                        case (byte)DBObj_BlockingGroup.grp26:
+                        case (byte)DBObj_BlockingGroup.grp27:
+                        case (byte)DBObj_BlockingGroup.grp28:
+                        case (byte)DBObj_BlockingGroup.grp29:
+                        case (byte)DBObj_BlockingGroup.grp30:
+                        case (byte)DBObj_BlockingGroup.grp31:
                             // The column name comes from the tag. 0x04 gives grp1 and 0x22 (34)
                             // gives grp31. The table must have columns grp1 to grp31, or the
                             // DataRow indexer throws ArgumentException.
@@ -316,51 +316,51 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x01:
+                        case (byte)DBObj_BlockingPaging.system_name:
                             newBlockingPag["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_BlockingPaging.pk:
                             newBlockingPag["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x03:
+                        case (byte)DBObj_BlockingPaging.pag_no:
                             // Only the first byte is used. A zone number above 255 cannot be
                             // carried by this tag.
                             newBlockingPag["pag_no"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x04:
-                        case 0x05:
-                        case 0x06:
-                        case 0x07:
-                        case 0x08:
-                        case 0x09:
-                        case 0x0a:
-                        case 0x0b:
-                        case 0x0c:
-                        case 0x0d:
-                        case 0x0e:
-                        case 0x0f:
-                        case 0x10:
-                        case 0x11:
-                        case 0x12:
-                        case 0x13:
-                        case 0x14:
-                        case 0x15:
-                        case 0x16:
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1b:
-                        case 0x1c:
-                        case 0x1d:
-                        case 0x1e:
-                        case 0x1f:
-                        case 0x20:
-                        case 0x21:
-                        case 0x22:
+                        case (byte)DBObj_BlockingPaging.grp1:
+                        case (byte)DBObj_BlockingPaging.grp2:
+                        case (byte)DBObj_BlockingPaging.grp3:
+                        case (byte)DBObj_BlockingPaging.grp4:
+                        case (byte)DBObj_BlockingPaging.grp5:
+                        case (byte)DBObj_BlockingPaging.grp6:
+                        case (byte)DBObj_BlockingPaging.grp7:
+                        case (byte)DBObj_BlockingPaging.grp8:
+                        case (byte)DBObj_BlockingPaging.grp9:
+                        case (byte)DBObj_BlockingPaging.grp10:
+                        case (byte)DBObj_BlockingPaging.grp11:
+                        case (byte)DBObj_BlockingPaging.grp12:
+                        case (byte)DBObj_BlockingPaging.grp13:
+                        case (byte)DBObj_BlockingPaging.grp14:
+                        case (byte)DBObj_BlockingPaging.grp15:
+                        case (byte)DBObj_BlockingPaging.grp16:
+                        case (byte)DBObj_BlockingPaging.grp17:
+                        case (byte)DBObj_BlockingPaging.grp18:
+                        case (byte)DBObj_BlockingPaging.grp19:
+                        case (byte)DBObj_BlockingPaging.grp20:
+                        case (byte)DBObj_BlockingPaging.grp21:
+                        case (byte)DBObj_BlockingPaging.grp22:
+                        case (byte)DBObj_BlockingPaging.grp23:
+                        case (byte)DBObj_BlockingPaging.grp24:
+                        case (byte)DBObj_BlockingPaging.grp25:
+                        case (byte)DBObj_BlockingPaging.grp26:
+                        case (byte)DBObj_BlockingPaging.grp27:
+                        case (byte)DBObj_BlockingPaging.grp28:
+                        case (byte)DBObj_BlockingPaging.grp29:
+                        case (byte)DBObj_BlockingPaging.grp30:
+                        case (byte)DBObj_BlockingPaging.grp31:
                             // Same mapping as for blocking groups: 0x04 gives grp1 and 0x22 gives
                             // grp31. The table needs grp1 to grp31.
                             string colName = "grp" + (obj[i] - 3).ToString();
@@ -401,42 +401,42 @@ namespace ConfigurationSoft
 
                     switch (obj[i])
                     {
-                        case 0x03:
+                        case (byte)DBObj_AF.id:
                             newAf["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_AF.pk:
                             newAf["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x01:
+                        case (byte)DBObj_AF.system_name:
                             newAf["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // AF種別
-                        case 0x04:
+                        case (byte)DBObj_AF.af_mode:
                             newAf["af_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 入力レベル
-                        case 0x05:
+                        case (byte)DBObj_AF.input_level:
                             newAf["input_level"] = data[i].ElementAt(0);
                             break;
 
                         // 出力レベル
-                        case 0x06:
+                        case (byte)DBObj_AF.output_level:
                             newAf["output_level"] = data[i].ElementAt(0);
                             break;
 
                         // 入力1受持ch ～ 8受持ch
-                        case 0x07:
-                        case 0x08:
-                        case 0x09:
-                        case 0x0a:
-                        case 0x0b:
-                        case 0x0c:
-                        case 0x0d:
-                        case 0x0e:
+                        case (byte)DBObj_AF.in1_pag_id:
+                        case (byte)DBObj_AF.in2_pag_id:
+                        case (byte)DBObj_AF.in3_pag_id:
+                        case (byte)DBObj_AF.in4_pag_id:
+                        case (byte)DBObj_AF.in5_pag_id:
+                        case (byte)DBObj_AF.in6_pag_id:
+                        case (byte)DBObj_AF.in7_pag_id:
+                        case (byte)DBObj_AF.in8_pag_id:
                             // 0x07 gives in1_pag_id and 0x0e gives in8_pag_id. Each value is read
                             // as a two-byte integer.
                             string inCh = "in" + (obj[i] - 0x07 + 1).ToString() + "_pag_id";
@@ -444,52 +444,52 @@ namespace ConfigurationSoft
                             break;
 
                         // スケジュールNo.
-                        case 0x0f:
+                        case (byte)DBObj_AF.schedule_id:
                             newAf["schedule_id"] = data[i].ElementAt(0);
                             break;
 
                         // 時刻補正実施
-                        case 0x10:
+                        case (byte)DBObj_AF.is_enable_clock_adjust:
                             newAf["is_enable_clock_adjust"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         // 補正タイミング At
-                        case 0x11:
+                        case (byte)DBObj_AF.clock_adjust_start:
                             newAf["clock_adjust_start"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                             // 補正タイミング Off
-                        case 0x12:
+                        case (byte)DBObj_AF.clock_adjust_stop:
                             newAf["clock_adjust_stop"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 共有信号1出力時間長 ～ 共有信号9出力時間長
-                        case 0x13:
-                        case 0x14:
-                        case 0x15:
-                        case 0x16:
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1b:
+                        case (byte)DBObj_AF.sig1_time:
+                        case (byte)DBObj_AF.sig2_time:
+                        case (byte)DBObj_AF.sig3_time:
+                        case (byte)DBObj_AF.sig4_time:
+                        case (byte)DBObj_AF.sig5_time:
+                        case (byte)DBObj_AF.sig6_time:
+                        case (byte)DBObj_AF.sig7_time:
+                        case (byte)DBObj_AF.sig8_time:
+                        case (byte)DBObj_AF.sig9_time:
                             // 0x13 gives sig1_time and 0x1b gives sig9_time.
                             string sigTime = "sig" + (obj[i] - 0x13 + 1).ToString() + "_time";
                             newAf[sigTime] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 外部制御信号ID
-                        case 0x1c:
+                        case (byte)DBObj_AF.ext_ctrl_id:
                             newAf["ext_ctrl_id"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // パターン2入力時外部制御出力時間
-                        case 0x1d:
+                        case (byte)DBObj_AF.ext_ctrl_time:
                             newAf["ext_ctrl_time"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // マイクライン
-                        case 0x1e:
+                        case (byte)DBObj_AF.mic_line:
                             newAf["mic_line"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
@@ -522,50 +522,50 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x03:
+                        case (byte)DBObj_AFExternalCtrl.id:
                             newAfExC["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_AFExternalCtrl.pk:
                             newAfExC["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x01:
+                        case (byte)DBObj_AFExternalCtrl.system_name:
                             newAfExC["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // CH
-                        case 0x04:
+                        case (byte)DBObj_AFExternalCtrl.ch:
                             // ch is one byte.
                             newAfExC["ch"] = data[i].ElementAt(0);
                             break;
 
                         // タイマー動作入出力時外部制御信号出力実施
-                        case 0x05:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_is_enable:
                             newAfExC["ext_timer_is_enable"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         // タイマー動作入出力時外部制御信号出力信号No
-                        case 0x06:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_sig_no:
                             newAfExC["ext_timer_sig_no"] = data[i].ElementAt(0);
                             break;
 
                         // タイマー以外の出力指示実施
-                        case 0x07:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_is_enable_ctrl:
                             newAfExC["ext_timer_is_enable_ctrl"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         // タイマー動作入出力時外部制御信号出力欄1 ～ 欄10
-                        case 0x08:
-                        case 0x09:
-                        case 0x0a:
-                        case 0x0b:
-                        case 0x0c:
-                        case 0x0d:
-                        case 0x0e:
-                        case 0x0f:
-                        case 0x10:
-                        case 0x11:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id1:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id2:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id3:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id4:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id5:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id6:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id7:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id8:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id9:
+                        case (byte)DBObj_AFExternalCtrl.ext_timer_pag_id10:
                             // 0x08 gives ext_timer_pag_id1 and 0x11 (17) gives ext_timer_pag_id10.
                             // No other tag produces a two-digit suffix here.
                             string extPag = "ext_timer_pag_id" + (obj[i] - 0x08 + 1).ToString();
@@ -602,56 +602,56 @@ namespace ConfigurationSoft
 
                     switch (obj[i])
                     {
-                        case 0x03:
+                        case (byte)DBObj_AudioMI.id:
                             newAudioMi["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x04:
+                        case (byte)DBObj_AudioMI.ch:
                             newAudioMi["ch"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_AudioMI.pk:
                             newAudioMi["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x01:
+                        case (byte)DBObj_AudioMI.system_name:
                             newAudioMi["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x05:
+                        case (byte)DBObj_AudioMI.audio_in_mode:
                             newAudioMi["audio_in_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x06:
+                        case (byte)DBObj_AudioMI.audio_out_mode:
                             newAudioMi["audio_out_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x07:
+                        case (byte)DBObj_AudioMI.pag_id:
                             newAudioMi["pag_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x08:
+                        case (byte)DBObj_AudioMI.line_attr:
                             newAudioMi["line_attr"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x09:
+                        case (byte)DBObj_AudioMI.line_start:
                             newAudioMi["line_start"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x0a:
+                        case (byte)DBObj_AudioMI.input_level:
                             newAudioMi["input_level"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x0b:
+                        case (byte)DBObj_AudioMI.output_level:
                             newAudioMi["output_level"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x0c:
+                        case (byte)DBObj_AudioMI.access:
                             // access is read as a two-byte integer, not as a single flag byte.
                             newAudioMi["access"] = (short)BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0d:
+                        case (byte)DBObj_AudioMI.block_gr_no:
                             newAudioMi["block_gr_no"] = (byte)data[i].ElementAt(0);
                             break;
 
@@ -697,51 +697,51 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x03:
+                        case (byte)DBObj_AudioTrigger.id:
                             newAudioTrig["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_AudioTrigger.pk:
                             newAudioTrig["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x01:
+                        case (byte)DBObj_AudioTrigger.system_name:
                             newAudioTrig["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x04:
+                        case (byte)DBObj_AudioTrigger.line_no:
                             newAudioTrig["line_no"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x05:
+                        case (byte)DBObj_AudioTrigger.is_enable_trigger:
                             newAudioTrig["is_enable_trigger"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
-                        case 0x06:
+                        case (byte)DBObj_AudioTrigger.trigger_mode:
                             newAudioTrig["trigger_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x07:
+                        case (byte)DBObj_AudioTrigger.trigger_eout_id:
                             newAudioTrig["trigger_eout_id"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x08:
+                        case (byte)DBObj_AudioTrigger.trigger_detect:
                             newAudioTrig["trigger_detect"] = data[i].ElementAt(0);
                             break;
 
-                        case 0x09:
+                        case (byte)DBObj_AudioTrigger.trigger_duration:
                             newAudioTrig["trigger_duration"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0a:
+                        case (byte)DBObj_AudioTrigger.trigger_level:
                             newAudioTrig["trigger_level"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0b:
+                        case (byte)DBObj_AudioTrigger.trigger_audio_duration:
                             newAudioTrig["trigger_audio_duration"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0c:
+                        case (byte)DBObj_AudioTrigger.trigger_sensitivity:
                             newAudioTrig["trigger_sensitivity"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
@@ -781,84 +781,84 @@ namespace ConfigurationSoft
                 {
                     switch (obj[i])
                     {
-                        case 0x03:
+                        case (byte)DBObj_CO.id:
                             newCo["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x02:
+                        case (byte)DBObj_CO.pk:
                             newCo["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x01:
+                        case (byte)DBObj_CO.system_name:
                             newCo["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
-                        case 0x04:
+                        case (byte)DBObj_CO.audio_in_mode:
                             newCo["audio_in_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x05:
+                        case (byte)DBObj_CO.audio_out_mode:
                             newCo["audio_out_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
-                        case 0x06:
+                        case (byte)DBObj_CO.co_name:
                             newCo["co_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // 応答時間
-                        case 0x07:
+                        case (byte)DBObj_CO.co_line_time:
                             newCo["co_line_time"] = data[i].ElementAt(0);
                             break;
 
                         // 自動発呼モニタ時間
-                        case 0x08:
+                        case (byte)DBObj_CO.co_line_mon_time:
                             newCo["co_line_mon_time"] = data[i].ElementAt(0);
                             break;
 
                         // 呼び出し先設定実施
-                        case 0x09:
+                        case (byte)DBObj_CO.is_enable_co_call:
                             newCo["is_enable_co_call"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         // OS毎アクセス可
-                        case 0x0a:
+                        case (byte)DBObj_CO.co_access:
                             // co_access is a two-byte integer.
                             newCo["co_access"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
-                        case 0x0b:
+                        case (byte)DBObj_CO.xfer_telephone:
                             newCo["xfer_telephone"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         //  着呼一斉受信
-                        case 0x0c:
+                        case (byte)DBObj_CO.is_enable_did:
                             newCo["is_enable_did"] = BitConverter.ToBoolean(data[i], 0);
                             break;
                         //  一斉受信代表
-                        case 0x0d:
+                        case (byte)DBObj_CO.is_enable_dil:
                             newCo["is_enable_dil"] = BitConverter.ToBoolean(data[i], 0);
                             break;
                         //  一斉受信代表者
-                        case 0x0e:
+                        case (byte)DBObj_CO.dil_representative_sta:
                             newCo["dil_representative_sta"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         //  一斉受信メンバ1 ～ 一斉受信メンバ3
-                        case 0x0f:
-                        case 0x10:
-                        case 0x11:
+                        case (byte)DBObj_CO.dil_member_sta1:
+                        case (byte)DBObj_CO.dil_member_sta2:
+                        case (byte)DBObj_CO.dil_member_sta3:
                             // 0x0f gives dil_member_sta1 and 0x11 gives dil_member_sta3.
                             string staColName = "dil_member_sta" + (obj[i] - 0x0f + 1).ToString();
                             newCo[staColName] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         //  発信パスワード入力
-                        case 0x12:
+                        case (byte)DBObj_CO.is_enable_co_passwd:
                             newCo["is_enable_co_passwd"] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         //  着信番号グループ
-                        case 0x13:
+                        case (byte)DBObj_CO.calling_no:
                             newCo["calling_no"] = Encoding.UTF8.GetString(data[i]);
                             break;
                         default:
@@ -892,91 +892,91 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         //　PK
-                        case 0x02:
+                        case (byte)DBObj_Contact.pk:
                             newContact["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         //　システム名
-                        case 0x01:
+                        case (byte)DBObj_Contact.system_name:
                             newContact["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // ID
-                        case 0x03:
+                        case (byte)DBObj_Contact.id:
                             newContact["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 設備コード
-                        case 0x04:
+                        case (byte)DBObj_Contact.ch:
                             newContact["ch"] = data[i].ElementAt(0);
                             break;
 
                         // 動作表示コード
-                        case 0x05:
+                        case (byte)DBObj_Contact.ein_mode:
                             newContact["ein_mode"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 演算No.
-                        case 0x06:
+                        case (byte)DBObj_Contact.operation_number:
                             // ToInt32 needs at least four bytes. A two-byte value here throws
                             // instead of being widened.
                             newContact["operation_number"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // 一斉並送グループ番号
-                        case 0x07:
+                        case (byte)DBObj_Contact.blick_gr_no:
                             newContact["block_gr_no"] = data[i].ElementAt(0);
                             break;
 
                         // 親局入力区分
-                        case 0x08:
+                        case (byte)DBObj_Contact.input_signal_no:
                             newContact["input_signal_no"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 放送欄ID
-                        case 0x09:
+                        case (byte)DBObj_Contact.pag_id:
                             newContact["pag_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 中継制御
-                        case 0x0a:
+                        case (byte)DBObj_Contact.bridge_eout:
                             newContact["bridge_eout"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 遠隔用局番
-                        case 0x0b:
+                        case (byte)DBObj_Contact.remote_stn:
                             newContact["remote_stn"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 遠隔用ダイヤル
-                        case 0x0c:
+                        case (byte)DBObj_Contact.remote_dial:
                             newContact["remote_dial"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // ダイレクト親局
-                        case 0x0d:
+                        case (byte)DBObj_Contact.direct_master:
                             newContact["direct_master"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // ダイレクト用局番
-                        case 0x0e:
+                        case (byte)DBObj_Contact.direct_stn:
                             newContact["direct_stn"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         //  回線監視
-                        case 0x0f:
+                        case (byte)DBObj_Contact.network_surveillance:
                             // network_surveillance is read as a two-byte integer, while
                             // line_surveillance just below is read as a string.
                             newContact["network_surveillance"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 回線監視グループ
-                        case 0x10:
+                        case (byte)DBObj_Contact.line_surveillance:
                             newContact["line_surveillance"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         //  出力装置名
-                        case 0x11:
+                        case (byte)DBObj_Contact.output_device:
                             newContact["output_device"] = data[i].ElementAt(0);
                             break;
                         default:
@@ -1010,124 +1010,124 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         // システム名
-                        case 0x01:
+                        case (byte)DBObj_Equipment.system_name:
                             newEquipment["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // EX-ID
-                        case 0x04:
+                        case (byte)DBObj_Equipment.ex_id:
                             newEquipment["ex_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // PK
-                        case 0x02:
+                        case (byte)DBObj_Equipment.pk:
                             newEquipment["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // 装置名称
-                        case 0x05:
+                        case (byte)DBObj_Equipment.ex_name:
                             // The device name is decoded as Shift_JIS, like the paging zone name.
                             // Codes and addresses in this file are UTF-8.
                             newEquipment["ex_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // 装置種別
-                        case 0x06:
+                        case (byte)DBObj_Equipment.ex_type:
                             newEquipment["ex_type"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // ローカルIPアドレス
-                        case 0x07:
+                        case (byte)DBObj_Equipment.ip_address:
                             newEquipment["ip_address"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // サブネットマスク
-                        case 0x08:
+                        case (byte)DBObj_Equipment.subnet:
                             newEquipment["subnet"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // デフォルトゲートウェイ
-                        case 0x09:
+                        case (byte)DBObj_Equipment.gateway:
                             newEquipment["gateway"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // WEBSポート
-                        case 0x0a:
+                        case (byte)DBObj_Equipment.webs_port:
                             // Every port field in this table is read as four bytes. Network and
                             // device IDs are read as two.
                             newEquipment["webs_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // TCPポート
-                        case 0x0b:
+                        case (byte)DBObj_Equipment.tcp_port:
                             newEquipment["tcp_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // UDPポート
-                        case 0x0c:
+                        case (byte)DBObj_Equipment.udp_port:
                             newEquipment["udp_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // マルチキャストポート
-                        case 0x0d:
+                        case (byte)DBObj_Equipment.multicast_port:
                             newEquipment["multicast_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // 対向IPアドレス
-                        case 0x0e:
+                        case (byte)DBObj_Equipment.wan_ip_addr:
                             newEquipment["wan_ip_addr"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 対向WEBSポート
-                        case 0x0f:
+                        case (byte)DBObj_Equipment.wan_webs_port:
                             newEquipment["wan_webs_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // 対向TCPポート
-                        case 0x10:
+                        case (byte)DBObj_Equipment.wan_tcp_port:
                             newEquipment["wan_tcp_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // 対向UDPポート
-                        case 0x11:
+                        case (byte)DBObj_Equipment.wan_udp_port:
                             newEquipment["wan_udp_port"] = BitConverter.ToInt32(data[i], 0);
                             break;
 
                         // ネットワークNo.
-                        case 0x12:
+                        case (byte)DBObj_Equipment.network_id:
                             newEquipment["network_id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 装置ID
-                        case 0x03:
+                        case (byte)DBObj_Equipment.id:
                             newEquipment["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // FS
-                        case 0x13:
+                        case (byte)DBObj_Equipment.fs:
                             // fs is a single byte, while len below takes two.
                             newEquipment["fs"] = data[i].ElementAt(0);
                             break;
 
                         // LEN
-                        case 0x14:
+                        case (byte)DBObj_Equipment.len:
                             newEquipment["len"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // RANGE
-                        case 0x15:
+                        case (byte)DBObj_Equipment.range:
                             newEquipment["range"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // BGM入力1 ～ 8
-                        case 0x16:
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1b:
-                        case 0x1c:
-                        case 0x1d:
+                        case (byte)DBObj_Equipment.bgm_input_no1:
+                        case (byte)DBObj_Equipment.bgm_input_no2:
+                        case (byte)DBObj_Equipment.bgm_input_no3:
+                        case (byte)DBObj_Equipment.bgm_input_no4:
+                        case (byte)DBObj_Equipment.bgm_input_no5:
+                        case (byte)DBObj_Equipment.bgm_input_no6:
+                        case (byte)DBObj_Equipment.bgm_input_no7:
+                        case (byte)DBObj_Equipment.bgm_input_no8:
                             // 0x16 gives bgm_input_no1 and 0x1d gives bgm_input_no8. These values
                             // are stored as strings, not numbers.
                             string bgm = "bgm_input_no" + (obj[i] - 0x16 + 1).ToString();
@@ -1135,12 +1135,12 @@ namespace ConfigurationSoft
                             break;
 
                         // マルチキャスト受信
-                        case 0x1e:
+                        case (byte)DBObj_Equipment.is_receive_multicast:
                             newEquipment["is_receive_multicast"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
                         // 接続対象
-                        case 0x1f:
+                        case (byte)DBObj_Equipment.is_connectable:
                             newEquipment["is_connectable"] = Encoding.UTF8.GetString(data[i]);
                             break;
 
@@ -1174,72 +1174,72 @@ namespace ConfigurationSoft
                     switch (obj[i])
                     {
                         // システム名
-                        case 0x01:
+                        case (byte)DBObj_EquipmentPagSetting.system_name:
                             newEqPagSet["system_name"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // PK
-                        case 0x02:
+                        case (byte)DBObj_EquipmentPagSetting.pk:
                             newEqPagSet["pk"] = Encoding.GetEncoding("Shift_JIS").GetString(data[i]);
                             break;
 
                         // ID
-                        case 0x03:
+                        case (byte)DBObj_EquipmentPagSetting.id:
                             newEqPagSet["id"] = BitConverter.ToInt16(data[i], 0);
                             break;
 
                         // 放送欄No.
-                        case 0x04:
+                        case (byte)DBObj_EquipmentPagSetting.pag_no:
                             // pag_no is two bytes here, matching the Paging table and not the
                             // one-byte form used for blocking paging.
                             newEqPagSet["pag_no"] = BitConverter.ToInt16(data[i], 0);
                             break;
                         // 回線利用1 ～ 回線利用16
-                        case 0x05:
-                        case 0x06:
-                        case 0x07:
-                        case 0x08:
-                        case 0x09:
-                        case 0x0a:
-                        case 0x0b:
-                        case 0x0c:
-                        case 0x0d:
-                        case 0x0e:
-                        case 0x0f:
-                        case 0x10:
-                        case 0x11:
-                        case 0x12:
-                        case 0x13:
-                        case 0x14:
+                        case (byte)DBObj_EquipmentPagSetting.line1:
+                        case (byte)DBObj_EquipmentPagSetting.line2:
+                        case (byte)DBObj_EquipmentPagSetting.line3:
+                        case (byte)DBObj_EquipmentPagSetting.line4:
+                        case (byte)DBObj_EquipmentPagSetting.line5:
+                        case (byte)DBObj_EquipmentPagSetting.line6:
+                        case (byte)DBObj_EquipmentPagSetting.line7:
+                        case (byte)DBObj_EquipmentPagSetting.line8:
+                        case (byte)DBObj_EquipmentPagSetting.line9:
+                        case (byte)DBObj_EquipmentPagSetting.line10:
+                        case (byte)DBObj_EquipmentPagSetting.line11:
+                        case (byte)DBObj_EquipmentPagSetting.line12:
+                        case (byte)DBObj_EquipmentPagSetting.line13:
+                        case (byte)DBObj_EquipmentPagSetting.line14:
+                        case (byte)DBObj_EquipmentPagSetting.line15:
+                        case (byte)DBObj_EquipmentPagSetting.line16:
                             // obj - 5 + 1 maps 0x05 to line1 and 0x14 (20) to line16.
                             string lineCol = "line" + (obj[i] - 5 + 1).ToString();
                             newEqPagSet[lineCol] = BitConverter.ToBoolean(data[i], 0);
                             break;
 
                         // PA利用1 ～ PA利用2
-                        case 0x15:
-                        case 0x16:
+                        case (byte)DBObj_EquipmentPagSetting.pa1:
+                        case (byte)DBObj_EquipmentPagSetting.pa2:
                             // 0x15 gives pa1 and 0x16 gives pa2.
                             string paCol = "pa" + (obj[i] - 0x15 + 1).ToString();
                             newEqPagSet[paCol] = BitConverter.ToBoolean(data[i], 0);
                             break;
                         // コンタクト利用1 ～ コンタクト利用16
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1b:
-                        case 0x1c:
-                        case 0x1d:
-                        case 0x1e:
-                        case 0x1f:
-                        case 0x20:
-                        case 0x21:
-                        case 0x22:
-                        case 0x23:
-                        case 0x24:
-                        case 0x25:
-                        case 0x26:
+                        case (byte)DBObj_EquipmentPagSetting.contact1:
+                        case (byte)DBObj_EquipmentPagSetting.contact2:
+                        case (byte)DBObj_EquipmentPagSetting.contact3:
+                        case (byte)DBObj_EquipmentPagSetting.contact4:
+                        case (byte)DBObj_EquipmentPagSetting.contact5:
+                        case (byte)DBObj_EquipmentPagSetting.contact6:
+                        case (byte)DBObj_EquipmentPagSetting.contact7:
+                        case (byte)DBObj_EquipmentPagSetting.contact8:
+                        case (byte)DBObj_EquipmentPagSetting.contact9:
+                        case (byte)DBObj_EquipmentPagSetting.contact10:
+                        case (byte)DBObj_EquipmentPagSetting.contact11:
+                        case (byte)DBObj_EquipmentPagSetting.contact12:
+                        case (byte)DBObj_EquipmentPagSetting.contact13:
+                        case (byte)DBObj_EquipmentPagSetting.contact14:
+                        case (byte)DBObj_EquipmentPagSetting.contact15:
+                        case (byte)DBObj_EquipmentPagSetting.contact16:
                             // 0x17 gives contact1 and 0x26 (38) gives contact16.
                             string contactCol = "contact" + (obj[i] - 0x17 + 1).ToString();
                             newEqPagSet[contactCol] = BitConverter.ToBoolean(data[i], 0);
