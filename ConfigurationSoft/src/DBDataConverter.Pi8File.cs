@@ -556,7 +556,7 @@ namespace ConfigurationSoft
                     // Tag 1/1 holds the system name. The file is loaded only if this name is not
                     // already in SystemInfo. A match sets isFind back to false, and the load is
                     // skipped.
-                    if (tag_1 == 1 && tag_2 == 1)
+                    if (tag_1 == (byte)DBTable.SystemInfo && tag_2 == (byte)DBObj_SystemInfo.system_name)
                     {
                         Byte[] sysName = new Byte[dat];
                         readData.Read(sysName, 0, dat);
@@ -617,47 +617,47 @@ namespace ConfigurationSoft
                             // any error.
                             switch (keep)
                             {
-                                case 0x01: SetSystemInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.SystemInfo: SetSystemInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x02: SetPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Paging: SetPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x03: SetBlockingGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.BlockingGroup: SetBlockingGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x04: SetBlockingPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.BlockingPaging: SetBlockingPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0A: SetAF_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.AF: SetAF_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0B: SetAFExternalCtrl_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.AFExternalCtrl: SetAFExternalCtrl_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0D: SetAudioMI_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.AudioMI: SetAudioMI_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x12: SetAudioTrigger_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.AudioTrigger: SetAudioTrigger_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0E: SetCO_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.CO: SetCO_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0F: SetContact_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Contact: SetContact_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x05: SetEquipment_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Equipment: SetEquipment_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x08: SetEquipmentPagSetting_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.EquipmentPagSetting: SetEquipmentPagSetting_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x06: SetFunc_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Func: SetFunc_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x07: SetSamplingAdjust_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.SamplingAdjust: SetSamplingAdjust_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x11: SetScanMonitorGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.ScanMonitorGroup: SetScanMonitorGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x09: SetStation_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Station: SetStation_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x0C: SetTimeEvent_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.TimeEvent: SetTimeEvent_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x10: SetTransfer_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.Transfer: SetTransfer_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x13: SetExtSysInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.ExtSysInfo: SetExtSysInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x14: SetRMFuncKey_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.RMFuncKey: SetRMFuncKey_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
-                                case 0x15: SetRMPattern_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                                case (byte)DBTable.RMPattern: SetRMPattern_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                     break;
                             }
 
@@ -693,47 +693,47 @@ namespace ConfigurationSoft
                         // in only one of them would be lost in one of the two positions.
                         switch (keep)
                         {
-                            case 0x01: SetSystemInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.SystemInfo: SetSystemInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x02: SetPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Paging: SetPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x03: SetBlockingGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.BlockingGroup: SetBlockingGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x04: SetBlockingPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.BlockingPaging: SetBlockingPaging_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0A: SetAF_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.AF: SetAF_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0B: SetAFExternalCtrl_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.AFExternalCtrl: SetAFExternalCtrl_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0D: SetAudioMI_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.AudioMI: SetAudioMI_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x12: SetAudioTrigger_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.AudioTrigger: SetAudioTrigger_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0E: SetCO_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.CO: SetCO_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0F: SetContact_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Contact: SetContact_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x05: SetEquipment_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Equipment: SetEquipment_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x08: SetEquipmentPagSetting_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.EquipmentPagSetting: SetEquipmentPagSetting_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x06: SetFunc_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Func: SetFunc_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x07: SetSamplingAdjust_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.SamplingAdjust: SetSamplingAdjust_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x11: SetScanMonitorGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.ScanMonitorGroup: SetScanMonitorGroup_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x09: SetStation_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Station: SetStation_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x0C: SetTimeEvent_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.TimeEvent: SetTimeEvent_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x10: SetTransfer_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.Transfer: SetTransfer_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x13: SetExtSysInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.ExtSysInfo: SetExtSysInfo_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x14: SetRMFuncKey_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.RMFuncKey: SetRMFuncKey_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
-                            case 0x15: SetRMPattern_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
+                            case (byte)DBTable.RMPattern: SetRMPattern_pi8(header.MajorVersion, header.MinorVersion, tagList, dataList);
                                 break;
                         }
                     }
