@@ -427,7 +427,7 @@ namespace ConfigurationSoft
 						}
 						else if (0 < patternNo && patternNo <= 54)
 						{
-							this.N8600MSInfo[id].DialPatterns.Add(patternNo, new DialPattern());
+							this.N8600MSInfo[id].DialPatterns.Add(patternNo, PSC.GetDialPattern(patternValue));
 						}
 					}
 					break;
