@@ -52,17 +52,18 @@ namespace MELDARIA.WPFHelper
                     m_nodeCurrent = m_lstContents.First;
                     m_grdContents.Children.Add(m_nodeCurrent.Value);
 
+                    m_btn_Back.IsEnabled = false;
+                    // This also refreshes Next and Finish through SetButtonStatus, which reads
+                    // m_nodeCurrent.Next, so it must run after m_nodeCurrent is set. It runs before
+                    // OnSetActive, so a page that enables Finish there keeps it, as in Next.
+                    EnableFinishButton(false);
+
                     page = m_nodeCurrent.Value as IPropertyPage;
                     if (page != null)
                     {
                         page.OnSetActive();
                         Title = page.SheetTitle;
                     }
-
-                    m_btn_Back.IsEnabled = false;
-                    // This also refreshes Next and Finish through SetButtonStatus, which reads
-                    // m_nodeCurrent.Next, so it must run after m_nodeCurrent is set.
-                    EnableFinishButton(false);
                 }
             }
             catch (Exception exception)
