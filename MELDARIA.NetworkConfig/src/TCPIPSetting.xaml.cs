@@ -1365,10 +1365,33 @@ namespace MELDARIA.NetworkConfig
         /// <summary>
         /// The OK or no-equipment message and the Next button are updated only when the invalid
         /// list is empty. The Next button stays off while changes are still waiting to be
-        /// committed.
+        /// committed, so the Commit button is worked out first.
         /// </summary>
         private void RefreshListControl()
         {
+            // Commit is enabled only while some queued change belongs to a device that is still
+            // listed.
+            this.m_btnCommit.IsEnabled = false;
+            foreach (TCPIPSettingInfo commit in this.m_lstCommit)
+            {
+                foreach (TCPIPSettingInfo tsi in this.m_tscValid)
+                {
+                    if (tsi.MACAddressString == commit.MACAddressString)
+                    {
+                        this.m_btnCommit.IsEnabled = true;
+                        break;
+                    }
+                }
+                foreach (TCPIPSettingInfo tsi in this.m_tscInvalid)
+                {
+                    if (tsi.MACAddressString == commit.MACAddressString)
+                    {
+                        this.m_btnCommit.IsEnabled = true;
+                        break;
+                    }
+                }
+            }
+
             if (this.m_tscInvalid.Count == 0)
             {
                 if (this.m_tscValid.Count > 0)
@@ -1392,29 +1415,6 @@ namespace MELDARIA.NetworkConfig
 
             this.m_tscValid.NotifyChange();
             this.m_tscInvalid.NotifyChange();
-
-            // Commit is enabled only while some queued change belongs to a device that is still
-            // listed.
-            this.m_btnCommit.IsEnabled = false;
-            foreach (TCPIPSettingInfo commit in this.m_lstCommit)
-            {
-                foreach (TCPIPSettingInfo tsi in this.m_tscValid)
-                {
-                    if (tsi.MACAddressString == commit.MACAddressString)
-                    {
-                        this.m_btnCommit.IsEnabled = true;
-                        break;
-                    }
-                }
-                foreach (TCPIPSettingInfo tsi in this.m_tscInvalid)
-                {
-                    if (tsi.MACAddressString == commit.MACAddressString)
-                    {
-                        this.m_btnCommit.IsEnabled = true;
-                        break;
-                    }
-                }
-            }
         }
 
         #endregion
