@@ -131,12 +131,18 @@ namespace MELDARIA.CommonLib.Net
 
         private void SendCallback(IAsyncResult ar)
         {
-            UdpClient client = (UdpClient)ar.AsyncState;
-            // EndSend errors are not caught here, so they surface on the completing thread instead
-            // of reaching UdpException.
-            client.EndSend(ar);
+            try
+            {
+                UdpClient client = (UdpClient)ar.AsyncState;
+                // A failed send reaches UdpException, as one that fails to start does.
+                client.EndSend(ar);
 
-            this.UdpNotifyEvent(this._host, UdpCallbackType.Sent, null);
+                this.UdpNotifyEvent(this._host, UdpCallbackType.Sent, null);
+            }
+            catch (Exception e)
+            {
+                this.UdpException(this._host, e);
+            }
         }
         #endregion
         #endregion
