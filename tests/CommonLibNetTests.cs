@@ -204,6 +204,29 @@ namespace ConfigurationSoft.Tests
             client.Disconnect(host);
             Assert.True(SpinWait.SpinUntil(() => serverEvents.Has("Disconnected"), 10000));
             server.Close();
+
+            // A worker whose listener is released gives its port back, and one whose connect
+            // was refused connects when asked again.
+            port = TestSupport.FreePort();
+            host = new HostInfo("127.0.0.1", port);
+            TcpWorker worker = new TcpWorker();
+            worker.Listen(port);
+            worker.ReleaseTcpWorker();
+            TcpListener again = new TcpListener(IPAddress.Loopback, port);
+            TcpListenerCallback workerEvents = new TcpListenerCallback();
+            worker.RegisterCallback(workerEvents);
+            worker.Connect(host);
+            Assert.True(SpinWait.SpinUntil(() => { lock (workerEvents.Events) return workerEvents.Events.Count > 0; }, 10000));
+            again.Start();
+            try
+            {
+                worker.Send(host, Encoding.ASCII.GetBytes("ping"));
+                Assert.True(SpinWait.SpinUntil(() => again.Pending(), 10000));
+            }
+            finally
+            {
+                again.Stop();
+            }
         }
 
         class UdpListenerCallback : IUdpCallback

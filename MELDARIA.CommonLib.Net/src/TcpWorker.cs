@@ -29,6 +29,11 @@ namespace MELDARIA.CommonLib.Net
         /// completed, so writes are issued one at a time in order.
         /// </summary>
         private Queue<byte[]> _dataQueue = new Queue<byte[]>();
+        /// <summary>
+        /// Held while the queue is used and while the state moves between Connecting and
+        /// ReceivingSendCallback, as Send runs on the caller's thread and the callbacks on others.
+        /// </summary>
+        private readonly object _sendLock = new object();
         private ObservableCollection<ITcpCallback> _iTcpCallbackCollection = new ObservableCollection<ITcpCallback>();
 
         /// <summary>
@@ -79,6 +84,9 @@ namespace MELDARIA.CommonLib.Net
             // reset only when already Idle, so a live connection is never torn down here.
             if (this._host == null)
             {
+                // A listener still waiting for its client gives its port back.
+                if (this._tcpListener != null)
+                    this._tcpListener.Stop();
                 this.ProcessState = TcpWorkerState.Idle;
                 this.ClearVariable();
                 return;
@@ -322,7 +330,8 @@ namespace MELDARIA.CommonLib.Net
                 }
                 else
                 {
-                    this.ProcessState = TcpWorkerState.Connecting;
+                    lock (this._sendLock)
+                        this.ProcessState = TcpWorkerState.Connecting;
                     this.TcpNotifyEvent(this._host, TcpCallbackType.Connected, null);
 
                     // Reading is started before the queue is flushed so that replies to the first
@@ -338,6 +347,13 @@ namespace MELDARIA.CommonLib.Net
             catch (Exception e)
             {
                 this.TcpException(this._host, e);
+                // A refused connect resets the worker as a failed one above does, so that Connect
+                // and Send can start again.
+                if (this.ProcessState == TcpWorkerState.PreparingToConnect)
+                {
+                    this.ProcessState = TcpWorkerState.Idle;
+                    this.ClearVariable();
+                }
             }
         }
         #endregion
@@ -365,29 +381,32 @@ namespace MELDARIA.CommonLib.Net
                     return;
             }
 
-            switch (this.ProcessState)
+            lock (this._sendLock)
             {
-                case TcpWorkerState.Idle:
-                    // Queue first so that ConnectCallbackProcess sends this data once the
-                    // connection is up.
-                    this._dataQueue.Enqueue(data);
-                    this.Connect(host);
-                    break;
+                switch (this.ProcessState)
+                {
+                    case TcpWorkerState.Idle:
+                        // Queue first so that ConnectCallbackProcess sends this data once the
+                        // connection is up.
+                        this._dataQueue.Enqueue(data);
+                        this.Connect(host);
+                        break;
 
-                case TcpWorkerState.PreparingToConnect:
-                // While a write is in flight the data only waits; SendCallbackProcess sends the
-                // next item when that write completes.
-                case TcpWorkerState.ReceivingSendCallback:
-                    this._dataQueue.Enqueue(data);
-                    break;
+                    case TcpWorkerState.PreparingToConnect:
+                    // While a write is in flight the data only waits; SendCallbackProcess sends
+                    // the next item when that write completes.
+                    case TcpWorkerState.ReceivingSendCallback:
+                        this._dataQueue.Enqueue(data);
+                        break;
 
-                case TcpWorkerState.Connecting:
-                    this._dataQueue.Enqueue(data);
-                    this.SendProcess();
-                    break;
+                    case TcpWorkerState.Connecting:
+                        this._dataQueue.Enqueue(data);
+                        this.SendProcess();
+                        break;
 
-                default:
-                    break;
+                    default:
+                        break;
+                }
             }
 
         }
@@ -398,30 +417,35 @@ namespace MELDARIA.CommonLib.Net
         /// </summary>
         private void SendProcess()
         {
-            if (this._dataQueue.Count <= 0)  //當沒緩存時，即返回
-                return;
+            lock (this._sendLock)
+            {
+                // A write already in flight sends the queue from its callback, so only one write
+                // runs at a time.
+                if (this._dataQueue.Count <= 0 || this.ProcessState != TcpWorkerState.Connecting)  //當沒緩存時，即返回
+                    return;
 
-            try
-            {
-                NetworkStream stream = this._tcpClient.GetStream();
-                // Only a positive timeout is applied; with 0 the stream keeps its default write
-                // timeout.
-                if (this._timeout > 0)
-                    stream.WriteTimeout = this._timeout;
-                byte[] data = this._dataQueue.Dequeue();
+                try
+                {
+                    NetworkStream stream = this._tcpClient.GetStream();
+                    // Only a positive timeout is applied; with 0 the stream keeps its default
+                    // write timeout.
+                    if (this._timeout > 0)
+                        stream.WriteTimeout = this._timeout;
+                    byte[] data = this._dataQueue.Dequeue();
 
-                // Set before BeginWrite so a quick completion finds this state; it also makes
-                // later Sends only queue instead of starting overlapping writes.
-                this.ProcessState = TcpWorkerState.ReceivingSendCallback;
-                stream.BeginWrite(data, 0, data.Length, new AsyncCallback(SendCallback), stream);
-            }
-            catch (ObjectDisposedException)
-            {
-                //close 清除變數時會發生 物件參考空物件異常
-            }
-            catch (Exception e)
-            {
-                this.TcpException(this._host, e);
+                    // Set before BeginWrite so a quick completion finds this state; it also makes
+                    // later Sends only queue instead of starting overlapping writes.
+                    this.ProcessState = TcpWorkerState.ReceivingSendCallback;
+                    stream.BeginWrite(data, 0, data.Length, new AsyncCallback(SendCallback), stream);
+                }
+                catch (ObjectDisposedException)
+                {
+                    //close 清除變數時會發生 物件參考空物件異常
+                }
+                catch (Exception e)
+                {
+                    this.TcpException(this._host, e);
+                }
             }
         }
 
@@ -448,12 +472,16 @@ namespace MELDARIA.CommonLib.Net
                 this.TcpNotifyEvent(this._host, TcpCallbackType.Sent, null);
 
                 // Returning to Connecting before the next dequeue lets SendProcess set
-                // ReceivingSendCallback again for the following write.
-                this.ProcessState = TcpWorkerState.Connecting;
-
-                if (this._dataQueue.Count > 0)
+                // ReceivingSendCallback again for the following write. Under the lock, data that
+                // Send queues meanwhile is either seen here or sent by Send itself.
+                lock (this._sendLock)
                 {
-                    this.SendProcess();
+                    this.ProcessState = TcpWorkerState.Connecting;
+
+                    if (this._dataQueue.Count > 0)
+                    {
+                        this.SendProcess();
+                    }
                 }
             }
             catch (Exception e)
@@ -596,12 +624,11 @@ namespace MELDARIA.CommonLib.Net
                 this._tcpListener = new TcpListener(IPAddress.Any, port);
                 this._tcpListener.Start();
 
+                // Set before BeginAcceptTcpClient, so that an accept that completes at once finds
+                // this state.
+                this.ProcessState = TcpWorkerState.Waiting;
                 // Only one connection is accepted per Listen; the listener is stopped after it.
                 this._tcpListener.BeginAcceptTcpClient(new AsyncCallback(ListenCallback), this._tcpListener);
-
-                // Set after BeginAcceptTcpClient; an accept that completes before this line sees
-                // PreparingToWait and is dropped.
-                this.ProcessState = TcpWorkerState.Waiting;
             }
             catch (Exception e)
             {
