@@ -129,11 +129,19 @@ namespace ConfigurationSoft.Tests
                 cgi.SetProxy(false);
                 CgiListener listener = new CgiListener();
                 cgi.RegisterCallback(listener);
-                cgi.Get(new CgiHost(((IPEndPoint)silent.LocalEndpoint).Port, "x"), "admin", "secret", 20000);
+                CgiHost silentHost = new CgiHost(((IPEndPoint)silent.LocalEndpoint).Port, "x");
+                cgi.Get(silentHost, "admin", "secret", 20000);
                 Thread.Sleep(200);
                 TestSupport.Pump(() => false, 100);
                 cgi.Get(new CgiHost(port, "index.html"), "admin", "secret");
                 Assert.True(TestSupport.Pump(() => listener.Messages.Count == 1, 5000));
+                // A second request with the same host object waits for the first one to end.
+                using (silent.AcceptTcpClient())
+                {
+                    cgi.Get(silentHost, "admin", "secret", 20000);
+                    TestSupport.Pump(() => false, 500);
+                    Assert.False(silent.Pending());
+                }
 
                 // An authenticated post goes to its own host, though the next one starts before
                 // its body is built.

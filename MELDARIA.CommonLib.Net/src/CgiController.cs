@@ -90,9 +90,8 @@ namespace MELDARIA.CommonLib.Net
         }
 
         /// <summary>
-        /// Frees the worker whose request targeted this host. It matches the host by reference, and
-        /// only the first matching entry is used. If two in-flight requests share one host object,
-        /// the first recorded pairing is released.
+        /// Frees the worker whose request targeted this host. It matches the host by reference;
+        /// ExecuteSendProcess runs at most one request per host object, so one entry matches.
         /// </summary>
         private void EndCgiWorker(ICgiHostInfo host)
         {
@@ -196,6 +195,13 @@ namespace MELDARIA.CommonLib.Net
                 if (_cgiRequestParam.Count == 0)
                 {
                     return;
+                }
+                // A completion names only its host, so a request waits while another with the
+                // same host object runs; otherwise the first to end would free the other's worker.
+                foreach (CgiWorkerSpecifier running in _cgiWorkerSpecifier)
+                {
+                    if (running.CgiHostInfo == _cgiRequestParam.Peek().Host)
+                        return;
                 }
                 CgiWorker currentWorker = GetCgiWorker();
                 if (currentWorker != null)
