@@ -241,7 +241,8 @@ namespace ConfigurationSoft.Tests
         {
             public byte[] Received;
             public IHostInfo From;
-            public void UdpException(IHostInfo host, Exception e) { }
+            public Exception Error;
+            public void UdpException(IHostInfo host, Exception e) { Error = e; }
             public void UdpNotifyEvent(IHostInfo host, UdpCallbackType type, object data)
             {
                 if (type == UdpCallbackType.Received) { From = host; Received = (byte[])data; }
@@ -263,6 +264,12 @@ namespace ConfigurationSoft.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, events.Received);
             Assert.Equal("127.0.0.1", events.From.GetIPAddress());
             server.Close();
+            // A send that fails once started, as a datagram over the UDP limit does, is reported.
+            IUdpClientResponsibility client = creator.GetUdpClient();
+            UdpListenerCallback clientEvents = new UdpListenerCallback();
+            client.RegisterCallback(clientEvents);
+            client.Send(new HostInfo("127.0.0.1", port), new byte[70000]);
+            Assert.True(SpinWait.SpinUntil(() => clientEvents.Error != null, 5000));
         }
     }
 }
