@@ -475,13 +475,11 @@ namespace MELDARIA.CommonLib.Net
                 // ReceivingSendCallback again for the following write. Under the lock, data that
                 // Send queues meanwhile is either seen here or sent by Send itself.
                 lock (this._sendLock)
-                {
                     this.ProcessState = TcpWorkerState.Connecting;
 
-                    if (this._dataQueue.Count > 0)
-                    {
-                        this.SendProcess();
-                    }
+                if (this._dataQueue.Count > 0)
+                {
+                    this.SendProcess();
                 }
             }
             catch (Exception e)
